@@ -1,0 +1,46 @@
+namespace TaldeTec
+{
+    using UnityEngine;
+    using uFrame.MVVM;
+    using uFrame.MVVM.Services;
+    using uFrame.MVVM.Bindings;
+    using uFrame.MVVM.Services;
+    using uFrame.Kernel;
+    using UnityEngine.EventSystems;
+    using uFrame.IOC;
+    
+    
+    public partial class AtlasDetailView : AtlasDetailViewBase
+    {
+        
+        protected override void InitializeViewModel(uFrame.MVVM.ViewModels.ViewModel model)
+        {
+            base.InitializeViewModel(model);
+        }
+        
+        public override void Bind()
+        {
+            base.Bind();
+        }
+        
+        public override void PictureChanged(UnityEngine.Texture2D arg1)
+        {
+            // A null picture leaves the previously shown image in place.
+            if (arg1 == null)
+            {
+                return;
+            }
+            AtlasDetailObj.SetImage(arg1);
+        }
+        
+        public override void PlaceIdChanged(int arg1)
+        {
+            // Zero is treated as "no place" and is not forwarded.
+            if (arg1 == 0)
+            {
+                return;
+            }
+            AtlasDetailObj.SetPlaceId(arg1);
+        }
+    }
+}

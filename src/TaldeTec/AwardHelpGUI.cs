@@ -1,0 +1,45 @@
+using UnityEngine;
+using DG.Tweening;
+using FensaBex.Common;
+
+namespace TaldeTec
+{
+    public class AwardHelpGui : BaseGui
+    {
+        public override void Init()
+        {
+            base.Init();
+            var refs = GetComponent<GameObjectRef>();
+            EventTriggerListener.Get(refs["Back"]).OnClick += Back_OnClick;
+        }
+
+        /// <summary>
+        /// Jumps off-screen left, opens, then slides in over 0.35 s.
+        /// </summary>
+        public override void Open()
+        {
+
+            _rectTransform.gameObject.SetActive(false);
+
+            _rectTransform.DOAnchorPosX(-1000, 0).OnComplete(() =>
+            {
+                base.Open();
+            });
+            _rectTransform.DOAnchorPosX(0, 0.35f);
+        }
+        /// <summary>
+        /// Closes only after the 0.35 s slide out.
+        /// </summary>
+        public override void Close()
+        {
+            _rectTransform.DOAnchorPosX(-1000, 0.35f).OnComplete(() =>
+            {
+                base.Close();
+            });
+        }
+        void Back_OnClick(GameObject obj)
+        {
+            GuiManager.Instance.Close(this);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace TaldeTec
+{
+    /// <summary>
+    /// Behaviour comes entirely from AwardItemBase.
+    /// </summary>
+    public class AwardItem : AwardItemBase
+    {
+    }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using uFrame.Attributes;
+using uFrame.Core.ViewModels;
+using uFrame.Kernel;
+using uFrame.IOC;
+using uFrame.MVVM;
+using uFrame.MVVM.Services;
+using uFrame.MVVM.ViewModels;
+using uFrame.MVVM.Views;
+using uFrame.Serialization;
+using TaldeTec;
+using Assets.Scripts.Generated.Models;
+using uFrame.Json;
+
+namespace TaldeTec {
+    /// <summary>
+    /// A plain message that is not serialized. It carries only the id of the clicked point.
+    /// </summary>
+    public class ClickExploreItemEvent {
+        
+        private int exploreId;
+        
+        public int ExploreId {
+            get {
+                return exploreId;
+            }
+            set {
+                exploreId = value;
+            }
+        }
+    }
+}

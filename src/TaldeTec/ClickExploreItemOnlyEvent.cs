@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using uFrame.Attributes;
+using uFrame.Core.ViewModels;
+using uFrame.Kernel;
+using uFrame.IOC;
+using uFrame.MVVM;
+using uFrame.MVVM.Services;
+using uFrame.MVVM.ViewModels;
+using uFrame.MVVM.Views;
+using uFrame.Serialization;
+using TaldeTec;
+using Assets.Scripts.Generated.Models;
+using uFrame.Json;
+
+namespace TaldeTec {
+    /// <summary>
+    /// Same payload as ClickExploreItemEvent, but a separate type, so subscribers to one do not
+    /// receive the other.
+    /// </summary>
+    public class ClickExploreItemOnlyEvent {
+        
+        private int exploreId;
+        
+        public int ExploreId {
+            get {
+                return exploreId;
+            }
+            set {
+                exploreId = value;
+            }
+        }
+    }
+}

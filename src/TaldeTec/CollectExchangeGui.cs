@@ -1,0 +1,12 @@
+using FensaBex.TaldeTec.View;
+using UnityEngine;
+
+namespace TaldeTec
+{
+    public class CollectExchangeGui : FensaBex.Common.BaseGui
+    {
+        public CollectExchangeGui()
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using uFrame.Kernel;
+
+namespace TaldeTec
+{
+    public class CommonLoaderBase : SystemLoader {
+        
+        public override void Load()
+        {
+        }
+    }
+}

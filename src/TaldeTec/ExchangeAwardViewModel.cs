@@ -1,0 +1,26 @@
+namespace TaldeTec {
+    using uFrame.Attributes;
+    using uFrame.Kernel;
+    using uFrame.IOC;
+    using uFrame.ECS;
+    using uFrame.ECS.Services;
+    using uFrame.MVVM;
+    using uFrame.MVVM.Services;
+    using uFrame.MVVM.ViewModels;
+    
+    public partial class ExchangeAwardViewModel : ExchangeAwardViewModelBase {
+        /// <summary>
+        /// ExchangeAwardViewModel XML documentation for Intellisense
+        /// </summary>
+        // ---------------
+        // Command Handlers
+        /// <summary>
+        /// Command Handler For Add User Award
+        /// </summary>
+        public override void AddUserAward() {
+            // Keeps the base call so the command still reaches
+            // ExchangeAwardController.AddUserAwardHandler.
+            base.AddUserAward();
+        }
+    }
+}

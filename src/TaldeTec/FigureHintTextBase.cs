@@ -1,0 +1,37 @@
+using TaldeTec;
+using uFrame.IOC;
+using uFrame.Kernel;
+using UnityEngine;
+using uFrame.MVVM;
+using uFrame.MVVM.Views;
+
+namespace TaldeTec
+{
+    public class FigureHintTextBase : uFrame.MVVM.Views.ViewComponent
+    {
+        public virtual FigureGuiViewModel FigureGui
+        {
+            get
+            {
+                // Throws on a view model of another type; returns null when none is bound.
+                return (FigureGuiViewModel)View.ViewModelObject;
+            }
+
+        }
+        public  virtual void ExecuteGetFigure()
+        {
+            FigureGui.GetFigure.OnNext(new GetFigureCommand()
+            {
+                Sender = this.FigureGui,
+            });
+        }
+
+
+        public  virtual void ExecuteGetFigure(GetFigureCommand command)
+        {
+            // Overwrites any Sender the caller set.
+            command.Sender = FigureGui;
+            FigureGui.GetFigure.OnNext(command);
+        }  
+    }
+}

@@ -1,0 +1,12 @@
+using uFrame.MVVM.ViewModels;
+using UnityEngine;
+
+namespace TaldeTec
+{
+    /// <summary>
+    /// Marker command that carries only the Sender.
+    /// </summary>
+    public class GetAwardHintCommand : ViewModelCommand
+    {
+    }
+}

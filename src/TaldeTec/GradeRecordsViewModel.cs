@@ -1,0 +1,26 @@
+namespace TaldeTec {
+    using uFrame.Attributes;
+    using uFrame.Kernel;
+    using uFrame.IOC;
+    using uFrame.ECS;
+    using uFrame.ECS.Services;
+    using uFrame.MVVM;
+    using uFrame.MVVM.Services;
+    using uFrame.MVVM.ViewModels;
+    
+    public partial class GradeRecordsViewModel : GradeRecordsViewModelBase {
+        /// <summary>
+        /// GradeRecordsViewModel XML documentation for Intellisense
+        /// </summary>
+        // ---------------
+        // Command Handlers
+        /// <summary>
+        /// Command Handler For Get Grade Records
+        /// </summary>
+        public override void GetGradeRecords() {
+            // Keeps the base call so the command still reaches GetGradeRecordsHandler on the
+            // controller.
+            base.GetGradeRecords();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+namespace TaldeTec {
+    using uFrame.Attributes;
+    using uFrame.Kernel;
+    using uFrame.IOC;
+    using uFrame.ECS;
+    using uFrame.ECS.Services;
+    using uFrame.MVVM;
+    using uFrame.MVVM.Services;
+    using uFrame.MVVM.ViewModels;
+    
+    public partial class IntoPlaceGradeViewModel : IntoPlaceGradeViewModelBase {
+        /// <summary>
+        /// IntoPlaceGradeViewModel XML documentation for Intellisense
+        /// </summary>
+        
+    }
+}

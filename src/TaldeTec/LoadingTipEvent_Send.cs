@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class LoadingTipEvent_Send  
+    {
+        public float ABSize;
+    }
+}

@@ -1,0 +1,20 @@
+namespace TaldeTec {
+    using UnityEngine;
+    using TaldeTec;
+    using uFrame.Attributes;
+    using uFrame.Kernel;
+    using uFrame.MVVM;
+    using uFrame.MVVM.ViewModels;
+    using uFrame.MVVM.Services;
+    
+    
+    public partial class RouteCommentViewModel : RouteCommentViewModelBase {
+        
+        /// <summary>
+        /// Only forwards the aggregator; everything else lives in RouteCommentViewModelBase.
+        /// </summary>
+        public RouteCommentViewModel(uFrame.Kernel.IEventAggregator aggregator) : 
+                base(aggregator) {
+        }
+    }
+}

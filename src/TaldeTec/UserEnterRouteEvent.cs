@@ -1,0 +1,9 @@
+namespace TaldeTec
+{
+    public class UserEnterRouteEvent : UserEnterRouteEventBase
+    {
+        public int LeaveId;
+        public int ArriveId;
+        public string ARInteraction;
+    }
+}
