@@ -3,8 +3,6 @@ using System.Linq;
 using UnityEngine;
 using UniRx;
 using DG.Tweening;
-using Michsky.UI.ModernUIPack;
-using SRF;
 using UnityEngine.UI;
 using uFrame.IOC;
 using uFrame.Kernel;

@@ -1,4 +1,3 @@
-using I2.Loc;
 using FensaBex.Common;
 using FensaBex.TaldeTec.View;
 using uFrame.Kernel;

@@ -8,7 +8,6 @@ namespace TaldeTec {
     using uFrame.MVVM.Bindings;
     using uFrame.Attributes;
     using uFrame.MVVM.ViewModels;
-    using BestHTTP;
 
     public class IsAdministratorController : IsAdministratorControllerBase {
         /// <summary>

@@ -1,4 +1,3 @@
-using ModestTree;
 using TaldeTec.Places;
 using TaldeTec.Scripts.Services.Places;
 using TaldeTec.ViewModels.MainPages;

@@ -3,6 +3,7 @@ using FensaBex.TaldeTec.View;
 using TaldeTec.Dto;
 using System;
 using System.Collections.Generic;
+using uFrame.Kernel;
 using UnityEngine;
 
 namespace TaldeTec

@@ -1,6 +1,4 @@
-using FullSerializer;
 using Newtonsoft.Json.Bson;
-using SunKit;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using uFrame.IOC;

@@ -1,4 +1,3 @@
-using SF;
 using System;
 using System.Collections.Generic;
 using UniRx;

@@ -9,7 +9,6 @@ namespace TaldeTec
     using uFrame.MVVM.ViewModels;
     using uFrame.ECS;
     using uFrame.ECS.Views;
-    using ComponentAttributes;
     using Invert.uFrame.ECS;
     /// <summary>
     /// Marker command with no payload. The view sets Sender before sending it.

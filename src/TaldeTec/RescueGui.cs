@@ -1,4 +1,3 @@
-using SF;
 using UniRx;
 using UnityEngine;
 using FensaBex.Common;

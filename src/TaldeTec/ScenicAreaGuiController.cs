@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
 using System;
-using SRF;
 using uFrame.IOC;
 using uFrame.Kernel;
 namespace TaldeTec

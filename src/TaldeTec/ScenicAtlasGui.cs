@@ -1,4 +1,3 @@
-using SF;
 using System;
 using UniRx;
 using uFrame.Kernel;

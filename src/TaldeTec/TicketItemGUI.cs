@@ -4,6 +4,7 @@ namespace TaldeTec
     using UnityEngine;
     using UnityEngine.UI;
     using uFrame.MVVM;
+    using uFrame.MVVM.ViewModels;
     using uFrame.MVVM.Services;
     using UniRx;
     using uFrame.Kernel;

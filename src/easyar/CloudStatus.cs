@@ -1,4 +1,3 @@
-using AOT;
 
 namespace easyar
 {

@@ -1,0 +1,59 @@
+// Replaces uFrame's part MVVM (commands): Signal<T>, the command base and the command info.
+using System;
+using UniRx;
+
+namespace uFrame.MVVM.ViewModels
+{
+    public interface IViewModelCommand
+    {
+        ViewModel Sender { get; set; }
+    }
+
+    public class ViewModelCommand : IViewModelCommand
+    {
+        public ViewModel Sender { get; set; }
+    }
+
+    public interface ISignal
+    {
+        Type SignalType { get; }
+        void Publish(object command);
+    }
+
+    /// <summary>A command channel. OnNext runs Action (the controller's handler, set by plain assignment) and then
+    /// pushes to subscribers. It leaves Sender as it is: the caller sets it.</summary>
+    public class Signal<T> : ISubject<T>, ISignal where T : IViewModelCommand, new()
+    {
+        readonly Subject<T> subject = new Subject<T>();
+
+        public Signal(ViewModel owner) { Owner = owner; }
+
+        public ViewModel Owner { get; }
+        public Action<T> Action { get; set; }
+        public Type SignalType => typeof(T);
+
+        public void OnNext(T command)
+        {
+            Action?.Invoke(command);
+            subject.OnNext(command);
+        }
+
+        public void Publish(object command) { OnNext((T)command); }
+        public void OnError(Exception error) { subject.OnError(error); }
+        public void OnCompleted() { subject.OnCompleted(); }
+        public IDisposable Subscribe(IObserver<T> observer) { return subject.Subscribe(observer); }
+    }
+
+    public class ViewModelCommandInfo
+    {
+        public ViewModelCommandInfo(string name, ISignal signal)
+        {
+            Name = name;
+            Signal = signal;
+        }
+
+        public string Name { get; }
+        public ISignal Signal { get; }
+        public Type ParameterType { get; set; }
+    }
+}
