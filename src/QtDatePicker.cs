@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using FensaBex.Common;
 
 public class QtDatePicker : MonoBehaviour {
 

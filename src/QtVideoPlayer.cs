@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using FensaBex.Common;
 using FensaBex.TaldeTec.View;
 using TaldeTec;
 using UnityEngine;

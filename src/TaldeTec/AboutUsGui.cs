@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using FensaBex.Common;
+using FensaBex.TaldeTec.View;
 
 namespace TaldeTec
 {

@@ -1,9 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 using FensaBex.Common;
+using FensaBex.TaldeTec.View;
 using System.Collections;
 using Assets.Code.Grade.Services;
-using TaldeTec.MapService.MapServices;
 using uFrame.Kernel;
 using UniRx;
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using DG.Tweening;
 using FensaBex.Common;
+using FensaBex.TaldeTec.View;
 
 namespace TaldeTec
 {

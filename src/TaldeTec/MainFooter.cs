@@ -5,6 +5,7 @@ namespace TaldeTec
 	using System.Collections.Generic;
 	using FensaBex.Common;
 	using FensaBex.TaldeTec.View;
+	using FensaBex.TaldeTec.View.PageGui;
 	using uFrame.Kernel;
 	using UniRx;
 	using UnityEngine.UI;

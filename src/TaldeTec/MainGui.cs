@@ -3,6 +3,7 @@ using DG.Tweening;
 using HedgehogTeam.EasyTouch;
 using FensaBex.Common;
 using FensaBex.TaldeTec.View;
+using FensaBex.TaldeTec.View.PageGui;
 using UniRx;
 using UnityEngine;
 using uFrame.Kernel;

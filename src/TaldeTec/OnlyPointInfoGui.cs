@@ -1,9 +1,9 @@
 using UnityEngine;
 using Assets.TaldeTec.CodeTestRelease.Script.Services;
-using TaldeTec.MapService.MapServices;
 using TaldeTec;
 using UnityEngine.UI;
 using FensaBex.Common;
+using FensaBex.TaldeTec.View;
 
 namespace TaldeTec
 {

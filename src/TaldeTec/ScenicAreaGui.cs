@@ -62,7 +62,7 @@ namespace TaldeTec
 
         private void StartFull_OnClick(GameObject obj)
         {
-            GuiManager.Instance.Open<VideoGui>();
+            GuiManager.Instance.Open<VideosGui>();
         }
     }
 }

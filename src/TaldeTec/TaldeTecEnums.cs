@@ -24,6 +24,8 @@ namespace TaldeTec
     {
         TreasureBox = 0,
         ExchangeItem = 1,
+        Box = 2,
+        Collect = 3,
     }
 
     public enum CardState
@@ -59,6 +61,7 @@ namespace TaldeTec
     public enum ExchangeMaterialType
     {
         Figure = 0,
+        ItemPart = 1,
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 using UnityEngine;
 using FensaBex.Common;
 using DG.Tweening;
+using TaldeTec;
 
 namespace FensaBex.TaldeTec.View
 {

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using FensaBex.Common;
 using DG.Tweening;
+using TaldeTec;
 
 namespace FensaBex.TaldeTec.View
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using TaldeTec;
-using TaldeTec.MapService.MapServices;
 
 namespace FensaBex.TaldeTec.View
 {

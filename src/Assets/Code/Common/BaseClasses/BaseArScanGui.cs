@@ -1,3 +1,4 @@
+using FensaBex.Common;
 using FensaBex.TaldeTec.View;
 
 namespace Assets.Code.Common.BaseClasses

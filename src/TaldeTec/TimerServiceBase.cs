@@ -1,0 +1,17 @@
+using uFrame.Kernel;
+
+namespace TaldeTec
+{
+    public class TimerServiceBase : SystemServiceMonoBehavior
+    {
+        public override void Setup()
+        {
+            base.Setup();
+        }
+
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+        }
+    }
+}
