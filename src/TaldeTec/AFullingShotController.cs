@@ -1,6 +1,5 @@
 using AbpTaldeTec.ScenicAreas.Dto;
 using Assets.Scripts.TaldeTec.Scripts.Services.Places;
-using TaldeTec.Common;
 using TaldeTec.Scripts.Common;
 using TaldeTec.ViewModels.AFullingShots;
 using System;

@@ -1,5 +1,4 @@
 using System.Collections;
-using BelbeRio.Common.Temple;
 using UniRx;
 using uFrame.Kernel;
 using UnityEngine;

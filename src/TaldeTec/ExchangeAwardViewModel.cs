@@ -12,15 +12,5 @@ namespace TaldeTec {
         /// <summary>
         /// ExchangeAwardViewModel XML documentation for Intellisense
         /// </summary>
-        // ---------------
-        // Command Handlers
-        /// <summary>
-        /// Command Handler For Add User Award
-        /// </summary>
-        public override void AddUserAward() {
-            // Keeps the base call so the command still reaches
-            // ExchangeAwardController.AddUserAwardHandler.
-            base.AddUserAward();
-        }
     }
 }

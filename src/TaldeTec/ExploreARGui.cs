@@ -256,7 +256,7 @@ namespace TaldeTec
             _scanEffect.SetActive(false);
             _prepareEventPlane.SetActive(false);
 
-            if (_type == (int)Type.History)
+            if (_type == (int)ExploreType.NoType)
             {
                 if (_subType == (int)NoType.History)
                 {

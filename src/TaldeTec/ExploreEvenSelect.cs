@@ -28,7 +28,7 @@ namespace TaldeTec
 
         private static void OpenEventHandle(UpdateExploreEvent evt)
         {
-            if (evt.ExploreType == (int)Type.History)
+            if (evt.ExploreType == (int)ExploreType.NoType)
             {
                 if ((NoType)evt.ExploreSubType == NoType.LuckBox)
                 {

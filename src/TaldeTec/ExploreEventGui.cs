@@ -43,7 +43,7 @@ namespace TaldeTec
         void OpenEventHandle(FreshExploreEvent evt)
         {
             Debug.Log("打开事件响应");
-            if (evt.ExploreType == (int)Type.History)
+            if (evt.ExploreType == (int)ExploreType.NoType)
             {
                 switch ((NoType)evt.ExploreSubType)
                 {

@@ -11,8 +11,6 @@ using uFrame.ECS;
 using Invert.uFrame.ECS;
 using uFrame.IOC;
 using Invert.uFrame.Editor;
-using Recyclable_Figure.Commons.DataAccess;
-using LANDANIX.Res.Scripts;
 namespace TaldeTec
 {
     public class FigureItemController : FigureItemControllerBase {

@@ -12,15 +12,5 @@ namespace TaldeTec {
         /// <summary>
         /// GradeRecordsViewModel XML documentation for Intellisense
         /// </summary>
-        // ---------------
-        // Command Handlers
-        /// <summary>
-        /// Command Handler For Get Grade Records
-        /// </summary>
-        public override void GetGradeRecords() {
-            // Keeps the base call so the command still reaches GetGradeRecordsHandler on the
-            // controller.
-            base.GetGradeRecords();
-        }
     }
 }

@@ -12,14 +12,5 @@ namespace TaldeTec {
         /// <summary>
         /// GradeStoreViewModel XML documentation for Intellisense
         /// </summary>
-        // ---------------
-        // Command Handlers
-        /// <summary>
-        /// Command Handler For Get Awards
-        /// </summary>
-        public override void GetAwards() {
-            // Keeps the base call so the command still reaches GetAwardsHandler on the controller.
-            base.GetAwards();
-        }
     }
 }

@@ -12,15 +12,5 @@ namespace TaldeTec {
         /// <summary>
         /// IsAdministratorViewModel XML documentation for Intellisense
         /// </summary>
-        // ---------------
-        // Command Handlers
-        /// <summary>
-        /// Command Handler For Get Administrator
-        /// </summary>
-        public override void GetAdministrator() {
-            // Keeps the base call so the command still reaches GetAdministratorHandler on the
-            // controller.
-            base.GetAdministrator();
-        }
     }
 }

@@ -13,8 +13,6 @@ using uFrame.ECS;
 using Invert.uFrame.ECS;
 using uFrame.IOC;
 using Invert.uFrame.Editor;
-using Recyclable_Figure.Commons.DataAccess;
-using LANDANIX.Res.Scripts;
 using UniRx;
 namespace TaldeTec
 {

@@ -5,7 +5,6 @@ using UnityEngine;
 using uFrame.Kernel;
 using uFrame.Attributes;
 using uFrame.IOC;
-using TaldeTec.Common;
 using FensaBex.TaldeTec;
 using UnityEngine.SceneManagement;
 using FensaBex.Common;

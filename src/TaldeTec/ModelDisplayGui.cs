@@ -4,7 +4,6 @@ using DG.Tweening;
 using FensaBex.Common;
 using FensaBex.TaldeTec;
 using FensaBex.TaldeTec.View;
-using Modles.TableView;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using BelbeRio.Common.Temple;
 using UniRx;
 using uFrame.Kernel;
 using UnityEngine;

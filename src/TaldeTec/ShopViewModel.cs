@@ -1,8 +1,11 @@
-using UnityEngine;
-using uFrame.MVVM.Attributes;
-using uFrame.IOC;
-using uFrame.Kernel;
-using uFrame.MVVM;
-using uFrame.MVVM.ViewModels;
-namespace TaldeTec {
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+
+    public partial class ShopViewModel : ShopViewModelBase
+    {
+        public ShopViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
 }

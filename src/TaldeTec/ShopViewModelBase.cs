@@ -1,13 +1,12 @@
-using uFrame.MVVM.Attributes;
-using uFrame.IOC;
-using uFrame.Kernel;
-using uFrame.MVVM;
-using uFrame.MVVM.Bindings;
-using uFrame.MVVM.Services;
-using uFrame.MVVM.Views;
-using uFrame.MVVM.ViewModels;
-using uFrame.Kernel.Serialization;
-using UnityEngine;
-using UnityEngine.Events;
-namespace TaldeTec {
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+    using uFrame.MVVM.ViewModels;
+
+    public class ShopViewModelBase : ViewModel
+    {
+        public ShopViewModelBase(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
 }

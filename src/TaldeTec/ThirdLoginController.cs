@@ -10,7 +10,6 @@ namespace TaldeTec
 	using uFrame.MVVM.Events;
 	using uFrame.MVVM.Services;
 	using UniRx;
-	using OldTown.Dto;
 	using FensaBex.Common;
 	public class ThirdLoginController : ThirdLoginControllerBase
     {

@@ -1,0 +1,6 @@
+namespace Assets.Code.Common.SimpleClasses
+{
+    public class ExitArScanMode
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace FensaBex.TaldeTec.View
+{
+    public class ResetDragNestContentEvent
+    {
+        public string PanelName { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace FensaBex.TaldeTec.View
+{
+    public class ResetDragScrollContentPosEvent
+    {
+    }
+}

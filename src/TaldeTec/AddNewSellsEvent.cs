@@ -1,0 +1,9 @@
+using System;
+
+namespace TaldeTec
+{
+    public class AddNewSellsEvent
+    {
+        public Action Callback { get; set; }
+    }
+}

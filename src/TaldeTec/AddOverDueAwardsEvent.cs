@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class AddOverDueAwardsEvent
+    {
+        public bool IsAdd { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class AddScenicNoteEvent
+    {
+        public string Content { get; set; }
+    }
+}

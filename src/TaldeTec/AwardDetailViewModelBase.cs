@@ -1,0 +1,61 @@
+namespace TaldeTec
+{
+    using System.Collections.Generic;
+    using uFrame.Kernel;
+    using uFrame.MVVM.ViewModels;
+
+    public class AwardDetailViewModelBase : ViewModel
+    {
+        private Signal<RefreshAwardCommand> _RefreshAward;
+        private Signal<DeleteAwardHintCommand> _DeleteAwardHint;
+        private Signal<GetAwardHintCommand> _GetAwardHint;
+        private Signal<AddAwardHintCommand> _AddAwardHint;
+
+        public AwardDetailViewModelBase(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+
+        public virtual Signal<RefreshAwardCommand> RefreshAward { get => _RefreshAward; set => _RefreshAward = value; }
+        public virtual Signal<DeleteAwardHintCommand> DeleteAwardHint { get => _DeleteAwardHint; set => _DeleteAwardHint = value; }
+        public virtual Signal<GetAwardHintCommand> GetAwardHint { get => _GetAwardHint; set => _GetAwardHint = value; }
+        public virtual Signal<AddAwardHintCommand> AddAwardHint { get => _AddAwardHint; set => _AddAwardHint = value; }
+
+        public override void Bind()
+        {
+            base.Bind();
+            RefreshAward = new Signal<RefreshAwardCommand>(this);
+            DeleteAwardHint = new Signal<DeleteAwardHintCommand>(this);
+            GetAwardHint = new Signal<GetAwardHintCommand>(this);
+            AddAwardHint = new Signal<AddAwardHintCommand>(this);
+        }
+
+        public virtual void ExecuteRefreshAward()
+        {
+            RefreshAward.OnNext(new RefreshAwardCommand());
+        }
+
+        public virtual void ExecuteDeleteAwardHint()
+        {
+            DeleteAwardHint.OnNext(new DeleteAwardHintCommand());
+        }
+
+        public virtual void ExecuteGetAwardHint()
+        {
+            GetAwardHint.OnNext(new GetAwardHintCommand());
+        }
+
+        public virtual void ExecuteAddAwardHint()
+        {
+            AddAwardHint.OnNext(new AddAwardHintCommand());
+        }
+
+        protected override void FillCommands(List<ViewModelCommandInfo> list)
+        {
+            base.FillCommands(list);
+            list.Add(new ViewModelCommandInfo("RefreshAward", RefreshAward) { ParameterType = typeof(void) });
+            list.Add(new ViewModelCommandInfo("DeleteAwardHint", DeleteAwardHint) { ParameterType = typeof(void) });
+            list.Add(new ViewModelCommandInfo("GetAwardHint", GetAwardHint) { ParameterType = typeof(void) });
+            list.Add(new ViewModelCommandInfo("AddAwardHint", AddAwardHint) { ParameterType = typeof(void) });
+        }
+    }
+}

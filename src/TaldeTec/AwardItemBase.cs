@@ -1,0 +1,8 @@
+namespace TaldeTec
+{
+    using uFrame.MVVM.Views;
+
+    public class AwardItemBase : ViewComponent
+    {
+    }
+}

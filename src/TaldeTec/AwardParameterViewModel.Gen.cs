@@ -1,0 +1,11 @@
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+
+    public partial class AwardParameterViewModel : AwardParameterViewModelBase
+    {
+        public AwardParameterViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class CYTANOAdDto
+    {
+        public string Url { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class CheckGpsEvent
+    {
+        public bool IsOK { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class ChooseMainPanelAndShowPlaceEvent
+    {
+        public int PlaceId { get; set; }
+    }
+}

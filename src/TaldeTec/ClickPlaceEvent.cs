@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class ClickPlaceEvent
+    {
+        public int PlaceId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class ClickPublicPlaceEvent
+    {
+        public int PublicPlaceId { get; set; }
+    }
+}

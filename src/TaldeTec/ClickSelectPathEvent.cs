@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class ClickSelectPathEvent
+    {
+        public string RouteName { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class CompleteTapEvent
+    {
+        public int ExploreId { get; set; }
+    }
+}

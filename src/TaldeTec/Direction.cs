@@ -1,0 +1,8 @@
+namespace TaldeTec
+{
+    public enum Direction
+    {
+        Left = 0,
+        Right = 1,
+    }
+}

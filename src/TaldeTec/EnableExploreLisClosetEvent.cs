@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class EnableExploreLisClosetEvent
+    {
+        public bool UnEnable { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class ExchangeAwardResutlEvent
+    {
+        public int ItemId { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+
+    public partial class ExchangeAwardViewModel : ExchangeAwardViewModelBase
+    {
+        public ExchangeAwardViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

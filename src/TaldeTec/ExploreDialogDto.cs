@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class ExploreDialogDto
+    {
+        public string Contnent { get; set; }
+    }
+}

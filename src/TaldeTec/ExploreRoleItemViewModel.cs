@@ -1,0 +1,11 @@
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+
+    public partial class ExploreRoleItemViewModel : ExploreRoleItemViewModelBase
+    {
+        public ExploreRoleItemViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

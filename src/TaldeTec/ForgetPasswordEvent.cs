@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class ForgetPasswordEvent
+    {
+        public bool isOn { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using uFrame.MVVM.ViewModels;
+
+namespace TaldeTec
+{
+    public class GetGradeTaskCommand : ViewModelCommand
+    {
+    }
+}

@@ -1,0 +1,34 @@
+namespace TaldeTec
+{
+    using System.Collections.Generic;
+    using uFrame.Kernel;
+    using uFrame.MVVM.ViewModels;
+
+    public class GradeStoreViewModelBase : ViewModel
+    {
+        private Signal<GetAwardsCommand> _GetAwards;
+
+        public GradeStoreViewModelBase(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+
+        public virtual Signal<GetAwardsCommand> GetAwards { get => _GetAwards; set => _GetAwards = value; }
+
+        public override void Bind()
+        {
+            base.Bind();
+            GetAwards = new Signal<GetAwardsCommand>(this);
+        }
+
+        public virtual void ExecuteGetAwards()
+        {
+            GetAwards.OnNext(new GetAwardsCommand());
+        }
+
+        protected override void FillCommands(List<ViewModelCommandInfo> list)
+        {
+            base.FillCommands(list);
+            list.Add(new ViewModelCommandInfo("GetAwards", GetAwards) { ParameterType = typeof(void) });
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class HidePointEvent
+    {
+        public bool IsHide { get; set; }
+    }
+}

@@ -1,0 +1,22 @@
+// The app's namespaces that files import without using a type from them: one internal type each.
+namespace Assets.Code.Common.Plugins { internal static class ImportedOnly { } }
+namespace Assets.Scripts.Classes { internal static class ImportedOnly { } }
+namespace Assets.Scripts.Generated.Models { internal static class ImportedOnly { } }
+namespace Assets.Scripts.TaldeTec.Scripts.Services.Places { internal static class ImportedOnly { } }
+namespace Assets.TaldeTec.CodeTestRelease.Script.Services { internal static class ImportedOnly { } }
+namespace FensaBex.Common.Constant { internal static class ImportedOnly { } }
+namespace FensaBex.Common.Logger { internal static class ImportedOnly { } }
+namespace FensaBex.Network { internal static class ImportedOnly { } }
+namespace FensaBex.TaldeTec.Animation { internal static class ImportedOnly { } }
+namespace FensaBex.TaldeTec.Controllers { internal static class ImportedOnly { } }
+namespace FensaBex.TaldeTec.Core { internal static class ImportedOnly { } }
+namespace FensaBex.TaldeTec.Service { internal static class ImportedOnly { } }
+namespace FensaBex.TaldeTec.ViewData { internal static class ImportedOnly { } }
+namespace FensaBex.Templates { internal static class ImportedOnly { } }
+namespace FensaBex.UGUI { internal static class ImportedOnly { } }
+namespace FensaBex.Utils { internal static class ImportedOnly { } }
+namespace TaldeTec.Places { internal static class ImportedOnly { } }
+namespace TaldeTec.Scripts.Common { internal static class ImportedOnly { } }
+namespace TaldeTec.Scripts.Services.Places { internal static class ImportedOnly { } }
+namespace TaldeTec.ViewModels.AFullingShots { internal static class ImportedOnly { } }
+namespace TaldeTec.ViewModels.MainPages { internal static class ImportedOnly { } }

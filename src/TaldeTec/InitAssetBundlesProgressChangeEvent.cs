@@ -1,0 +1,8 @@
+namespace TaldeTec
+{
+    public class InitAssetBundlesProgressChangeEvent
+    {
+        public float Value { get; set; }
+        public string ValueStr { get; set; }
+    }
+}

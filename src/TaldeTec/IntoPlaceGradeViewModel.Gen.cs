@@ -1,0 +1,11 @@
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+
+    public partial class IntoPlaceGradeViewModel : IntoPlaceGradeViewModelBase
+    {
+        public IntoPlaceGradeViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

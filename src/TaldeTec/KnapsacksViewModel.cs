@@ -1,0 +1,11 @@
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+
+    public partial class KnapsacksViewModel : KnapsacksViewModelBase
+    {
+        public KnapsacksViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

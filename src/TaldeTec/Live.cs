@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class Live
+    {
+        public string Weather { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class LoginAgreeEvent
+    {
+        public bool IsAgree { get; set; }
+    }
+}

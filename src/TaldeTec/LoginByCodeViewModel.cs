@@ -1,0 +1,11 @@
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+
+    public partial class LoginByCodeViewModel : LoginByCodeViewModelBase
+    {
+        public LoginByCodeViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class LoginEvent
+    {
+        public bool IsSuccess { get; set; }
+    }
+}

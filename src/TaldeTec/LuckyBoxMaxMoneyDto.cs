@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class LuckyBoxMaxMoneyDto
+    {
+        public float MaxMoney { get; set; }
+    }
+}

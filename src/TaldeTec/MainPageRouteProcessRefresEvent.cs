@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class MainPageRouteProcessRefresEvent
+    {
+        public int RouteId { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+
+    public partial class MyAwardItemViewModel : MyAwardItemViewModelBase
+    {
+        public MyAwardItemViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class MyGradeStatusEvent
+    {
+        public MyGradeTop MyGradeTop { get; set; }
+    }
+}

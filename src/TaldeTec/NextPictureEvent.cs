@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class NextPictureEvent
+    {
+        public Direction Direction { get; set; }
+    }
+}

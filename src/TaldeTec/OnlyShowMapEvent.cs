@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class OnlyShowMapEvent
+    {
+        public bool OnlyShowMap { get; set; }
+    }
+}

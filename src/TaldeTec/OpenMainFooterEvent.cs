@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class OpenMainFooterEvent
+    {
+        public bool IsFull { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+
+    public partial class PathKnapsacksViewModel : PathKnapsacksViewModelBase
+    {
+        public PathKnapsacksViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace TaldeTec
+{
+    public class RefreshAllCollectItemsEvent
+    {
+        public List<CollectItemViewModel> Collcets { get; set; }
+    }
+}

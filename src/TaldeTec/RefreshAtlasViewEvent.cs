@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class RefreshAtlasViewEvent
+    {
+        public int AtlasId { get; set; }
+    }
+}

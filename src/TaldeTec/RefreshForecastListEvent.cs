@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace TaldeTec
+{
+    public class RefreshForecastListEvent
+    {
+        public List<ForecastDto> WeatherItems { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class RefreshMineAwardsEvent
+    {
+        public bool ForMine { get; set; }
+    }
+}

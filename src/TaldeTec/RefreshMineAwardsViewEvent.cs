@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace TaldeTec
+{
+    public class RefreshMineAwardsViewEvent
+    {
+        public List<MyAwardItemViewModel> Awards { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class RefreshQuestionViewEvent
+    {
+        public int ExploreId { get; set; }
+    }
+}

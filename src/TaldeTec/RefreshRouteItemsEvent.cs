@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace TaldeTec
+{
+    public class RefreshRouteItemsEvent
+    {
+        public List<RouteItemViewModel> RouteItems { get; set; }
+    }
+}

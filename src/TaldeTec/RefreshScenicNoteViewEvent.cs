@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class RefreshScenicNoteViewEvent
+    {
+        public int ScenicId { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace TaldeTec
+{
+    public class RefreshSellsEvent
+    {
+        public List<SellItemViewModel> SellItems { get; set; }
+    }
+}

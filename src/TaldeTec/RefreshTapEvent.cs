@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class RefreshTapEvent
+    {
+        public int ExploreId { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace TaldeTec
+{
+    public class RefreshTradeRecordEvent
+    {
+        public List<TradeRecordItemViewModel> Records { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace TaldeTec
+{
+    public class RereshPopularPlacesEvent
+    {
+        public List<PopularPlaceViewModel> Populars { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+
+    public partial class ScenicNoteViewModel : ScenicNoteViewModelBase
+    {
+        public ScenicNoteViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+
+    public partial class ServeItemViewModel : ServeItemViewModelBase
+    {
+        public ServeItemViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

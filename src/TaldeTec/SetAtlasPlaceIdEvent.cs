@@ -1,0 +1,9 @@
+namespace TaldeTec
+{
+    public class SetAtlasPlaceIdEvent
+    {
+        public int PlaceId { get; set; }
+        public int AtlasId { get; set; }
+        public AtlasType Type { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class SetFooterBackRedPointEvent
+    {
+        public bool IsActive { get; set; }
+    }
+}

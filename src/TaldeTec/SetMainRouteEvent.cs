@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class SetMainRouteEvent
+    {
+        public int RouteId { get; set; }
+    }
+}

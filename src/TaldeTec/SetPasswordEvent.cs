@@ -1,0 +1,12 @@
+namespace TaldeTec
+{
+    public class SetPasswordEvent
+    {
+        public SetPasswordEvent(bool isSuccess)
+        {
+            IsSuccess = isSuccess;
+        }
+
+        public bool IsSuccess { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class ShopRedPointEvent
+    {
+        public bool ShowRedPoint { get; set; }
+    }
+}

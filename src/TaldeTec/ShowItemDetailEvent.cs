@@ -1,0 +1,8 @@
+namespace TaldeTec
+{
+    public class ShowItemDetailEvent
+    {
+        public ItemType ItemType { get; set; }
+        public int ItemId { get; set; }
+    }
+}

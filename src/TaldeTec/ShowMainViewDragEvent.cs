@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class ShowMainViewDragEvent
+    {
+        public bool IsShowPanel { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+
+    public partial class TicketDetailViewModel : TicketDetailViewModelBase
+    {
+        public TicketDetailViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+
+    public partial class TicketItemViewModel : TicketItemViewModelBase
+    {
+        public TicketItemViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+
+    public partial class TradeRecordItemViewModel : TradeRecordItemViewModelBase
+    {
+        public TradeRecordItemViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+
+    public partial class UserGradeGuiViewModel : UserGradeGuiViewModelBase
+    {
+        public UserGradeGuiViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,34 @@
+namespace TaldeTec
+{
+    using System.Collections.Generic;
+    using uFrame.Kernel;
+    using uFrame.MVVM.ViewModels;
+
+    public class UserGradeGuiViewModelBase : ViewModel
+    {
+        private Signal<GetUserGradeCommand> _GetUserGrade;
+
+        public UserGradeGuiViewModelBase(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+
+        public virtual Signal<GetUserGradeCommand> GetUserGrade { get => _GetUserGrade; set => _GetUserGrade = value; }
+
+        public override void Bind()
+        {
+            base.Bind();
+            GetUserGrade = new Signal<GetUserGradeCommand>(this);
+        }
+
+        public virtual void ExecuteGetUserGrade()
+        {
+            GetUserGrade.OnNext(new GetUserGradeCommand());
+        }
+
+        protected override void FillCommands(List<ViewModelCommandInfo> list)
+        {
+            base.FillCommands(list);
+            list.Add(new ViewModelCommandInfo("GetUserGrade", GetUserGrade) { ParameterType = typeof(void) });
+        }
+    }
+}

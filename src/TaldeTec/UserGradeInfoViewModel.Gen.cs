@@ -1,0 +1,11 @@
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+
+    public partial class UserGradeInfoViewModel : UserGradeInfoViewModelBase
+    {
+        public UserGradeInfoViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

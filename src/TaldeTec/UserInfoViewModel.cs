@@ -1,0 +1,11 @@
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+
+    public partial class UserInfoViewModel : UserInfoViewModelBase
+    {
+        public UserInfoViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+
+    public partial class UserSignViewModel : UserSignViewModelBase
+    {
+        public UserSignViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,43 @@
+namespace TaldeTec
+{
+    using System.Collections.Generic;
+    using uFrame.Kernel;
+    using uFrame.MVVM.ViewModels;
+
+    public class UserSignViewModelBase : ViewModel
+    {
+        private Signal<ClickSignCommand> _ClickSign;
+        private Signal<GetUserSignCommand> _GetUserSign;
+
+        public UserSignViewModelBase(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+
+        public virtual Signal<ClickSignCommand> ClickSign { get => _ClickSign; set => _ClickSign = value; }
+        public virtual Signal<GetUserSignCommand> GetUserSign { get => _GetUserSign; set => _GetUserSign = value; }
+
+        public override void Bind()
+        {
+            base.Bind();
+            ClickSign = new Signal<ClickSignCommand>(this);
+            GetUserSign = new Signal<GetUserSignCommand>(this);
+        }
+
+        public virtual void ExecuteClickSign()
+        {
+            ClickSign.OnNext(new ClickSignCommand());
+        }
+
+        public virtual void ExecuteGetUserSign()
+        {
+            GetUserSign.OnNext(new GetUserSignCommand());
+        }
+
+        protected override void FillCommands(List<ViewModelCommandInfo> list)
+        {
+            base.FillCommands(list);
+            list.Add(new ViewModelCommandInfo("ClickSign", ClickSign) { ParameterType = typeof(void) });
+            list.Add(new ViewModelCommandInfo("GetUserSign", GetUserSign) { ParameterType = typeof(void) });
+        }
+    }
+}

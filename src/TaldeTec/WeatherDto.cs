@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace TaldeTec
+{
+    public class WeatherDto
+    {
+        public List<Live> Lives { get; set; }
+    }
+}
