@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
+using TaldeTec;
 using TaldeTecApi.DTO;
 using uFrame.IOC;
 using uFrame.Kernel;

@@ -1,6 +1,6 @@
 namespace TaldeTec
 {
-    public class InitAssetBundlesFinished
+    public class InitAssetBundlesFinished : InitAssetBundlesFinishedBase
     {
     }
 }

@@ -41,7 +41,7 @@ namespace UnityEngine.SceneManagement
             public bool loaded;
         }
 
-        internal const string FirstScene = "Main";
+        internal const string FirstScene = "Untitled";
         static readonly List<Data> scenes = new List<Data>();
         static List<Action> pending = new List<Action>();
         static int lastHandle, active, dontDestroy;
@@ -64,7 +64,7 @@ namespace UnityEngine.SceneManagement
             return data;
         }
 
-        /// <summary>Back to one empty scene named "Main" (Host.Reset).</summary>
+        /// <summary>Back to one empty scene named "Untitled" (Host.Reset).</summary>
         internal static void Clear()
         {
             scenes.Clear();

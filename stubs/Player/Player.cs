@@ -1,0 +1,51 @@
+// Stand-in only, the host's part: builds the kernel object as the app's kernel scene holds it, then runs the frame loop.
+using System;
+using System.Linq;
+using TaldeTec;
+using uFrame.Kernel;
+using UniRx;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Player
+{
+    public static class Player
+    {
+        /// <summary>The MonoBehaviour services that the kernel scene holds. The framework's scene and view
+        /// services are added by the kernel itself.</summary>
+        static readonly Type[] Services =
+        {
+            typeof(InitService), typeof(NetworkService), typeof(AssetCacheService), typeof(ShopService),
+            typeof(CaptureScreenService), typeof(RestService), typeof(ResourceService), typeof(ImageCacheService),
+        };
+
+        /// <summary>Loads the first scene and builds the kernel object in it: the kernel, every loader of the app
+        /// and the services, each on a child named after it. The kernel boots on the next frame.</summary>
+        public static GameObject Boot()
+        {
+            Host.Install();
+            SceneManager.LoadScene("Startup");
+            var kernel = new GameObject("Kernel");
+            kernel.AddComponent<uFrameKernel>();
+            var loaders = typeof(CommonLoader).Assembly.GetTypes()
+                .Where(t => typeof(SystemLoader).IsAssignableFrom(t) && !t.IsAbstract).ToList();
+            foreach (var type in loaders.Where(t => !loaders.Any(d => d.BaseType == t)).Concat(Services))
+            {
+                var child = new GameObject(type.Name);
+                child.transform.SetParent(kernel.transform);
+                child.AddComponent(type);
+            }
+            return kernel;
+        }
+
+        public static void Main()
+        {
+            Boot();
+            uFrameKernel.EventAggregator.GetEvent<KernelLoadedEvent>().Subscribe(_ => Debug.Log("Player: kernel loaded"));
+            uFrameKernel.EventAggregator.GetEvent<InitAssetBundlesProgressChangeEvent>()
+                .Subscribe(e => Debug.Log("Player: assets " + e.ValueStr));
+            uFrameKernel.EventAggregator.GetEvent<InitAssetBundlesFinished>().Subscribe(_ => Debug.Log("Player: assets finished"));
+            Host.Run();
+        }
+    }
+}
