@@ -1,8 +1,4 @@
-using System.IO;
 using TaldeTec;
-using uFrame.Kernel;
-using UniRx;
-using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -14,20 +10,15 @@ namespace TaldeTec.Tests
         [Fact]
         public void KernelLoadsAssetsFinishAndStartupCompleteBringsTheMainScene()
         {
-            using (var server = Server.ServerHost.Start())
+            using (var app = new App())
             {
-                HostSettings.HostMap = HostSettings.ParseHostMap("*.example=" + server.BaseUrl);
-                HostSettings.DataPath = Path.Combine(Path.GetTempPath(), "taldetec-tests", Path.GetRandomFileName());
-                Host.Reset();
-                Player.Player.Boot();
-                var finished = false;
-                uFrameKernel.EventAggregator.GetEvent<InitAssetBundlesFinished>().Subscribe(_ => finished = true);
+                var finished = app.Events<InitAssetBundlesFinished>();
 
-                Assert.True(Host.RunUntil(() => uFrameKernel.IsKernelLoaded && finished, 20));
+                app.RunUntil(() => finished.Count == 1, 20);
                 Assert.False(SceneManager.GetSceneByName("Main").isLoaded);
 
-                uFrameKernel.EventAggregator.Publish(new StartupCompleteEvent());
-                Assert.True(Host.RunUntil(() => SceneManager.GetSceneByName("Main").isLoaded, 10));
+                app.Publish(new StartupCompleteEvent());
+                app.RunUntil(() => SceneManager.GetSceneByName("Main").isLoaded);
             }
         }
     }
