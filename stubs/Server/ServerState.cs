@@ -20,6 +20,16 @@ namespace Server
         public string Nickname;
         /// <summary>Whether the user has created a role (PersonalInfoDto.Created).</summary>
         public bool Created;
+        /// <summary>true: male.</summary>
+        public bool Sex;
+        public DateTime? Birthday;
+        /// <summary>Points (the grade).</summary>
+        public int Grade;
+        public bool NotFirstAR;
+        /// <summary>The icon as PNG; null until one is uploaded.</summary>
+        public byte[] Icon;
+        /// <summary>Third-party sign-in tokens by platform (ThirdLoginType: 1 WeChat, 2 QQ, 3 SinaWeibo).</summary>
+        public Dictionary<int, string> ThirdTokens = new Dictionary<int, string>();
     }
 
     /// <summary>Area files add their own members in a partial part and seed them in their Map.</summary>

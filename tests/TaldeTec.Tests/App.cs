@@ -65,6 +65,16 @@ namespace TaldeTec.Tests
             return task.Result;
         }
 
+        /// <summary>Signs a user of the server's seed in through the app's UserService, by the SMS code the server
+        /// sent, and publishes LoginEvent as the app's sign-in controllers do.</summary>
+        public void SignIn(string phone)
+        {
+            var userService = Resolve<UserService>();
+            Assert.True(Await(userService.RequestVerificationCode(phone)));
+            Assert.True(Await(userService.LoginByCode(phone, Server.State.SmsCodes[phone])).IsSuccess);
+            Publish(new LoginEvent { IsSuccess = true });
+        }
+
         public void Dispose()
         {
             Host.Reset();
