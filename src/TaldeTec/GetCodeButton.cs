@@ -22,7 +22,7 @@ namespace TaldeTec
         private void Awake()
         {
             _view = GetComponent<LoginByCodeViewBase>();
-            _countdown = LoginCodeUpdate.Instance ?? gameObject.AddComponent<LoginCodeUpdate>();
+            _countdown = LoginCodeUpdate.Instance != null ? LoginCodeUpdate.Instance : gameObject.AddComponent<LoginCodeUpdate>();
             if (Button != null)
             {
                 EventTriggerListener.Get(Button).OnClick += obj => GetCode();

@@ -6,7 +6,8 @@ using UniRx;
 namespace TaldeTec
 {
     /// <summary>
-    /// Shows what controllers and screens ask for without a screen of their own: the hints, as a toast.
+    /// Shows what controllers and screens ask for without a screen of their own: the hints, as a toast, and
+    /// the role creation after a first sign-in.
     /// </summary>
     public class GuiService : SystemService
     {
@@ -14,6 +15,7 @@ namespace TaldeTec
         {
             base.Setup();
             OnEvent<ShowHintCommand>().Subscribe(command => Toast.Instance.ShowMessage(command.Message));
+            OnEvent<ShowCreatRoleEvent>().Subscribe(_ => GuiManager.Instance.Open<CreatRoleGui>());
         }
     }
 }

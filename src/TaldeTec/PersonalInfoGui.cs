@@ -26,6 +26,7 @@ namespace TaldeTec
             _icon = refs["Icon"].GetComponent<Image>();
 
             EventTriggerListener.Get(refs["CloseBtn"]).OnClick += obj => { GuiManager.Instance.Close(this); };
+            EventTriggerListener.Get(refs["Icon"]).OnClick += obj => ChangeIcon();
 
             // The checks run in order: empty or containing a space, then longer than 6 characters,
             // then the sensitive-word filter. Only the first failing check shows its message.

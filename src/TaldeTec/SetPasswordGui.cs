@@ -48,6 +48,7 @@ namespace TaldeTec
             this._skip = refs["Skip"];
             Common.EventTriggerListener.Get(this._okBtn).OnClick += this.Ok_OnClick;
             Common.EventTriggerListener.Get(this._skip).OnClick += this.Skip_OnClick;
+            Common.EventTriggerListener.Get(refs["Back"]).OnClick += this.Close_OnClick;
 
             this._setPasswordView = GetComponentInChildren<SetPasswordView>();
 

@@ -25,6 +25,8 @@ namespace TaldeTec
 
         private UserSettingController _UserSettingController;
 
+        private PersonalInfoController _PersonalInfoController;
+
         [Inject]
         public virtual LoginController LoginController
         {
@@ -88,6 +90,13 @@ namespace TaldeTec
             set { _UserSettingController = value; }
         }
 
+        [Inject]
+        public virtual PersonalInfoController PersonalInfoController
+        {
+            get { return _PersonalInfoController ?? (_PersonalInfoController = Container.CreateInstance(typeof(PersonalInfoController)) as PersonalInfoController); }
+            set { _PersonalInfoController = value; }
+        }
+
         /// <summary>
         /// Each view-model manager is registered before its controller, whose injected manager resolves then.
         /// </summary>
@@ -111,6 +120,8 @@ namespace TaldeTec
             Container.RegisterController<IsAdministratorController>(IsAdministratorController);
             Container.RegisterViewModelManager<UserSettingViewModel>(new ViewModelManager<UserSettingViewModel>());
             Container.RegisterController<UserSettingController>(UserSettingController);
+            Container.RegisterViewModelManager<PersonalInfoViewModel>(new ViewModelManager<PersonalInfoViewModel>());
+            Container.RegisterController<PersonalInfoController>(PersonalInfoController);
         }
     }
 }

@@ -1,0 +1,8 @@
+namespace TaldeTec
+{
+    using uFrame.MVVM.ViewModels;
+
+    public class ChangePersonalInfoCommand : ViewModelCommand
+    {
+    }
+}

@@ -1,0 +1,71 @@
+namespace TaldeTec
+{
+    using System;
+    using System.Collections.Generic;
+    using uFrame.IOC;
+    using uFrame.MVVM;
+    using uFrame.MVVM.ViewModels;
+
+    public class PersonalInfoControllerBase : Controller
+    {
+        [Inject("PersonalInfo")]
+        public IViewModelManager<PersonalInfoViewModel> PersonalInfoViewModelManager { get; set; }
+
+        public IEnumerable<PersonalInfoViewModel> PersonalInfoViewModels
+        {
+            get { return PersonalInfoViewModelManager.ViewModels; }
+        }
+
+        public override void Setup()
+        {
+            base.Setup();
+        }
+
+        public override void Initialize(ViewModel viewModel)
+        {
+            base.Initialize(viewModel);
+            InitializePersonalInfo((PersonalInfoViewModel)viewModel);
+        }
+
+        public virtual PersonalInfoViewModel CreatePersonalInfo()
+        {
+            return (PersonalInfoViewModel)Create(Guid.NewGuid().ToString());
+        }
+
+        public override ViewModel CreateEmpty()
+        {
+            return new PersonalInfoViewModel(EventAggregator);
+        }
+
+        public virtual void InitializePersonalInfo(PersonalInfoViewModel viewModel)
+        {
+            viewModel.GetPersonalInfo.Action = GetPersonalInfoHandler;
+            viewModel.ChangePersonalInfo.Action = ChangePersonalInfoHandler;
+            PersonalInfoViewModelManager.Add(viewModel);
+        }
+
+        public override void DisposingViewModel(ViewModel viewModel)
+        {
+            base.DisposingViewModel(viewModel);
+            PersonalInfoViewModelManager.Remove(viewModel);
+        }
+
+        public virtual void GetPersonalInfo(PersonalInfoViewModel viewModel)
+        {
+        }
+
+        public virtual void GetPersonalInfoHandler(GetPersonalInfoCommand command)
+        {
+            GetPersonalInfo(command.Sender as PersonalInfoViewModel);
+        }
+
+        public virtual void ChangePersonalInfo(PersonalInfoViewModel viewModel)
+        {
+        }
+
+        public virtual void ChangePersonalInfoHandler(ChangePersonalInfoCommand command)
+        {
+            ChangePersonalInfo(command.Sender as PersonalInfoViewModel);
+        }
+    }
+}
