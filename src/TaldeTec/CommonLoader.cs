@@ -11,6 +11,7 @@ namespace TaldeTec
             Container.RegisterService(new PersistenceService());
             Container.RegisterService(new SettingService());
             Container.RegisterService(new LBSService());
+            Container.RegisterService(new MapInfoService());
             Container.RegisterService(new LoadToARSceneService());
             Container.RegisterService(new GuiService());
             Container.RegisterService(new CommonService());
