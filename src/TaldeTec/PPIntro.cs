@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace TaldeTec
+{
+    /// <summary>
+    /// Marks the public place detail's introduction text.
+    /// </summary>
+    public class PPIntro : MonoBehaviour
+    {
+    }
+}
