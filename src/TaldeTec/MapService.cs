@@ -213,20 +213,19 @@ namespace TaldeTec
             if (mapDtos == null)
             {
                 mapDtos = await MapInfoService.GetMapInfos();
+                InitPlace();
             }
         }
 
         private async void InitPlace()
         {
-            // Places are loaded with the token, which is why this runs on login and not at
-            // startup.
+            // Runs once the map info has arrived and again on login, since the places' completion
+            // is per user.
             placeDtos = await PlaceService.GetAllPlaces(true);
             await PublicPlaceService.GetPublicPlaces();
-            // If the map info has not arrived yet, the reference points are not added and this
-            // init has to be called again.
+            // Without the map info (or the places) the reference points are not added.
             if (mapDtos == null || placeDtos == null)
             {
-                //因为初始化是异步的，所以需要重新调用auth/GetTokenAndLoad入口
                 return;
             }
 

@@ -9,6 +9,9 @@ namespace TaldeTec
     {
         private P<int> _PlaceIdProperty;
         private P<string> _CommentProperty;
+        private P<bool> _IsLikeProperty;
+        private P<string> _LikeCountProperty;
+        private ModelCollection<PlaceCommentsItemViewModel> _Comments;
         private Signal<SendPlaceCommentCommand> _SendPlaceComment;
         private Signal<LikeBtnCommand> _LikeBtn;
         private Signal<PlaceIdChangeCommand> _PlaceIdChange;
@@ -23,6 +26,11 @@ namespace TaldeTec
         public virtual int PlaceId { get => PlaceIdProperty.Value; set => PlaceIdProperty.Value = value; }
         public virtual P<string> CommentProperty { get => _CommentProperty; set => _CommentProperty = value; }
         public virtual string Comment { get => CommentProperty.Value; set => CommentProperty.Value = value; }
+        public virtual P<bool> IsLikeProperty { get => _IsLikeProperty; set => _IsLikeProperty = value; }
+        public virtual bool IsLike { get => IsLikeProperty.Value; set => IsLikeProperty.Value = value; }
+        public virtual P<string> LikeCountProperty { get => _LikeCountProperty; set => _LikeCountProperty = value; }
+        public virtual string LikeCount { get => LikeCountProperty.Value; set => LikeCountProperty.Value = value; }
+        public virtual ModelCollection<PlaceCommentsItemViewModel> Comments { get => _Comments; set => _Comments = value; }
         public virtual Signal<SendPlaceCommentCommand> SendPlaceComment { get => _SendPlaceComment; set => _SendPlaceComment = value; }
         public virtual Signal<LikeBtnCommand> LikeBtn { get => _LikeBtn; set => _LikeBtn = value; }
         public virtual Signal<PlaceIdChangeCommand> PlaceIdChange { get => _PlaceIdChange; set => _PlaceIdChange = value; }
@@ -39,6 +47,9 @@ namespace TaldeTec
             PosBtn = new Signal<PosBtnCommand>(this);
             _PlaceIdProperty = new P<int>(this, "PlaceId");
             _CommentProperty = new P<string>(this, "Comment");
+            _IsLikeProperty = new P<bool>(this, "IsLike");
+            _LikeCountProperty = new P<string>(this, "LikeCount");
+            _Comments = new ModelCollection<PlaceCommentsItemViewModel>(this, "Comments");
         }
 
         public virtual void ExecuteSendPlaceComment()
@@ -71,6 +82,8 @@ namespace TaldeTec
             base.Read(stream);
             PlaceId = stream.DeserializeInt("PlaceId");
             Comment = stream.DeserializeString("Comment");
+            IsLike = stream.DeserializeBool("IsLike");
+            LikeCount = stream.DeserializeString("LikeCount");
         }
 
         public override void Write(ISerializerStream stream)
@@ -78,6 +91,8 @@ namespace TaldeTec
             base.Write(stream);
             stream.SerializeInt("PlaceId", PlaceId);
             stream.SerializeString("Comment", Comment);
+            stream.SerializeBool("IsLike", IsLike);
+            stream.SerializeString("LikeCount", LikeCount);
         }
 
         protected override void FillCommands(List<ViewModelCommandInfo> list)
@@ -95,6 +110,9 @@ namespace TaldeTec
             base.FillProperties(list);
             list.Add(new ViewModelPropertyInfo(_PlaceIdProperty, false, false, false, false));
             list.Add(new ViewModelPropertyInfo(_CommentProperty, false, false, false, false));
+            list.Add(new ViewModelPropertyInfo(_IsLikeProperty, false, false, false, false));
+            list.Add(new ViewModelPropertyInfo(_LikeCountProperty, false, false, false, false));
+            list.Add(new ViewModelPropertyInfo(_Comments, true, true, false, false));
         }
     }
 }

@@ -155,6 +155,15 @@ namespace TaldeTec
         }
 
         /// <summary>
+        /// A place's comments, newest first; null when the server does not answer.
+        /// </summary>
+        public async Task<List<CommentDto>> GetPlaceComments(int placeId)
+        {
+            var res = await RestService.Get<List<CommentDto>>(Api + "GetPlaceComments", Query("placeId", placeId));
+            return res.Success ? res.Result : null;
+        }
+
+        /// <summary>
         /// Posts a comment as the signed-in user; the stored comment, or null when it was refused.
         /// </summary>
         public async Task<CommentDto> SetPlaceComment(CommentDto comment)

@@ -113,6 +113,7 @@ namespace FensaBex.TaldeTec.View
             {
                 MapService.InitExploreDto(_selectRouteId);
                 MapService.OnStayPlaceChanged += OnStayPlaceChanged;//地图停留地点变化
+                MapService.OnStayExploreChanged += OnStayExploreChanged;
             }
                 
 
@@ -383,6 +384,7 @@ namespace FensaBex.TaldeTec.View
             if (MapService.Instance != null)
             {
                 MapService.OnStayPlaceChanged -= OnStayPlaceChanged;//地图停留地点变化
+                MapService.OnStayExploreChanged -= OnStayExploreChanged;
             }
             // The pooled timer is returned if the radar animation was still running.
             if (_timer != null)
