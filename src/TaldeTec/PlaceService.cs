@@ -31,8 +31,9 @@ namespace TaldeTec
         {
             base.Setup();
             Instance = this;
-            OnEvent<LoginEvent>().Subscribe(_ => places.Clear());
-            OnEvent<LogoutEvent>().Subscribe(_ => places.Clear());
+            // A new list: callers may hold the old one.
+            OnEvent<LoginEvent>().Subscribe(_ => places = new List<PlaceDto>());
+            OnEvent<LogoutEvent>().Subscribe(_ => places = new List<PlaceDto>());
         }
 
         /// <summary>

@@ -20,9 +20,17 @@ namespace FensaBex.TaldeTec
             get { return _instance ?? (_instance = new UnityMapPosService()); }
         }
 
+        /// <summary>
+        /// Adds the next level; points already added (MapService adds every level at start and again at each
+        /// login) change nothing.
+        /// </summary>
         public void AddLocationInfos(RefLocInfos infos)
         {
-            _levels.Add(infos);
+            if (!_levels.Exists(l => l.First.Loc == infos.First.Loc && l.First.Pixel == infos.First.Pixel
+                                     && l.Second.Loc == infos.Second.Loc && l.Second.Pixel == infos.Second.Pixel))
+            {
+                _levels.Add(infos);
+            }
         }
 
         /// <summary>
@@ -52,7 +60,7 @@ namespace FensaBex.TaldeTec
             }
 
             var pos = GetUnityMapPos(level, loc[1], loc[0]);
-            return string.Format(CultureInfo.InvariantCulture, "{0},{1}", pos.x, pos.y);
+            return string.Format(CultureInfo.InvariantCulture, "{0:0.###},{1:0.###}", pos.x, pos.y);
         }
 
         /// <summary>

@@ -1,0 +1,291 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using TaldeTec.SimpleClasses;
+using FensaBex.Common;
+using FensaBex.TaldeTec;
+using uFrame.MVVM;
+using UnityEngine;
+using Xunit;
+
+namespace TaldeTec.Tests
+{
+    /// <summary>
+    /// The map and places against the seed of stubs/Server/data/places.json and routes.json: a map of 4096 pixels
+    /// (4.32 a metre) centred on 118.0665,24.4450; the default GPS stands 30 m west and 40 m south of the centre.
+    /// </summary>
+    [Collection("Kernel")]
+    public class MapTests : IDisposable
+    {
+        private readonly double[] _gps = HostSettings.Gps;
+
+        public void Dispose()
+        {
+            HostSettings.Gps = _gps;
+        }
+
+        private static void StandAt(double east, double north)
+        {
+            HostSettings.Gps = new[] { 24.4450 + north * 9.0281e-6, 118.0665 + east * 9.8613e-6 };
+        }
+
+        private static void Near(float east, float north, Vector2 pixel)
+        {
+            // Within a metre: Input.location reports floats, whose longitude steps 0.77 m here.
+            Assert.True(Vector2.Distance(new Vector2(east, north) * 4.32f, pixel) < 4.32f, pixel.ToString());
+        }
+
+        /// <summary>The network check as the start-up screen publishes it; then the map is set up and the GPS read.</summary>
+        private static MapService StartMap(App app)
+        {
+            app.Publish(new CheckNetworkEvent { IsOK = true });
+            var map = MapService.Instance;
+            app.RunUntil(() => map.placeDtos != null && map.UserMapPos != Vector2.zero);
+            return map;
+        }
+
+        [Fact]
+        public void MapHasItsLevelsPlacesGroupsAndTheMainRoutesPointsAndShowsTheUserInside()
+        {
+            using (var app = new App())
+            {
+                var map = StartMap(app);
+                Near(-30, -40, map.UserMapPos);
+                Assert.True(map.IsUserPosInArea());
+                Assert.Equal(new float[] { 1, 2, 4 }, map.mapDtos.Select(m => m.Proportion));
+
+                var routes = app.Resolve<RouteService>();
+                var routeId = app.Await(routes.GetMainpageRouteId());
+                Assert.Equal("日光岩寻踪", app.Await(routes.GetRouteById(routeId)).Name);
+                map.InitExploreDto(routeId);
+                app.RunUntil(() => map.mExploreDto.Count == 3);
+                Assert.Equal(new[] { 1, 2, 3 }, map.mExploreDto.Select(e => e.Id));
+                Assert.Equal(1, app.Await(routes.GetRouteExploreTogether()).Single().Id);
+
+                var places = app.Resolve<PlaceService>();
+                var all = app.Await(places.GetAllPlaces());
+                Assert.Equal(7, all.Count);
+                Near(60, 80, all[0].PosInUnityMapUI.ToVector2().Value);
+                var groups = app.Await(places.GetPlaceTogethers());
+                Assert.Equal(new[] { "日光岩", "菽庄花园" }, groups.Select(g => g.Name));
+                Assert.Equal(3, all.Count(p => p.Together == groups[0].Id.ToString()));
+            }
+        }
+
+        [Fact]
+        public void GpsTurnsIntoPixelsThroughBothReferencePointsOfALevelAndBack()
+        {
+            using (var app = new App())
+            {
+                StartMap(app);
+                var pos = UnityMapPosService.Instance;
+                Assert.Equal("-2048,2048", pos.GetUnityMapPosByGps(0, "118.061825,24.449280"));
+                Assert.Equal("2048,-2048", pos.GetUnityMapPosByGps(0, "118.071175,24.440720"));
+                Assert.True(Vector2.Distance(new Vector2(4096, -4096), pos.GetUnityMapPos(1, 24.44072, 118.071175)) < 0.01f);
+                var gps = pos.GetLatitudeAndLongitude(0, new Vector2(-2048, 2048));
+                Assert.Equal(118.061825, gps.x, 4);
+                Assert.Equal(24.44928, gps.y, 4);
+                Assert.Equal("", pos.GetUnityMapPosByGps(0, "not a position"));
+                Assert.Equal("", pos.GetUnityMapPosByGps(9, "118.0665,24.445"));
+            }
+        }
+
+        [Fact]
+        public void APlaceWithin25AndAnExplorePointWithin50RaiseArrivalAndLeavingButNoPlainGradeZeroPlace()
+        {
+            using (var app = new App())
+            {
+                var map = StartMap(app);
+                map.InitExploreDto(1);
+                app.RunUntil(() => map.mExploreDto.Count == 3);
+                var places = new List<string>();
+                var explores = new List<string>();
+                map.OnStayPlaceChanged += (left, now) => places.Add((left == null ? "-" : left.Name) + ">" + (now == null ? "-" : now.Name));
+                map.OnStayExploreChanged += (left, now) => explores.Add(left + ">" + now);
+
+                StandAt(-90, 130); // 20 m from 郑成功纪念馆, 32 m from explore point 2
+                app.RunUntil(() => places.Count == 1 && explores.Count == 1);
+                StandAt(-90, 177); // 27 m and 64 m
+                app.RunUntil(() => places.Count == 2 && explores.Count == 2);
+                StandAt(-10, -5); // 5 m from the visitor centre, of grade 0
+                app.RunUntil(() => map.UserMapPos.y > -30 && map.UserMapPos.y < 0);
+                StandAt(-195, -100); // 5 m from the lucky box, of grade 0 too
+                app.RunUntil(() => places.Count == 3);
+
+                Assert.Equal(new[] { "->郑成功纪念馆", "郑成功纪念馆>-", "->幸运宝藏" }, places);
+                Assert.Equal(new[] { "-1>2", "2>-1" }, explores);
+            }
+        }
+
+        [Fact]
+        public void LocateRecentresInsideTheAreaAndOnlyHintsOutsideIt()
+        {
+            using (var app = new App())
+            {
+                var map = StartMap(app);
+                var mainpage = MVVMKernelExtensions.CreateViewModel<MainpageViewModel>();
+                var locates = app.Events<ClickLocalizeEvent>();
+                var arLocates = app.Events<PressLocalizeEvent>();
+                var hints = app.Events<ShowHintCommand>();
+
+                mainpage.Locate.OnNext(new LocateCommand { Sender = mainpage });
+                mainpage.ARLocate.OnNext(new ARLocateCommand { Sender = mainpage });
+                Assert.Single(locates);
+                Assert.Single(arLocates);
+
+                StandAt(1500, 0);
+                app.RunUntil(() => map.UserMapPos.x > 4096);
+                Assert.False(map.IsUserPosInArea());
+                mainpage.Locate.OnNext(new LocateCommand { Sender = mainpage });
+                mainpage.ARLocate.OnNext(new ARLocateCommand { Sender = mainpage });
+                Assert.Single(locates);
+                Assert.Single(arLocates);
+                Assert.Equal(new[] { "当前不在景区内", "当前不在景区内" }, hints.Select(h => h.Message));
+            }
+        }
+
+        [Fact]
+        public void TheTestersVirtualLocationPutsTheUserOnTheChosenPointUntilLogout()
+        {
+            using (var app = new App())
+            {
+                var map = StartMap(app);
+                app.SignIn("13200000000");
+                Assert.Equal("13200000000", app.Resolve<UserService>().UserName);
+                var mainpage = MVVMKernelExtensions.CreateViewModel<MainpageViewModel>();
+                var virtualLocs = app.Events<ClickVirtualLocEvent>();
+                mainpage.VirtualLoc.OnNext(new VirtualLocCommand { Sender = mainpage });
+                Assert.Single(virtualLocs);
+
+                // As MapControl answers it: the map point at the view's centre (here the top of Sunlight Rock)
+                // becomes the offset from the device's reading.
+                var chosen = new Vector2(60, 80) * 4.32f;
+                var lbs = app.Resolve<LBSService>();
+                var reading = new Vector2(Input.location.lastData.longitude, Input.location.lastData.latitude);
+                lbs.Offset = UnityMapPosService.Instance.GetLatitudeAndLongitude(0, chosen) - reading;
+                map.UpdateLocation(-1, -1);
+                Near(60, 80, map.UserMapPos);
+                app.RunUntil(() => map.ArrivePlaceDto != null);
+                Assert.Equal("日光岩顶", map.ArrivePlaceDto.Name);
+
+                app.Resolve<UserService>().Logout();
+                app.RunUntil(() => map.UserMapPos.y < 0);
+                Near(-30, -40, map.UserMapPos);
+            }
+        }
+
+        [Fact]
+        public void PublicFacilitiesComeByTypeWithTheirDistances()
+        {
+            using (var app = new App())
+            {
+                var map = StartMap(app);
+                var facilities = app.Resolve<PublicPlaceService>();
+                List<PublicPlaceDto> Listed(PublicPlaceType type) => app.Await(facilities.GetPublicPlacesByType((int)type));
+                int Metres(PublicPlaceDto p) => map.DistanceLocation(1, p.PosInUnityMapUI);
+
+                var toilets = Listed(PublicPlaceType.Toilet);
+                Assert.Equal(new[] { "日光岩公厕", "菽庄花园公厕" }, toilets.Select(p => p.Name));
+                Assert.InRange(Metres(toilets[0]), 79, 81);
+                Assert.InRange(Metres(toilets[1]), 317, 319);
+                Assert.Equal(new[] { "日光岩入口", "三丘田码头" }, Listed(PublicPlaceType.Door).Select(p => p.Name));
+                Assert.Equal("鼓浪屿文化站", Listed(PublicPlaceType.Center).Single().Name);
+                Assert.Equal("三丘田码头", app.Await(facilities.GetPublicPlacesById(4)).Name);
+            }
+        }
+    
+
+        [Fact]
+        public void PlaceAndPublicPlaceDetailsAndASinglePointShowTheirData()
+        {
+            using (var app = new App())
+            {
+                var places = app.Resolve<PlaceService>();
+                var routes = app.Resolve<RouteService>();
+
+                // The marker pop-up of explore point 2 leads to its place's detail, which the view loads so.
+                var placeId = app.Await(places.GetPlaceExploreByExploreId(2)).PlaceId;
+                var place = app.Await(places.GetPlacesByPlaceId(placeId, false));
+                Assert.Equal("郑成功纪念馆", place.Name);
+                Assert.StartsWith("纪念馆陈列", place.Introduction);
+                Assert.Equal("place2_1.png,place2_2.png", place.ImageName);
+
+                var facility = MVVMKernelExtensions.CreateViewModel<PublicPlaceDetailInfoViewModel>();
+                facility.PublicPlaceId = 3;
+                facility.IdChange.OnNext(new IdChangeCommand { Sender = facility });
+                app.RunUntil(() => facility.Title != null);
+                Assert.Equal("日光岩入口 06:00-22:00 检票入口", facility.Title + " " + facility.TimeStr + " " + facility.TipStr);
+                Assert.Equal("日光岩入口，检票入口", facility.Intro);
+
+                // The single point screen: an explore point with its route, or a place.
+                Assert.Equal("郑成功的战船", app.Await(routes.GetExploreById(2)).Name);
+                Assert.Equal("日光岩寻踪", app.Await(routes.GetRouteById(app.Await(routes.GetRouteIdByExploreId(2)))).Name);
+                Assert.Equal("菽庄花园", app.Await(places.GetPlacesById(4)).Name);
+            }
+        }
+
+        /// <summary>The comments view of a place as its screen holds it.</summary>
+        private static PlaceCommentsInfoViewModel OpenComments(App app, int placeId)
+        {
+            var view = new GameObject("PlaceComments").AddComponent<PlaceCommentsInfoView>();
+            view._PlaceId = placeId;
+            app.RunUntil(() => view.PlaceCommentsInfo != null && view.PlaceCommentsInfo.LikeCount != null);
+            return view.PlaceCommentsInfo;
+        }
+
+        [Fact]
+        public void APlacesCommentsAreListedNewestFirstAndOnePostedAndLikedWithTheCount()
+        {
+            using (var app = new App())
+            {
+                app.SignIn("13800000001");
+                var comments = OpenComments(app, 1);
+                Assert.Equal(new[] { "台阶有点陡，慢慢爬。", "岩顶看日出很美！" }, comments.Comments.Select(c => c.Content));
+                Assert.Equal("0", comments.LikeCount);
+                Assert.False(comments.IsLike);
+
+                var hints = app.Events<ShowHintCommand>();
+                comments.Comment = "傍晚的光线最好";
+                comments.SendPlaceComment.OnNext(new SendPlaceCommentCommand { Sender = comments });
+                app.RunUntil(() => comments.Comments.Count == 3);
+                Assert.Equal("游客: 傍晚的光线最好", comments.Comments[0].UserName + ": " + comments.Comments[0].Content);
+                Assert.Equal("", comments.Comment);
+                Assert.Equal("发送成功", hints.Single().Message);
+                Assert.Contains(app.Server.State.Comments, c => c.UserId == 2 && c.TypeId == 1 && c.Content == "傍晚的光线最好");
+
+                comments.LikeBtn.OnNext(new LikeBtnCommand { Sender = comments });
+                app.RunUntil(() => comments.LikeCount == "1");
+                Assert.True(comments.IsLike);
+            }
+        }
+
+        [Fact]
+        public void AnEmptyOrOverlongCommentIsRefusedAndASecondLikeTakesTheFirstBack()
+        {
+            using (var app = new App())
+            {
+                var places = app.Resolve<PlaceService>();
+                var comments = OpenComments(app, 4);
+                Assert.False(app.Await(places.SetLike(PointStateType.Commnents, 4)));
+
+                app.SignIn("13800000001");
+                var hints = app.Events<ShowHintCommand>();
+                comments.Comment = " ";
+                comments.SendPlaceComment.OnNext(new SendPlaceCommentCommand { Sender = comments });
+                comments.Comment = new string('好', 130);
+                Assert.Equal(100, comments.Comment.Length);
+                Assert.Equal(new[] { "发送内容不能为空", "评论字数最多100个字" }, hints.Select(h => h.Message));
+                var overlong = new TaldeTecApi.DTO.CommentDto { CommentType = CommentType.Place, TypeId = 4, Content = new string('好', 101) };
+                Assert.Null(app.Await(places.SetPlaceComment(overlong)));
+                Assert.Single(app.Server.State.Comments, c => c.TypeId == 4);
+
+                comments.LikeBtn.OnNext(new LikeBtnCommand { Sender = comments });
+                app.RunUntil(() => comments.LikeCount == "1");
+                comments.LikeBtn.OnNext(new LikeBtnCommand { Sender = comments });
+                app.RunUntil(() => comments.LikeCount == "0");
+                Assert.False(comments.IsLike);
+                Assert.Equal(0, app.Server.State.LikeCount(4, 4));
+            }
+        }
+    }
+}
