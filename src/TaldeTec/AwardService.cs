@@ -20,15 +20,15 @@ namespace TaldeTec
         /// </summary>
         public async Task<bool> AddreasureBox(int count)
         {
-            return (await RestService.Post<bool>(Api + "AddreasureBox?count=" + count)).Success;
+            return (await RestService.Post<bool>(Api + "AddreasureBox?count=" + count)).Result;
         }
 
         /// <summary>
-        /// Takes count boxes from the user.
+        /// Takes count boxes from the user; false when the user has fewer (already opened).
         /// </summary>
         public async Task<bool> UseTreasureBox(int count)
         {
-            return (await RestService.Post<bool>(Api + "UseTreasureBox?count=" + count)).Success;
+            return (await RestService.Post<bool>(Api + "UseTreasureBox?count=" + count)).Result;
         }
 
         /// <summary>

@@ -19,6 +19,7 @@ namespace TaldeTec
             Container.RegisterService(new AwardServices());
             Container.RegisterService(new GradeRecordServices());
             Container.RegisterService(new UserAwardServices());
+            Container.RegisterService(new GradeService());
         }
     }
 }

@@ -1,0 +1,8 @@
+using uFrame.Kernel;
+
+namespace Assets.Code.Grade.Services
+{
+    public class AwardServices : SystemService
+    {
+    }
+}

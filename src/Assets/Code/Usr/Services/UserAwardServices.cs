@@ -1,0 +1,8 @@
+using uFrame.Kernel;
+
+namespace Assets.Code.Usr.Services
+{
+    public class UserAwardServices : SystemService
+    {
+    }
+}
