@@ -107,9 +107,7 @@ namespace TaldeTec
 			// The base registrations run first, so the controllers are in the container before the
 			// service is added.
 			base.Load();
-			// The cast makes the service register under ISystemService rather than under its own
-			// concrete type.
-			Container.RegisterService((ISystemService)new CollectExchangeService());
+			Container.RegisterService(new CollectExchangeService());
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace TaldeTec
 
         public string Base_Url = "http://coupons.example/api/clearing/Third/";
         string open_id = "YOUR_OPEN_ID";
-        string open_key = "YOUR_OPEN_KEY";
+        string open_key = "REPLACE_WITH_32_BYTE_AES_KEY_000";
 
         public override void Setup()
         {

@@ -12,6 +12,11 @@ namespace Server
         /// <summary>TALDETEC_SERVER_DATA: the seed data folder; by default data/ beside the binaries.</summary>
         public static readonly string DataDir = Environment.GetEnvironmentVariable("TALDETEC_SERVER_DATA")
             ?? Path.Combine(AppContext.BaseDirectory, "data");
+
+        /// <summary>TALDETEC_COUPON_OPEN: "open_id:open_key", the app's account at the coupon API; by default the app's
+        /// ShopService values.</summary>
+        public static readonly string[] CouponOpen = (Environment.GetEnvironmentVariable("TALDETEC_COUPON_OPEN")
+            ?? "YOUR_OPEN_ID:REPLACE_WITH_32_BYTE_AES_KEY_000").Split(':', 2);
     }
 
     public static class Program

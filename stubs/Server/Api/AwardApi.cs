@@ -1,4 +1,6 @@
-// Part of the server stand-in: the AwardService operations (the signed-in user's unopened treasure boxes).
+// Part of the server stand-in: the rewards seed (data/rewards.json), the AwardService operations (the signed-in
+// user's unopened treasure boxes) and those of the award store (AwardServices) and its awards (UserAwardServices).
+using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,9 +10,57 @@ using Microsoft.AspNetCore.Http;
 namespace Server
 {
     /// <summary>data/rewards.json: the seed of the rewards area.</summary>
-    public class Rewards
+    public partial class Rewards
     {
         public TreasureBox Box;
+        public List<Item> Items;
+        /// <summary>The ids of the items sold in the points shop, in order.</summary>
+        public List<int> ShopItems;
+        public List<LuckyBox> LuckyBoxes;
+        public float LuckyBoxMaxMoney;
+        public List<Material> Materials;
+        public List<Collect> Collects;
+        /// <summary>The award store: awards bought with points.</summary>
+        public List<StoreAward> StoreAwards;
+
+        public Item Item(int id)
+        {
+            return Items.FirstOrDefault(i => i.Id == id);
+        }
+    }
+
+    /// <summary>ItemDto: a shop item, a collection's reward or a lucky-box prize.</summary>
+    public class Item
+    {
+        public int Id;
+        public string Name;
+        public string IconName;
+        /// <summary>Days an award of it stays usable.</summary>
+        public int DateLine;
+        public string Intro;
+        public string Address;
+        public float Money;
+        public int Type;
+        /// <summary>Points it costs in the shop.</summary>
+        public int Grade;
+    }
+
+    public class StoreAward : Item
+    {
+        /// <summary>AwardParameterDto: title and content lines of the award's detail.</summary>
+        public List<Dictionary<string, string>> Parameters;
+    }
+
+    /// <summary>UserAwardDto: an award bought in the award store; Status 0 to be fetched.</summary>
+    public class UserAward
+    {
+        public int AwardId;
+        public int UserId;
+        public string AwardName;
+        public string IconName;
+        public string AwardCode;
+        public int Status;
+        public DateTime? CreateTime;
     }
 
     /// <summary>TreasureBoxDto.</summary>
@@ -24,10 +74,12 @@ namespace Server
 
     public partial class ServerState
     {
-        /// <summary>What every box given shows (rewards.json "box").</summary>
-        public TreasureBox BoxTemplate;
+        Rewards _rewards;
+        public Rewards Rewards => _rewards ??= Load<Rewards>("rewards.json");
         /// <summary>User id to the user's unopened boxes, oldest first.</summary>
         public readonly ConcurrentDictionary<int, List<TreasureBox>> Boxes = new ConcurrentDictionary<int, List<TreasureBox>>();
+        /// <summary>User id to the awards the user bought in the award store.</summary>
+        public readonly ConcurrentDictionary<int, List<UserAward>> UserAwards = new ConcurrentDictionary<int, List<UserAward>>();
         int _lastBoxId;
 
         public List<TreasureBox> BoxesOf(UserRecord user)
@@ -38,14 +90,14 @@ namespace Server
         public void AddBoxes(UserRecord user, int count)
         {
             var boxes = BoxesOf(user);
+            var box = Rewards.Box;
             lock (boxes)
             {
                 for (var i = 0; i < count; i++)
                 {
                     boxes.Add(new TreasureBox
                     {
-                        Id = System.Threading.Interlocked.Increment(ref _lastBoxId),
-                        Name = BoxTemplate.Name, Intro = BoxTemplate.Intro, Picture = BoxTemplate.Picture
+                        Id = System.Threading.Interlocked.Increment(ref _lastBoxId), Name = box.Name, Intro = box.Intro, Picture = box.Picture
                     });
                 }
             }
@@ -60,7 +112,6 @@ namespace Server.Api
         public static void Map(WebApplication app, ServerState state)
         {
             const string api = "/api/services/app/Award/";
-            state.BoxTemplate = state.Load<Rewards>("rewards.json").Box;
             app.MapPost(api + "AddreasureBox", (HttpContext context, int count) =>
             {
                 state.AddBoxes(state.RequireUser(context), count);
@@ -76,11 +127,45 @@ namespace Server.Api
                     return Abp.Ok(true);
                 }
             });
-            app.MapGet(api + "GetUserBoxs", (HttpContext context) => Abp.Ok(Copy(state, context, int.MaxValue)));
-            app.MapGet(api + "GetUserTreatureBoxByCount", (HttpContext context, int count) => Abp.Ok(Copy(state, context, count)));
+            app.MapGet(api + "GetUserBoxs", (HttpContext context) => Abp.Ok(Take(state, context, int.MaxValue)));
+            app.MapGet(api + "GetUserTreatureBoxByCount", (HttpContext context, int count) => Abp.Ok(Take(state, context, count)));
+
+            const string store = "/api/services/app/AwardStore/";
+            var awards = state.Rewards.StoreAwards;
+            app.MapGet(store + "GetAwards", () => Abp.Ok(awards.Select(a => (Item)a).ToList()));
+            app.MapGet(store + "GetAwardParameters", (int awardId) => Abp.Ok(awards.FirstOrDefault(a => a.Id == awardId)?.Parameters));
+
+            const string mine = "/api/services/app/UserAward/";
+            List<UserAward> Mine(HttpContext context) => state.UserAwards.GetOrAdd(state.RequireUser(context).Id, _ => new List<UserAward>());
+            app.MapGet(mine + "GetUserAwards", (HttpContext context) =>
+            {
+                var list = Mine(context);
+                lock (list) return Abp.Ok(list.ToList());
+            });
+            app.MapPost(mine + "AddUserAward", (HttpContext context, int awardId) =>
+            {
+                var user = state.RequireUser(context);
+                var award = awards.FirstOrDefault(a => a.Id == awardId);
+                if (award == null || !state.AddGrade(user, -award.Grade, award.Name)) return Abp.Ok(false);
+                var list = Mine(context);
+                lock (list)
+                {
+                    list.Add(new UserAward
+                    {
+                        AwardId = award.Id, UserId = user.Id, AwardName = award.Name, IconName = award.IconName,
+                        AwardCode = Guid.NewGuid().ToString("N"), CreateTime = DateTime.Now
+                    });
+                }
+                return Abp.Ok(true);
+            });
+            app.MapPost(mine + "DeleteUserAward", (HttpContext context, int awardId) =>
+            {
+                var list = Mine(context);
+                lock (list) return Abp.Ok(list.RemoveAll(a => a.AwardId == awardId) > 0);
+            });
         }
 
-        static List<TreasureBox> Copy(ServerState state, HttpContext context, int count)
+        static List<TreasureBox> Take(ServerState state, HttpContext context, int count)
         {
             var boxes = state.BoxesOf(state.RequireUser(context));
             lock (boxes) return boxes.Take(count).ToList();
