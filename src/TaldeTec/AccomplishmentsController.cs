@@ -5,17 +5,20 @@ namespace TaldeTec
 	using uFrame.MVVM.ViewModels;
 	using uFrame.Kernel;
 	using UnityEngine;
+	using System.Linq;
+	using UniRx;
     
 	public partial class AccomplishmentsController : AccomplishmentsControllerBase
 	{
 	    [Inject]
         public Assets.Code.Accomplishment.Services.AccomplishmentService AccomplishmentService;
+	    [Inject]
+	    public ImageCacheService ImageCacheService;
 	    public override void Setup()
         {
             base.Setup();
-
-            
-            
+            this.OnEvent<RefreshAccomplishsEvent>().Where(_ => _accomplishmentsViewModel != null)
+                .Subscribe(_ => GetAccomplishments(_accomplishmentsViewModel));
         }
 
 	    private AccomplishmentsViewModel _accomplishmentsViewModel;
@@ -28,10 +31,33 @@ namespace TaldeTec
 	        _accomplishmentsViewModel = viewModel;
 	    }
         
+        /// <summary>
+        /// Lists the achievements in their order with "reached/all" as the sum; the badges load last.
+        /// </summary>
         public override async void GetAccomplishments(AccomplishmentsViewModel viewModel)
         {
-            
             base.GetAccomplishments(viewModel);
+            var list = await AccomplishmentService.GetAccomplishments();
+            if (list == null) return;
+            var items = list.OrderBy(a => a.Order).Select(a =>
+            {
+                var item = this.CreateViewModel<AccomplishmentItemViewModel>();
+                item.Id = a.Id;
+                item.Name = a.Name;
+                item.Condition = a.Condition;
+                item.Grade = a.Grade;
+                item.Order = a.Order;
+                item.State = a.State;
+                item.GetTime = a.GetTime;
+                return item;
+            }).ToList();
+            viewModel.AccomplishmentItem.Clear();
+            viewModel.AccomplishmentItem.AddRange(items);
+            viewModel.AccomplishmentSum = string.Format("{0}/{1}", list.Count(a => a.State == 0), list.Count);
+            foreach (var a in list.OrderBy(a => a.Order))
+            {
+                items.First(i => i.Id == a.Id).BadgePicture = await ImageCacheService.LoadTexture2DFromServer(a.BadgePicture);
+            }
         }
 
 	}

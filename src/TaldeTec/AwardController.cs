@@ -10,7 +10,7 @@ namespace TaldeTec {
     using uFrame.MVVM.ViewModels;
 
     /// <summary>
-    /// Adds logging to the award click while keeping the base behaviour.
+    /// A click on an award of the store opens its detail.
     /// </summary>
     public class AwardController : AwardControllerBase
     {
@@ -24,6 +24,10 @@ namespace TaldeTec {
 			// log.
 			base.ClickAward(viewModel);
             Debug.Log("122");
+            var awardStore = new Assets.Code.Grade.Services.AwardStore { AwardId = viewModel.AwardId };
+            Publish(new ClickAwardEvent { AwardStore = awardStore });
+            var gui = FensaBex.Common.GuiManager.Instance.Open<AwardDetailsGui>();
+            if (gui != null) gui.SetData(awardStore);
 		}
     }
 }

@@ -25,6 +25,15 @@ namespace TaldeTec
 
         private ExchangeAwardController _ExchangeAwardController;
 
+        private AwardDetailController _AwardDetailController;
+
+        [Inject]
+        public virtual AwardDetailController AwardDetailController
+        {
+            get { return _AwardDetailController ?? (_AwardDetailController = Container.CreateInstance(typeof(AwardDetailController)) as AwardDetailController); }
+            set { _AwardDetailController = value; }
+        }
+
         [Inject]
         public virtual AwardController AwardController
         {
@@ -111,6 +120,8 @@ namespace TaldeTec
             Container.RegisterController<TradeRecordItemController>(TradeRecordItemController);
             Container.RegisterViewModelManager<ExchangeAwardViewModel>(new ViewModelManager<ExchangeAwardViewModel>());
             Container.RegisterController<ExchangeAwardController>(ExchangeAwardController);
+            Container.RegisterViewModelManager<AwardDetailViewModel>(new ViewModelManager<AwardDetailViewModel>());
+            Container.RegisterController<AwardDetailController>(AwardDetailController);
         }
     }
 }

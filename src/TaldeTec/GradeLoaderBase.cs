@@ -13,6 +13,51 @@ namespace TaldeTec
 
         private GradeTaskItemController _GradeTaskItemController;
 
+        private MyGradeGuiController _MyGradeGuiController;
+
+        private UserGradeGuiController _UserGradeGuiController;
+
+        private GradeTaskController _GradeTaskController;
+
+        private UserSignController _UserSignController;
+
+        private GradeStoreController _GradeStoreController;
+
+        [Inject]
+        public virtual MyGradeGuiController MyGradeGuiController
+        {
+            get { return _MyGradeGuiController ?? (_MyGradeGuiController = Container.CreateInstance(typeof(MyGradeGuiController)) as MyGradeGuiController); }
+            set { _MyGradeGuiController = value; }
+        }
+
+        [Inject]
+        public virtual UserGradeGuiController UserGradeGuiController
+        {
+            get { return _UserGradeGuiController ?? (_UserGradeGuiController = Container.CreateInstance(typeof(UserGradeGuiController)) as UserGradeGuiController); }
+            set { _UserGradeGuiController = value; }
+        }
+
+        [Inject]
+        public virtual GradeTaskController GradeTaskController
+        {
+            get { return _GradeTaskController ?? (_GradeTaskController = Container.CreateInstance(typeof(GradeTaskController)) as GradeTaskController); }
+            set { _GradeTaskController = value; }
+        }
+
+        [Inject]
+        public virtual UserSignController UserSignController
+        {
+            get { return _UserSignController ?? (_UserSignController = Container.CreateInstance(typeof(UserSignController)) as UserSignController); }
+            set { _UserSignController = value; }
+        }
+
+        [Inject]
+        public virtual GradeStoreController GradeStoreController
+        {
+            get { return _GradeStoreController ?? (_GradeStoreController = Container.CreateInstance(typeof(GradeStoreController)) as GradeStoreController); }
+            set { _GradeStoreController = value; }
+        }
+
         [Inject]
         public virtual UserGradeInfoController UserGradeInfoController
         {
@@ -45,6 +90,16 @@ namespace TaldeTec
             Container.RegisterController<GradeRecordsController>(GradeRecordsController);
             Container.RegisterViewModelManager<GradeTaskItemViewModel>(new ViewModelManager<GradeTaskItemViewModel>());
             Container.RegisterController<GradeTaskItemController>(GradeTaskItemController);
+            Container.RegisterViewModelManager<MyGradeGuiViewModel>(new ViewModelManager<MyGradeGuiViewModel>());
+            Container.RegisterController<MyGradeGuiController>(MyGradeGuiController);
+            Container.RegisterViewModelManager<UserGradeGuiViewModel>(new ViewModelManager<UserGradeGuiViewModel>());
+            Container.RegisterController<UserGradeGuiController>(UserGradeGuiController);
+            Container.RegisterViewModelManager<GradeTaskViewModel>(new ViewModelManager<GradeTaskViewModel>());
+            Container.RegisterController<GradeTaskController>(GradeTaskController);
+            Container.RegisterViewModelManager<UserSignViewModel>(new ViewModelManager<UserSignViewModel>());
+            Container.RegisterController<UserSignController>(UserSignController);
+            Container.RegisterViewModelManager<GradeStoreViewModel>(new ViewModelManager<GradeStoreViewModel>());
+            Container.RegisterController<GradeStoreController>(GradeStoreController);
         }
     }
 }

@@ -39,9 +39,12 @@ namespace TaldeTec {
         /// <summary>
         /// Called when the command 'Get Grade Records' is executed from your ViewModel
         /// </summary>
-        public override void GetGradeRecords(GradeRecordsViewModel viewModel) {
+        public override async void GetGradeRecords(GradeRecordsViewModel viewModel) {
             // Keeps the base behaviour for the Get Grade Records command.
             base.GetGradeRecords(viewModel);
+            var records = await GradeRecordServices.GetGradeRecords();
+            if (records == null) return;
+            Publish(new RefreshMyGradeContentEvent { MyGradeTop = MyGradeTop.Record, GradeRecords = records });
         }
     }
 }

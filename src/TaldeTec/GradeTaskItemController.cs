@@ -8,7 +8,7 @@ using UniRx;
 
 namespace TaldeTec {
     /// <summary>
-    /// Keeps the base behaviour for now; the overrides are where item-specific handling goes.
+    /// A daily task's row: clicking it claims the task's points.
     /// </summary>
     public class GradeTaskItemController : GradeTaskItemControllerBase {
 		/// <summary>
@@ -22,8 +22,17 @@ namespace TaldeTec {
 			base.GetGradeTasks(viewModel);
 		}
 		
-		public override void ClickGradeTask(GradeTaskItemViewModel viewModel) {
+		[Inject]
+		public GradeService GradeService;
+
+		/// <summary>
+		/// Claims the points of a task done today and not yet claimed.
+		/// </summary>
+		public override async void ClickGradeTask(GradeTaskItemViewModel viewModel) {
 			base.ClickGradeTask(viewModel);
+			if (!viewModel.IsDone || viewModel.IsGot || !await GradeService.FinishGradeTask(viewModel.Id)) return;
+			viewModel.IsGot = true;
+			Publish(new RefreshUserGradeEvent());
 		}
     }
 }

@@ -6,17 +6,22 @@ namespace TaldeTec
 
     public class UserGradeGuiViewModelBase : ViewModel
     {
+        private P<int> _UserGradeProperty;
         private Signal<GetUserGradeCommand> _GetUserGrade;
 
         public UserGradeGuiViewModelBase(IEventAggregator aggregator) : base(aggregator)
         {
         }
 
+        public virtual P<int> UserGradeProperty { get => _UserGradeProperty; set => _UserGradeProperty = value; }
+        public virtual int UserGrade { get => UserGradeProperty.Value; set => UserGradeProperty.Value = value; }
+
         public virtual Signal<GetUserGradeCommand> GetUserGrade { get => _GetUserGrade; set => _GetUserGrade = value; }
 
         public override void Bind()
         {
             base.Bind();
+            _UserGradeProperty = new P<int>(this, "UserGrade");
             GetUserGrade = new Signal<GetUserGradeCommand>(this);
         }
 

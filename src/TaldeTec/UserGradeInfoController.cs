@@ -8,8 +8,22 @@ namespace TaldeTec {
     using uFrame.MVVM.Bindings;
     using uFrame.Attributes;
     using uFrame.MVVM.ViewModels;
+    using UniRx;
     
     public class UserGradeInfoController : UserGradeInfoControllerBase {
+        [Inject]
+        public GradeService GradeService;
+
+        /// <summary>
+        /// MineGui asks for the points each time it opens.
+        /// </summary>
+        public override void Setup() {
+            base.Setup();
+            this.OnEvent<RefreshUserGradeEvent>().Subscribe(async _ => {
+                if (mUserGradeInfoViewModel != null) mUserGradeInfoViewModel.Grade = await GradeService.GetUserGrade();
+            });
+        }
+
         /// <summary>
         /// Called when the ViewModel is initialized.  This is the earliest that 
         /// DataBinding will work with your ViewModel.  This method is used for calling 

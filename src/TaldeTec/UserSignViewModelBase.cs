@@ -6,6 +6,8 @@ namespace TaldeTec
 
     public class UserSignViewModelBase : ViewModel
     {
+        private P<bool> _IsSignedProperty;
+        private P<int> _SignDaysProperty;
         private Signal<ClickSignCommand> _ClickSign;
         private Signal<GetUserSignCommand> _GetUserSign;
 
@@ -13,12 +15,19 @@ namespace TaldeTec
         {
         }
 
+        public virtual P<bool> IsSignedProperty { get => _IsSignedProperty; set => _IsSignedProperty = value; }
+        public virtual bool IsSigned { get => IsSignedProperty.Value; set => IsSignedProperty.Value = value; }
+        public virtual P<int> SignDaysProperty { get => _SignDaysProperty; set => _SignDaysProperty = value; }
+        public virtual int SignDays { get => SignDaysProperty.Value; set => SignDaysProperty.Value = value; }
+
         public virtual Signal<ClickSignCommand> ClickSign { get => _ClickSign; set => _ClickSign = value; }
         public virtual Signal<GetUserSignCommand> GetUserSign { get => _GetUserSign; set => _GetUserSign = value; }
 
         public override void Bind()
         {
             base.Bind();
+            _IsSignedProperty = new P<bool>(this, "IsSigned");
+            _SignDaysProperty = new P<int>(this, "SignDays");
             ClickSign = new Signal<ClickSignCommand>(this);
             GetUserSign = new Signal<GetUserSignCommand>(this);
         }

@@ -205,6 +205,97 @@ namespace TaldeTec.Tests
         }
 
         [Fact]
+        public void AwardStoreListsAwardsShowsADetailBuysOneWithPointsAndDeletesIt()
+        {
+            using (var app = new App())
+            {
+                var user = SignIn(app, 100);
+                var store = MVVMKernelExtensions.CreateViewModel<GradeStoreViewModel>();
+                store.GetAwards.OnNext(new GetAwardsCommand { Sender = store });
+                app.RunUntil(() => store.Awards.Count == 2);
+                var clicks = app.Events<ClickAwardEvent>();
+                store.Awards[0].ClickAward.OnNext(new ClickAwardCommand { Sender = store.Awards[0] });
+                Assert.Equal(20, clicks.Single().AwardStore.AwardId);
+
+                var detail = MVVMKernelExtensions.CreateViewModel<AwardDetailViewModel>();
+                detail.AwardId = 20;
+                detail.RefreshAward.OnNext(new RefreshAwardCommand { Sender = detail });
+                app.RunUntil(() => detail.Parameters.Count == 2);
+                Assert.Equal(("日光岩纪念徽章", 60), (detail.AwardName, detail.AwardGrade));
+                Assert.Equal(("材质", "锌合金"), (detail.Parameters[0].Title, detail.Parameters[0].Content));
+
+                var results = app.Events<AddUserAwardEvent>();
+                var exchange = MVVMKernelExtensions.CreateViewModel<ExchangeAwardViewModel>();
+                exchange.AwardId = 20;
+                exchange.AddUserAward.OnNext(new AddUserAwardCommand { Sender = exchange });
+                app.RunUntil(() => results.Count == 1);
+                Assert.True(results[0].isSucceed);
+                Assert.Equal(40, user.Grade);
+                Assert.Equal(20, app.Server.State.UserAwards[user.Id].Single().AwardId);
+                var grade = MVVMKernelExtensions.CreateViewModel<UserGradeGuiViewModel>();
+                grade.GetUserGrade.OnNext(new GetUserGradeCommand { Sender = grade });
+                app.RunUntil(() => grade.UserGrade == 40);
+
+                var refreshes = app.Events<RefreshMineAwardsEvent>();
+                detail.DeleteAwardHint.OnNext(new DeleteAwardHintCommand { Sender = detail });
+                app.RunUntil(() => refreshes.Count == 1);
+                Assert.Empty(app.Server.State.UserAwards[user.Id]);
+            }
+        }
+
+        [Fact]
+        public void SigningInAndClaimingATaskGivePointsThatThePointsRecordShows()
+        {
+            using (var app = new App())
+            {
+                var user = SignIn(app);
+                app.Server.State.SignDaysOf(user).Add(DateTime.Today.AddDays(-1));
+                var info = MVVMKernelExtensions.CreateViewModel<UserGradeInfoViewModel>();
+                var sign = MVVMKernelExtensions.CreateViewModel<UserSignViewModel>();
+                sign.GetUserSign.OnNext(new GetUserSignCommand { Sender = sign });
+                app.RunUntil(() => sign.SignDays == 1);
+                Assert.False(sign.IsSigned);
+                sign.ClickSign.OnNext(new ClickSignCommand { Sender = sign });
+                app.RunUntil(() => sign.IsSigned && info.Grade == 5);
+                Assert.Equal(2, sign.SignDays);
+
+                Record(app, MakeCoupon(app, 0, 2), AwardType.TreasureBox, 43, DateTime.Now.Date, DateTime.Now.AddDays(3));
+                var tasks = MVVMKernelExtensions.CreateViewModel<GradeTaskViewModel>();
+                tasks.GetGradeTask.OnNext(new GetGradeTaskCommand { Sender = tasks });
+                app.RunUntil(() => tasks.Tasks.Count == 3);
+                Assert.Equal(new[] { false, true, false }, tasks.Tasks.Select(t => t.IsDone));
+                var box = tasks.Tasks[1];
+                box.ClickGradeTask.OnNext(new ClickGradeTaskCommand { Sender = box });
+                app.RunUntil(() => box.IsGot && info.Grade == 10);
+
+                var contents = app.Events<RefreshMyGradeContentEvent>();
+                app.Publish(new MyGradeStatusEvent { MyGradeTop = MyGradeTop.Record });
+                app.RunUntil(() => contents.Count == 1);
+                Assert.Equal(new[] { ("打开一个宝箱", 5), ("签到", 5) }, contents[0].GradeRecords.Select(r => (r.Name, r.Grade)));
+                Assert.Equal(2, contents[0].GradeRecords[0].Suffix.Split(',').Length);
+                app.Publish(new MyGradeStatusEvent { MyGradeTop = MyGradeTop.Award });
+                app.RunUntil(() => contents.Count == 2);
+                Assert.Equal(new[] { 60, 150 }, contents[1].Awards.Select(a => a.Grade));
+            }
+        }
+
+        [Fact]
+        public void AchievementsShowWhichAreReachedInTheirOrder()
+        {
+            using (var app = new App())
+            {
+                SignIn(app);
+                Assert.True(app.Await(app.Resolve<GradeService>().Sign()));
+                var list = MVVMKernelExtensions.CreateViewModel<AccomplishmentsViewModel>();
+                list.GetAccomplishments.OnNext(new GetAccomplishmentsCommand { Sender = list });
+                app.RunUntil(() => list.AccomplishmentItem.Count == 4 && list.AccomplishmentItem.All(a => a.BadgePicture != null));
+                Assert.Equal("1/4", list.AccomplishmentSum);
+                Assert.Equal(new[] { 0, 1, 1, 1 }, list.AccomplishmentItem.Select(a => a.State));
+                Assert.Equal(("初来乍到", DateTime.Today.ToString("yyyy-MM-dd")), (list.AccomplishmentItem[0].Name, list.AccomplishmentItem[0].GetTime));
+            }
+        }
+
+        [Fact]
         public void RulesRefuseTooFewPointsAnExpiredOrUsedAwardAnOpenedBoxAndAWrongSignature()
         {
             using (var app = new App())
@@ -214,6 +305,10 @@ namespace TaldeTec.Tests
                 Assert.False(app.Await(grades.AddUserGrade(-31)));
                 Assert.True(app.Await(grades.AddUserGrade(-30)));
                 Assert.Equal(0, app.Await(grades.GetUserGrade()));
+                Assert.False(app.Await(app.Resolve<Assets.Code.Usr.Services.UserAwardServices>().AddUserAward(20)));
+                Assert.True(app.Await(grades.Sign()));
+                Assert.False(app.Await(grades.Sign()));
+                Assert.False(app.Await(grades.FinishGradeTask(1)));
 
                 var collects = app.Resolve<CollectExchangeService>();
                 var expired = MakeCoupon(app, 0, 2);

@@ -137,11 +137,6 @@ namespace Server.Api
 
             const string mine = "/api/services/app/UserAward/";
             List<UserAward> Mine(HttpContext context) => state.UserAwards.GetOrAdd(state.RequireUser(context).Id, _ => new List<UserAward>());
-            app.MapGet(mine + "GetUserAwards", (HttpContext context) =>
-            {
-                var list = Mine(context);
-                lock (list) return Abp.Ok(list.ToList());
-            });
             app.MapPost(mine + "AddUserAward", (HttpContext context, int awardId) =>
             {
                 var user = state.RequireUser(context);
