@@ -17,6 +17,7 @@ namespace TaldeTec
             Container.RegisterService(new CommonService());
             Container.RegisterService(new HubService());
             Container.RegisterService(new LuckyBoxService());
+            Container.RegisterService(new FeedbackService());
         }
     }
 }

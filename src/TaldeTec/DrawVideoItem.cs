@@ -37,6 +37,16 @@ namespace TaldeTec
             // The full-screen position sits half the canvas height below the anchor. For example,
             // a 1920-high canvas gives (0, -960).
             mFullPos = new Vector2(0,-canvas.GetComponent<RectTransform>().sizeDelta.y*0.5f);
+            // The player's full-screen button and its playing state drive this item.
+            mVideoPlayer.OnPlayerFull = full =>
+            {
+                if (full) FullScreen_OnClick();
+                else NoFullScreen_OnClick();
+            };
+            mVideoPlayer.OnPlayerStateChanged += state =>
+            {
+                if (state == PlayerState.Playing) PlayVideo(mVideoPlayer);
+            };
         }
         private void Start()
         {

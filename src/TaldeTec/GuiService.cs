@@ -1,19 +1,27 @@
 using FensaBex.Common;
+using FensaBex.TaldeTec.View;
 using TaldeTec.SimpleClasses;
+using uFrame.IOC;
 using uFrame.Kernel;
 using UniRx;
 
 namespace TaldeTec
 {
     /// <summary>
-    /// Shows what controllers and screens ask for without a screen of their own: the hints, as a toast.
+    /// Shows what controllers and screens ask for without a screen of their own: the hints, as a toast, and the
+    /// first-run guide.
     /// </summary>
     public class GuiService : SystemService
     {
+        [Inject]
+        public SettingService SettingService { get; set; }
+
         public override void Setup()
         {
             base.Setup();
             OnEvent<ShowHintCommand>().Subscribe(command => Toast.Instance.ShowMessage(command.Message));
+            // The first-run guide: opened when asked for, and not asked for again once it has ended.
+            OnEvent<EndGuideEvent>().Subscribe(_ => SettingService.IsGuideEnd = true);
         }
     }
 }

@@ -1,20 +1,22 @@
 namespace TaldeTec {
-    using UnityEngine;
-    using UnityEngine.UI;
-    using uFrame.MVVM;
-    using uFrame.MVVM.Services;
+    using System;
+    using Newtonsoft.Json;
+    using Newtonsoft.Json.Linq;
+    using TaldeTec.SimpleClasses;
     using uFrame.IOC;
-    using uFrame.Kernel;
-    using uFrame.MVVM.Bindings;
-    using uFrame.Attributes;
-    using uFrame.MVVM.ViewModels;
 
     public class IsAdministratorController : IsAdministratorControllerBase {
+        private const string Api = "/services/app/Administrator/";
+
         /// <summary>
         /// Filled by injection, so it is null until the container has processed this controller.
         /// </summary>
         [Inject]
         public UserService UserService;
+
+        [Inject]
+        public RestService RestService;
+
         /// <summary>
         /// Called when the ViewModel is initialized.  This is the earliest that 
         /// DataBinding will work with your ViewModel.  This method is used for calling 
@@ -30,5 +32,35 @@ namespace TaldeTec {
             base.InitializeIsAdministrator(viewModel);
         }
 
+        /// <summary>
+        /// IsAdministrator: whether the server counts the signed-in user as an administrator; false signed out.
+        /// </summary>
+        public override async void GetAdministrator(IsAdministratorViewModel viewModel) {
+            base.GetAdministrator(viewModel);
+            var result = UserService.IsLogin() ? await RestService.Get<bool>(Api + "GetIsAdministrator") : null;
+            viewModel.IsAdministrator = result != null && result.Success && result.Result;
+        }
+
+        /// <summary>
+        /// An award's QR code is {"type":N,"code":"..."} (MyAwardGui); the server checks that award and marks it
+        /// used. The outcome shows as a hint.
+        /// </summary>
+        public override async void CheckQRCode(IsAdministratorViewModel viewModel, string arg) {
+            base.CheckQRCode(viewModel, arg);
+            JObject award = null;
+            try {
+                award = JObject.Parse(arg ?? "");
+            }
+            catch (JsonException) {
+            }
+
+            if (award == null || award["type"]?.Type != JTokenType.Integer || award["code"]?.Type != JTokenType.String) {
+                Publish(new ShowHintCommand("不是奖品的二维码"));
+                return;
+            }
+
+            var result = await RestService.Post<bool>(Api + "CheckQRCode?type=" + (int)award["type"] + "&code=" + Uri.EscapeDataString((string)award["code"]));
+            Publish(new ShowHintCommand(result.Success ? "核销成功" : result.Error.Message));
+        }
     }
 }

@@ -76,6 +76,7 @@ namespace TaldeTec
 			// The command is bound before registration so a listed view model never has a null
 			// Action.
 			viewModel.GetAdministrator.Action = GetAdministratorHandler;
+			viewModel.CheckQRCode.Action = CheckQRCodeHandler;
             this.IsAdministratorViewModelManager.Add(viewModel);
         }
         
@@ -94,6 +95,15 @@ namespace TaldeTec
         {
             // A sender of the wrong type reaches GetAdministrator as null.
             this.GetAdministrator((command.Sender as IsAdministratorViewModel));
+        }
+
+        public virtual void CheckQRCode(IsAdministratorViewModel viewModel, string arg)
+        {
+        }
+
+        public virtual void CheckQRCodeHandler(CheckQRCodeCommand command)
+        {
+            this.CheckQRCode((command.Sender as IsAdministratorViewModel), command.Argument);
         }
     }
 }

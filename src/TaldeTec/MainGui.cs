@@ -390,7 +390,7 @@ namespace TaldeTec
 
         private void MessageCenterEntry_OnClick(GameObject obj)
         {
-            print("消息");
+            GuiManager.Instance.Open<MessageCenterGui>();
         }
 
         #region 按钮触发

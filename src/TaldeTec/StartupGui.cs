@@ -78,8 +78,7 @@ namespace TaldeTec
             }
 
             // While loading, the error panel appears once 10 seconds of fixed-step time build up,
-            // unless assets are finished and the network is OK. In every other case the panel is
-            // hidden.
+            // unless assets are finished and the network is OK; once loading goes on, it is hidden.
             if (_loadingTime < 10f && !_startupComplete && (!_finish || !isConnect))
             {
                 _loadingTime += UnityEngine.Time.fixedDeltaTime;
@@ -88,7 +87,7 @@ namespace TaldeTec
                     _loadErrorGui.ShowThis();
                 }
             }
-            else
+            else if (_startupComplete || _finish && isConnect)
             {
                 _loadErrorGui.gameObject.SetActive(false);
             }

@@ -1,3 +1,5 @@
+using FensaBex.Common;
+
 namespace TaldeTec
 {
     public class UserSettingController : UserSettingControllerBase
@@ -11,6 +13,15 @@ namespace TaldeTec
         public UserSettingViewModel SingletonVM
         {
             get { return _SingletonVM ?? (_SingletonVM = (UserSettingViewModel)CreateEmpty("UserSetting")); }
+        }
+
+        /// <summary>
+        /// The vibration switch starts as the user left it (SettingHelper.shake).
+        /// </summary>
+        public override void InitializeUserSetting(UserSettingViewModel viewModel)
+        {
+            viewModel.EnableShake = SettingHelper.shake;
+            base.InitializeUserSetting(viewModel);
         }
     }
 }

@@ -122,6 +122,12 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The app goes to the background (true) or comes back (false): OnApplicationPause on every running behaviour.</summary>
+        public static void Pause(bool paused)
+        {
+            foreach (var b in running.ToArray()) b.Call(Messages.Find(b.GetType(), "OnApplicationPause", new[] { typeof(bool) }), paused);
+        }
+
         public static void RunFrames(int count)
         {
             for (var i = 0; i < count; i++) RunFrame();

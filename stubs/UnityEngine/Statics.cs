@@ -102,7 +102,8 @@ namespace UnityEngine
     /// <summary>Reports the position of HostSettings.Gps.</summary>
     public sealed class LocationService
     {
-        public bool isEnabledByUser => true;
+        /// <summary>Whether the user lets the app use the position; settable by tests.</summary>
+        public bool isEnabledByUser { get; set; } = true;
         public LocationServiceStatus status { get; private set; }
         public LocationInfo lastData => new LocationInfo { latitude = (float)HostSettings.Gps[0], longitude = (float)HostSettings.Gps[1] };
         public void Start() { status = LocationServiceStatus.Running; }

@@ -3,6 +3,7 @@ using System.Text.RegularExpressions;
 using FensaBex.Common;
 using Newtonsoft.Json;
 using TaldeTec;
+using uFrame.Kernel;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,6 +16,7 @@ namespace FensaBex.TaldeTec.View
         private InputField mMailAddr;
         private InputField mQuestion;
         private GameObject mSummitGo;
+        private FeedbackService FeedbackService;
 
         public override void Init()
         {
@@ -28,6 +30,7 @@ namespace FensaBex.TaldeTec.View
             mMailAddr.onValueChanged.AddListener(OnMailInputChanged);
             EventTriggerListener.Get(mSummitGo).OnClick += Summit_OnClick;
             EventTriggerListener.Get(mGameObjectRef["Back"]).OnClick += Back_OnClick;
+            FeedbackService = uFrameKernel.Container.Resolve<FeedbackService>();
         }
 
         /// <summary>
@@ -51,7 +54,7 @@ namespace FensaBex.TaldeTec.View
 
         public void OnMailInputChanged(string strPwd)
         {
-            var resut = Regex.Replace(mMailAddr.text, @"[\u4e00-\u9fa5]+", "");
+            mMailAddr.text = Regex.Replace(mMailAddr.text, @"[\u4e00-\u9fa5]+", "");
         }
 
         private void Back_OnClick(GameObject obj)
@@ -79,6 +82,12 @@ namespace FensaBex.TaldeTec.View
             QuestionDto questionDto = new QuestionDto();
             questionDto.MailAddr = mMailAddr.text;
             questionDto.Content = questionStr;
+            var result = await FeedbackService.CreateQuestion(questionDto);
+            Toast.Instance.ShowMessage(result.Success ? SucceedTip : result.Error.Message);
+            if (result.Success)
+            {
+                GuiManager.Instance.Close(this);
+            }
         }
     }
 }
