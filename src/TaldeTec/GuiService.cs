@@ -8,8 +8,8 @@ using UniRx;
 namespace TaldeTec
 {
     /// <summary>
-    /// Shows what controllers and screens ask for without a screen of their own: the hints, as a toast, and the
-    /// first-run guide.
+    /// Shows what controllers and screens ask for without a screen of their own: the hints, as a toast,
+    /// the role creation after a first sign-in, and the first-run guide.
     /// </summary>
     public class GuiService : SystemService
     {
@@ -20,6 +20,7 @@ namespace TaldeTec
         {
             base.Setup();
             OnEvent<ShowHintCommand>().Subscribe(command => Toast.Instance.ShowMessage(command.Message));
+            OnEvent<ShowCreatRoleEvent>().Subscribe(_ => GuiManager.Instance.Open<CreatRoleGui>());
             // The first-run guide: opened when asked for, and not asked for again once it has ended.
             OnEvent<EndGuideEvent>().Subscribe(_ => SettingService.IsGuideEnd = true);
         }
