@@ -52,6 +52,9 @@ namespace UnityEngine
             Debug.Log("OpenURL: " + url);
         }
 
+        /// <summary>Stand-in only: whether Quit has been called.</summary>
+        public static bool QuitCalled => quitting;
+
         /// <summary>Ends Host.Run.</summary>
         public static void Quit()
         {

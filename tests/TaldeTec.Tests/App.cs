@@ -24,14 +24,60 @@ namespace TaldeTec.Tests
     {
         public readonly ServerInstance Server;
 
-        public App()
+        /// <param name="online">false: the servers cannot be reached until SetOnline(true).</param>
+        /// <param name="dataPath">the data folder of an earlier run, to start again from it.</param>
+        public App(bool online = true, string dataPath = null)
         {
             Server = ServerHost.Start();
-            HostSettings.HostMap = HostSettings.ParseHostMap("*.example=" + Server.BaseUrl + ";cli.im=" + Server.BaseUrl);
-            HostSettings.DataPath = Path.Combine(Path.GetTempPath(), "taldetec-tests", Path.GetRandomFileName());
+            SetOnline(online);
+            HostSettings.DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "taldetec-tests", Path.GetRandomFileName());
             Host.Reset();
             global::Player.Player.Boot();
             RunUntil(() => uFrameKernel.IsKernelLoaded);
+        }
+
+        /// <summary>Routes the hosts that the code names to this app's server, or to a closed port.</summary>
+        public void SetOnline(bool online)
+        {
+            var target = online ? Server.BaseUrl : "http://127.0.0.1:9";
+            HostSettings.HostMap = HostSettings.ParseHostMap("*.example=" + target + ";cli.im=" + target);
+        }
+
+        /// <summary>A scene object as a prefab would hold it, made inactive: a GameObjectRef and a child for each name
+        /// (given "A/B", B under A). Add the components the code expects, then activate it.</summary>
+        public static GameObject Ui(string name, params string[] children)
+        {
+            var root = new GameObject(name);
+            root.SetActive(false);
+            root.AddComponent<RectTransform>();
+            root.AddComponent<FensaBex.TaldeTec.View.GameObjectRef>();
+            foreach (var path in children)
+            {
+                var parent = root.transform;
+                foreach (var part in path.Split('/'))
+                {
+                    var child = parent.Find(part);
+                    if (child == null)
+                    {
+                        child = new GameObject(part).transform;
+                        child.SetParent(parent, false);
+                    }
+                    parent = child;
+                }
+            }
+            return root;
+        }
+
+        /// <summary>The child of that name anywhere under the object.</summary>
+        public static GameObject Child(GameObject root, string name)
+        {
+            return root.GetComponent<FensaBex.TaldeTec.View.GameObjectRef>()[name];
+        }
+
+        /// <summary>A tap on the object, as the EventSystem hands it to EventTriggerListener.</summary>
+        public static void Tap(GameObject target)
+        {
+            FensaBex.Common.EventTriggerListener.Get(target).OnPointerClick(null);
         }
 
         public T Resolve<T>() where T : class

@@ -7,8 +7,8 @@ using UnityEngine;
 namespace FensaBex.TaldeTec.View
 {
     /// <summary>
-    /// Prompts until location services are enabled, and checks again whenever the app returns from
-    /// the background.
+    /// Checks once the kernel has loaded, prompts until location services are enabled, and checks
+    /// again whenever the app returns from the background.
     /// </summary>
     public class CheckGps : uFrameComponent
     {
@@ -20,6 +20,7 @@ namespace FensaBex.TaldeTec.View
         {
             base.KernelLoaded();
             LBSService = uFrameKernel.Container.Resolve<LBSService>();
+            Check();
         }
 
         private void Check()
