@@ -22,6 +22,7 @@ namespace TaldeTec
             OnEvent<ShowHintCommand>().Subscribe(command => Toast.Instance.ShowMessage(command.Message));
             OnEvent<ShowCreatRoleEvent>().Subscribe(_ => GuiManager.Instance.Open<CreatRoleGui>());
             // The first-run guide: opened when asked for, and not asked for again once it has ended.
+            OnEvent<ShowGuideEvent>().Subscribe(_ => GuiManager.Instance.Open<GuideGui>());
             OnEvent<EndGuideEvent>().Subscribe(_ => SettingService.IsGuideEnd = true);
         }
     }

@@ -17,7 +17,7 @@ namespace Player
         {
             typeof(InitService), typeof(NetworkService), typeof(AssetCacheService), typeof(ShopService),
             typeof(CaptureScreenService), typeof(RestService), typeof(ResourceService), typeof(ImageCacheService),
-            typeof(ShareService), typeof(UserService), typeof(PersonalInfoService), typeof(UserInfoService),
+            typeof(ShareService), typeof(UserService), typeof(PersonalInfoService), typeof(UserInfoService), typeof(MapService),
             typeof(FensaBex.Common.ShakeHelper),
         };
 
