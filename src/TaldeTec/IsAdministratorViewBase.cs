@@ -5,7 +5,7 @@ namespace TaldeTec
     using UnityEngine;
 
     /// <summary>
-    /// Base view for the administrator's part of a screen; CheckQRCode is its button, a child set in the inspector.
+    /// Base view for the administrator's part of a screen; CheckQRCode is its button, a child.
     /// </summary>
     public class IsAdministratorViewBase : ViewBase
     {
@@ -32,7 +32,7 @@ namespace TaldeTec
 
         public virtual CheckQRCode CheckQRCode
         {
-            get { return _CheckQRCode; }
+            get { return _CheckQRCode ?? (_CheckQRCode = GetComponentInChildren<CheckQRCode>(true)); }
         }
 
         public override void Bind()

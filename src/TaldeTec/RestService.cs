@@ -69,7 +69,9 @@ namespace TaldeTec
                 {
                     try
                     {
-                        result = JsonConvert.DeserializeObject<AbpRestResult<T>>(request.downloadHandler.text);
+                        // A failure's result is null, also where T is a value type: its error is still read.
+                        result = JsonConvert.DeserializeObject<AbpRestResult<T>>(request.downloadHandler.text,
+                            new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
                     }
                     catch (JsonException e)
                     {

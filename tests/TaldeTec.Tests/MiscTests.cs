@@ -1,8 +1,14 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Assets.Code.MessageCenter.Services;
 using FensaBex.Common;
 using FensaBex.TaldeTec.View;
+using Server;
+using TaldeTec.SimpleClasses;
 using uFrame.MVVM;
+using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Video;
@@ -244,6 +250,107 @@ namespace TaldeTec.Tests
                 Assert.False(app.Await(app.Resolve<PersonalInfoService>().GetPersonalInfo()).Created);
                 app.Publish(new EndGuideEvent());
                 Assert.True(settings.IsGuideEnd);
+            }
+        }
+
+        [UserLoaderFact]
+        public void TheVibrationSwitchIsKeptAcrossRuns()
+        {
+            string data;
+            int vibrations;
+            using (var app = new App())
+            {
+                var setting = app.Resolve<UserSettingController>().SingletonVM;
+                Assert.True(setting.EnableShake);
+                vibrations = Handheld.VibrateCount;
+                ShakeHelper.Instance.Shake();
+                setting.EnableShake = false;
+                ShakeHelper.Instance.Shake();
+                Assert.Equal(vibrations + 1, Handheld.VibrateCount);
+                data = HostSettings.DataPath;
+            }
+
+            using (var app = new App(dataPath: data))
+            {
+                Assert.False(app.Resolve<UserSettingController>().SingletonVM.EnableShake);
+                ShakeHelper.Instance.Shake();
+                Assert.Equal(vibrations + 1, Handheld.VibrateCount);
+            }
+        }
+
+        static AwardRecord Award(App app, string code)
+        {
+            var visitor = app.Server.State.FindUser(Visitor);
+            return app.Server.State.AddAward(visitor, new AwardRecord
+            {
+                Type = 1, Code = code, Name = "满20减5", StartTime = DateTime.Now, EndTime = DateTime.Now.AddDays(7)
+            });
+        }
+
+        [UserLoaderFact]
+        public void AnAdministratorSeesTheQRCheckAndUsesUpAnAwardFromItsPicture()
+        {
+            using (var app = new App())
+            {
+                var award = Award(app, "C0FFEE");
+                var hints = app.Events<ShowHintCommand>();
+                app.SignIn("13200000000");
+                var view = App.Ui("IsAdministratorView", "CheckQRCode");
+                var button = App.Child(view, "CheckQRCode");
+                view.AddComponent<IsAdministratorView>();
+                button.AddComponent<CheckQRCode>().View = view.GetComponent<IsAdministratorView>();
+                view.SetActive(true);
+                app.RunUntil(() => view.GetComponent<IsAdministratorView>().IsAdministrator?.IsAdministrator == true);
+                Assert.True(button.activeSelf);
+
+                var picture = Path.Combine(HostSettings.DataPath, "award.png");
+                File.WriteAllBytes(picture, CreatQR.CreateQRCode("{\"type\":1,\"code\":\"C0FFEE\"}", 256, 256).EncodeToPNG());
+                HostSettings.GalleryImage = picture;
+                try
+                {
+                    App.Tap(button);
+                    app.RunUntil(() => hints.Count == 1);
+                }
+                finally
+                {
+                    HostSettings.GalleryImage = null;
+                }
+                Assert.Equal("核销成功", hints[0].Message);
+                Assert.True(award.IsUse);
+            }
+        }
+
+        [UserLoaderFact]
+        public void AQRCodeThatIsNotAnUnusedAwardsIsRefusedAndAVisitorIsNoAdministrator()
+        {
+            using (var app = new App())
+            {
+                Award(app, "C0FFEE").IsUse = true;
+                var hints = app.Events<ShowHintCommand>();
+                var vm = MVVMKernelExtensions.CreateViewModel<IsAdministratorViewModel>();
+                string Check(string text)
+                {
+                    vm.CheckQRCode.OnNext(new CheckQRCodeCommand { Sender = vm, Argument = text });
+                    app.RunUntil(() => hints.Count > 0);
+                    var message = hints[0].Message;
+                    hints.Clear();
+                    return message;
+                }
+
+                var answers = new List<bool>();
+                vm.IsAdministratorProperty.Subscribe(answers.Add);
+                app.SignIn(Visitor);
+                vm.GetAdministrator.OnNext(new GetAdministratorCommand { Sender = vm });
+                app.RunUntil(() => answers.Count == 1);
+                Assert.False(answers[0]);
+                Assert.Equal("没有核销权限", Check("{\"type\":1,\"code\":\"C0FFEE\"}"));
+
+                app.SignIn("13200000000");
+                Assert.Equal("不是奖品的二维码", Check("https://promo.example/online/taxi-static/index.html"));
+                Assert.Equal("不是奖品的二维码", Check("{\"type\":1}"));
+                Assert.Equal("不是奖品的二维码", Check(null));
+                Assert.Equal("奖品不存在", Check("{\"type\":1,\"code\":\"BADC0DE\"}"));
+                Assert.Equal("奖品已使用", Check("{\"type\":1,\"code\":\"C0FFEE\"}"));
             }
         }
     }
