@@ -11,7 +11,6 @@ using uFrame.MVVM;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Video;
 using Xunit;
 
 namespace TaldeTec.Tests

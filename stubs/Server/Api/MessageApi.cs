@@ -24,21 +24,6 @@ namespace Server
     public partial class ServerState
     {
         public List<MessageRecord> Messages;
-
-        /// <summary>Sends a message to a user, unread (the stand-in for the server's own notices).</summary>
-        public MessageRecord AddMessage(int userId, int type, string parameter, string content)
-        {
-            lock (Messages)
-            {
-                var message = new MessageRecord
-                {
-                    Id = Messages.Select(m => m.Id).DefaultIfEmpty().Max() + 1, UserId = userId, Type = type,
-                    Parameter = parameter, GetTime = DateTime.Now, MessageContent = content
-                };
-                Messages.Add(message);
-                return message;
-            }
-        }
     }
 }
 
