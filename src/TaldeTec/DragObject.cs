@@ -1,39 +1,36 @@
-using System;
+using FensaBex.Common;
 using UnityEngine;
 
 namespace TaldeTec
 {
     /// <summary>
-    /// While EnableDrag is on, the first touch carries this object, at its depth before the camera it sits under;
-    /// when the touch ends, SetEndPressCallBack hears the object's name.
+    /// Carries this object under the mouse or first touch while EnableDrag is on, at its depth before the AR
+    /// camera; SetEndPressCallBack hears the object's name when the press ends.
     /// </summary>
     public class DragObject : MonoBehaviour
     {
         public bool EnableDrag;
+        public FensaBex.Common.Delegates.NotifierString SetEndPressCallBack;
 
-        public event Action<string> SetEndPressCallBack;
+        private bool _pressed;
 
         private void Update()
         {
-            if (!EnableDrag || Input.touchCount == 0)
+            var down = Input.touchCount > 0 || Input.GetMouseButton(0);
+            if (!EnableDrag || (!down && !_pressed))
             {
                 return;
             }
 
-            var touch = Input.GetTouch(0);
-            Camera cam = null;
-            for (var parent = transform.parent; parent != null && cam == null; parent = parent.parent)
+            _pressed = down;
+            var cam = CameraHelper.Instance.ScanCamera;
+            if (down && cam != null)
             {
-                cam = parent.GetComponent<Camera>();
+                var point = Input.touchCount > 0 ? (Vector3)Input.GetTouch(0).position : Input.mousePosition;
+                point.z = cam.WorldToScreenPoint(transform.position).z;
+                transform.position = cam.ScreenToWorldPoint(point);
             }
-
-            if (cam != null)
-            {
-                var depth = cam.WorldToScreenPoint(transform.position).z;
-                transform.position = cam.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, depth));
-            }
-
-            if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
+            else if (!down)
             {
                 SetEndPressCallBack?.Invoke(name);
             }
