@@ -4,6 +4,7 @@ using TaldeTec.Scripts.Common;
 using TaldeTec.ViewModels.AFullingShots;
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using uFrame.Attributes;
 using uFrame.IOC;
 using uFrame.Kernel;
@@ -102,6 +103,7 @@ namespace TaldeTec
                 _viewModel.Audio = result.VoiceUrl;
                 _viewModel.Note = string.Format("{0}条便签，承载鼓浪屿故事", await ScenicAreaService.GetScenicNoteNum());
             }
+            await SetAtlasCovers();
             //设置人气治所信息
             var spot = await ScenicAreaService.GetPopularPlace(SceneId, _viewModel.LastIndex, PlaceCount);
             if (spot != null)
@@ -158,6 +160,29 @@ namespace TaldeTec
             {
                 Populars = _viewModel.PopularPlaces.ToList()
             });
+        }
+
+        /// <summary>
+        /// The covers of the area's first two atlases, with their likes.
+        /// </summary>
+        private async Task SetAtlasCovers()
+        {
+            var covers = await ScenicAreaService.GetAtlasCovers();
+            if (covers.Count < 2)
+            {
+                return;
+            }
+
+            _viewModel.Atlas1Id = covers[0].AtlasId;
+            _viewModel.Atlas1Name = covers[0].Title;
+            _viewModel.Atlas1IocnName = covers[0].Cover;
+            _viewModel.Atlas1Browse = covers[0].BrowseCount.ToString();
+            _viewModel.Atlas1Love = (await PlaceService.GetLikeNums(PointStateType.Atla, covers[0].AtlasId)).ToString();
+            _viewModel.Atlas2Id = covers[1].AtlasId;
+            _viewModel.Atlas2Name = covers[1].Title;
+            _viewModel.Atlas2IocnName = covers[1].Cover;
+            _viewModel.Atlas2Browse = covers[1].BrowseCount.ToString();
+            _viewModel.Atlas2Love = (await PlaceService.GetLikeNums(PointStateType.Atla, covers[1].AtlasId)).ToString();
         }
 
         /// <summary>

@@ -6,5 +6,14 @@ namespace TaldeTec
     public class ForecastDto
     {
         public int WeatherType { get; set; }
+
+        public string Date { get; set; }
+
+        public string Weather { get; set; }
+
+        /// <summary>
+        /// e.g. "18~24℃".
+        /// </summary>
+        public string Temperature { get; set; }
     }
 }

@@ -39,6 +39,8 @@ namespace TaldeTec
         public string Title { get; set; }
 
         public string Cover { get; set; }
+
+        public int BrowseCount { get; set; }
     }
 
     public class ScenicAreaDto

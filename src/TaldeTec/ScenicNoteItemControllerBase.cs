@@ -54,6 +54,7 @@ namespace TaldeTec
 
         public virtual void InitializeScenicNoteItem(ScenicNoteItemViewModel viewModel)
         {
+            viewModel.Like.Action = this.LikeHandler;
             // Skipping this in an override keeps the view model out of ScenicNoteItemViewModels.
             this.ScenicNoteItemViewModelManager.Add(viewModel);
         }
@@ -82,6 +83,15 @@ namespace TaldeTec
             // The view model is dropped from the manager after base disposal completes.
             base.DisposingViewModel(viewModel);
             ((uFrame.MVVM.ViewModels.IViewModelManager)(this.ScenicNoteItemViewModelManager)).Remove(viewModel);
+        }
+        
+        public virtual void Like(ScenicNoteItemViewModel viewModel)
+        {
+        }
+        
+        public virtual void LikeHandler(LikeCommand command)
+        {
+            this.Like(command.Sender as ScenicNoteItemViewModel);
         }
     }
 }

@@ -44,6 +44,8 @@ namespace TaldeTec {
         
         private P<int> _PlaceIdProperty;
         
+        private Signal<LikeCommand> _Like;
+        
         public ScenicNoteItemViewModelBase(IEventAggregator aggregator) : 
                 base(aggregator) {
         }
@@ -129,6 +131,15 @@ namespace TaldeTec {
             }
             set {
                 this._PlaceIdProperty = value;
+            }
+        }
+        
+        public virtual Signal<LikeCommand> Like {
+            get {
+                return this._Like;
+            }
+            set {
+                this._Like = value;
             }
         }
         
@@ -219,6 +230,7 @@ namespace TaldeTec {
         /// </summary>
         public override void Bind() {
             base.Bind();
+            this.Like = new Signal<LikeCommand>(this);
             this._IconProperty = new P<Texture2D>(this, "Icon");
             this._IsPlaceProperty = new P<bool>(this, "IsPlace");
             this._TimeProperty = new P<string>(this, "Time");
@@ -264,6 +276,7 @@ namespace TaldeTec {
         
         protected override void FillCommands(System.Collections.Generic.List<uFrame.MVVM.ViewModels.ViewModelCommandInfo> list) {
             base.FillCommands(list);
+            list.Add(new ViewModelCommandInfo("Like", this.Like) {ParameterType = typeof(void)});
         }
         
         /// <summary>

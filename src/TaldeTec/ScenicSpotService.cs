@@ -8,8 +8,8 @@ namespace TaldeTec
 {
     
     /// <summary>
-    /// Network access for scenic-spot data. Every request goes to the "/ScenicSpot" path followed
-    /// by an id-based suffix.
+    /// Network access for scenic-spot data: the spot is "/ScenicSpot?Id=1", its videos and tickets
+    /// "/ScenicSpot/1/videos" and "/ScenicSpot/1/Tickets".
     /// </summary>
     public class ScenicSpotService : SystemService
     {
@@ -18,20 +18,17 @@ namespace TaldeTec
 
         public async Task<ScenicSpotDto> GetScene(int id)
         {
-            // The request suffix is just the id, for example "1".
             return await NetworkService.Get<ScenicSpotDto>("/ScenicSpot", id.ToString());
         }
 
         public async Task<List<ScenicSpotVideoDto>> GetVideoData(int id)
         {
-            // For example, id 1 requests "1/videos".
-            return await NetworkService.Get<List<ScenicSpotVideoDto>>("/ScenicSpot", id + "/videos");
+            return await NetworkService.Get<List<ScenicSpotVideoDto>>("/ScenicSpot/" + id + "/videos");
         }
 
         public async Task<List<ScenicSpotTicketDto>> GetTickets(int id)
         {
-            // For example, id 1 requests "1/Tickets".
-            return await NetworkService.Get<List<ScenicSpotTicketDto>>("/ScenicSpot", id + "/Tickets");
+            return await NetworkService.Get<List<ScenicSpotTicketDto>>("/ScenicSpot/" + id + "/Tickets");
         }
     }
 }

@@ -5,5 +5,7 @@ namespace TaldeTec
     public class WeatherDto
     {
         public List<Live> Lives { get; set; }
+
+        public List<ForecastDto> Forecasts { get; set; }
     }
 }
