@@ -113,10 +113,6 @@ public class RouteCommentController : RouteCommentControllerBase
 
     private async void GetNewComments(RouteCommentViewModel viewModel)
     {
-        // curIndex is computed from StartIndex plus the current count, but the request uses the
-        // unadjusted StartIndex; the offset is updated only after a non-empty page.
-        var curIndex = viewModel.StartIndex;
-        curIndex += viewModel.Comments.Count;
         var comments = await RouteCommentService.GetRouteComments(viewModel.RouteId, viewModel.StartIndex, CommentCount);
         if (comments == null || comments.Count == 0)
         {
@@ -133,7 +129,7 @@ public class RouteCommentController : RouteCommentControllerBase
         });
         // On an empty or null page the method returns before clearing IsFreshing.
         viewModel.IsFreshing = false;
-        viewModel.StartIndex = curIndex;
+        viewModel.StartIndex += comments.Count;
     }
 
     private async System.Threading.Tasks.Task<CommentItemViewModel> CreateCommentItem(RouteCommentDto comment)

@@ -42,12 +42,17 @@ public class RouteCommentService : SystemService
     }
 
     /// <summary>
-    /// Success reflects only the response flag; the server's returned comment is not used.
+    /// On success the comment takes the writer's name and the time from the server's stored copy, for display.
     /// </summary>
     public async Task<bool> CreateComment(RouteCommentDto comment)
     {
         var commentStr = JsonConvert.SerializeObject(comment);
         var response = await RestService.Post<RouteCommentDto>("/services/app/Route/SetRouteComment", commentStr);
+        if (response.Success && response.Result != null)
+        {
+            comment.UserName = response.Result.UserName;
+            comment.DateTime = response.Result.DateTime;
+        }
         return response.Success;
     }
 }

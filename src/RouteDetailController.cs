@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using FensaBex.TaldeTec;
 using TaldeTec;
@@ -49,8 +50,18 @@ public class RouteDetailController : RouteDetailControllerBase
         SetLovePath(viewModel);
     }
 
-    private void SetLovePath(RouteDetailViewModel viewModel)
+    private async void SetLovePath(RouteDetailViewModel viewModel)
     {
+        if (await RouteService.SetRouteLove(viewModel.PathId))
+        {
+            RefreshLove(viewModel);
+        }
+    }
+
+    private async void RefreshLove(RouteDetailViewModel viewModel)
+    {
+        viewModel.IsLove = await RouteService.GetIsRouteLove(viewModel.PathId);
+        viewModel.LoveCnt = (await RouteService.GetRouteLoveNums(viewModel.PathId)).ToString();
     }
 
     public override void Share(RouteDetailViewModel viewModel)
@@ -116,12 +127,39 @@ public class RouteDetailController : RouteDetailControllerBase
     public override void Refresh(RouteDetailViewModel viewModel)
     {
         base.Refresh(viewModel);
+        RefreshRouteDetail(viewModel);
         RefreshRouteComment(viewModel);
     }
 
-    private void RefreshRouteDetail(RouteDetailViewModel viewModel)
+    /// <summary>
+    /// The route's texts and icon, its favourite state and count, and its recommended places, which
+    /// RefreshRecommendEvent hands to the page's list.
+    /// </summary>
+    private async void RefreshRouteDetail(RouteDetailViewModel viewModel)
     {
         viewModel.IsLogin = UserService.IsLogin();
+        RefreshLove(viewModel);
+        var route = await RouteService.GetRouteSimpleDetails(viewModel.PathId);
+        if (route == null)
+        {
+            return;
+        }
+        viewModel.PathName = route.Name;
+        viewModel.Intro = route.Introduction;
+        viewModel.IntroShow = route.Introduction;
+        viewModel.RecommendTime = route.RecommendTime;
+        viewModel.RecommendPlace.Clear();
+        foreach (var place in route.RecommendPlaces)
+        {
+            var vm = this.CreateViewModel<RecommendPlaceViewModel>();
+            vm.PlaceId = place.PlaceId;
+            vm.PlaceName = place.Name;
+            vm.Enable = true;
+            vm.Icon = await ImageCacheService.LoadTexture2DFromServer(place.ImageName);
+            viewModel.RecommendPlace.Add(vm);
+        }
+        this.Publish(new RefreshRecommendEvent { RecommendPlace = viewModel.RecommendPlace.ToList() });
+        viewModel.Icon = await ImageCacheService.LoadTexture2DFromServer(route.ImageName);
     }
 
     /// <summary>

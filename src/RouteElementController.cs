@@ -5,6 +5,7 @@ using TaldeTecApi.DTO;
 using uFrame.Attributes;
 using uFrame.IOC;
 using uFrame.MVVM;
+using UniRx;
 
 // ReSharper disable once CheckNamespace
 public class RouteElementController : RouteElementControllerBase
@@ -25,15 +26,31 @@ public class RouteElementController : RouteElementControllerBase
     public override void Setup()
     {
         base.Setup();
+        this.OnEvent<RefreshRouteListEvent>().Subscribe(RefrehRouteListHandle);
+        this.OnEvent<SetMainRouteEvent>().Subscribe(ResetMainRouteHandle);
+        this.OnEvent<ResetMainRouteLoginEvent>().Subscribe(ResetMainRouteWhenLoginhandle);
     }
+
+    /// <summary>
+    /// On the first entry the nearest explore point's route becomes the main route.
+    /// </summary>
     public override void InitializeRouteElement(RouteElementViewModel viewModel)
     {
         base.InitializeRouteElement(viewModel);
         _routeViewModel = viewModel;
+        if (SettingService.IsNotFirstEnter)
+        {
+            NormalInMap();
+        }
+        else
+        {
+            FirstInMap();
+        }
     }
 
     private void RefrehRouteListHandle(RefreshRouteListEvent evt)
     {
+        NormalInMap();
     }
 
     /// <summary>

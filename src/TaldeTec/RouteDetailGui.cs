@@ -75,6 +75,15 @@ namespace TaldeTec
             _contentOrignSize = _content.sizeDelta.y;
         }
 
+        /// <summary>
+        /// args[0] is the route's id; setting it refreshes the page.
+        /// </summary>
+        public override void SetArgs()
+        {
+            base.SetArgs();
+            _routeDetailView.RouteDetail.PathId = (int)args[0];
+        }
+
         private void OnSendInputValueChange(string content)
         {
             // The hint only warns once the text is longer than 100 characters; this handler does

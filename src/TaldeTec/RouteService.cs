@@ -74,6 +74,15 @@ namespace TaldeTec
 		}
 
 		/// <summary>
+		/// The route as its detail page shows it, with its recommended places; null when the request fails.
+		/// </summary>
+		public async Task<RouteSimpleDetailsDto> GetRouteSimpleDetails(int routeId)
+		{
+			var res = await RestService.Get<RouteSimpleDetailsDto>("/services/app/Route/GetRouteSimpleDetails?routeId=" + routeId);
+			return res.Success ? res.Result : null;
+		}
+
+		/// <summary>
 		/// The server answers -1 when no main route is set. That case and a failed request both
 		/// fall back to the stored id, and an unset id of 0 becomes the default of 1. A success is
 		/// cached in SettingService.
