@@ -58,8 +58,8 @@ namespace TaldeTec.Tests
                 var routeId = app.Await(routes.GetMainpageRouteId());
                 Assert.Equal("日光岩寻踪", app.Await(routes.GetRouteById(routeId)).Name);
                 map.InitExploreDto(routeId);
-                app.RunUntil(() => map.mExploreDto.Count == 3);
-                Assert.Equal(new[] { 1, 2, 3 }, map.mExploreDto.Select(e => e.Id));
+                app.RunUntil(() => map.mExploreDto.Count == 8);
+                Assert.Equal(new[] { 1, 2, 3, 5, 6, 7, 8, 9 }, map.mExploreDto.Select(e => e.Id));
                 Assert.Equal(1, app.Await(routes.GetRouteExploreTogether()).Single().Id);
 
                 var places = app.Resolve<PlaceService>();
@@ -97,7 +97,7 @@ namespace TaldeTec.Tests
             {
                 var map = StartMap(app);
                 map.InitExploreDto(1);
-                app.RunUntil(() => map.mExploreDto.Count == 3);
+                app.RunUntil(() => map.mExploreDto.Count == 8);
                 var places = new List<string>();
                 var explores = new List<string>();
                 map.OnStayPlaceChanged += (left, now) => places.Add((left == null ? "-" : left.Name) + ">" + (now == null ? "-" : now.Name));
