@@ -5,6 +5,7 @@ using uFrame.Kernel;
 using FensaBex.TaldeTec.View;
 using FensaBex.TaldeTec.ViewData;
 using System;
+using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 using Vuforia;
@@ -97,6 +98,17 @@ namespace TaldeTec
             EventTriggerListener.Get(goRef["StartExploreBtn"].gameObject).OnClick += StartExploreBtn_OnClick;
             _arrow = goRef["Arrow"].gameObject;
             _arrow.SetActive(false);           
+            _prepareEventPlane = goRef["PrepareEvent"];
+            _preparePop = goRef["PreparePop"];
+            exploringEventPlane = goRef["ExploringEvent"];
+            _exploreHistoryItemGuiObj = goRef["ExploreHistoryItemGui"];
+            _bgText = goRef["BgText"].GetComponent<Text>();
+            _messageText = goRef["MessageText"].GetComponent<Text>();
+            openCameraEffect = goRef["OpenCameraEffect"];
+            closeCameraEffect = goRef["CloseCameraEffect"];
+            exploreEventRoot = GameObject.Find("ExploreEventRoot");
+            // The point's role, asked for in SetArgs, is what the role and history items show.
+            OnEvent<ExploreRoleItemEvent_Receive>().Subscribe(p => _roleItem = p.RoleItem).DisposeWith(this);
             StartModelEffect();
             OpenCameraDevice();
 
@@ -139,6 +151,7 @@ namespace TaldeTec
             _subType = openDataEvent.ExploreSubType;
             _routeId = openDataEvent.RouteId;
             _exploreId = openDataEvent.ExploreId;
+            Publish(new ExploreRoleItemEvent_Send { ExploreId = _exploreId });
         }
 
         public override void OnAppearStart()

@@ -1,6 +1,7 @@
 using FensaBex.Common;
 using FensaBex.TaldeTec.View;
 using uFrame.Kernel;
+using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 using uFrame.IOC;
@@ -20,7 +21,7 @@ namespace TaldeTec
         public override void Init()
         {
             base.Init();
-
+            OnEvent<FreshExploreEvent>().Subscribe(OpenEventHandle).DisposeWith(this);
         }
 
         public override void SetArgs()
@@ -37,46 +38,12 @@ namespace TaldeTec
         }
 
         /// <summary>
-        /// Opens the matching screen for the event and then always closes this one, including for
-        /// unknown subtypes and for LuckBox, which opens nothing here.
+        /// Opens the screen of the event of the point shown (ExploreEvenSelect) and closes this one.
         /// </summary>
         void OpenEventHandle(FreshExploreEvent evt)
         {
             Debug.Log("打开事件响应");
-            if (evt.ExploreType == (int)ExploreType.NoType)
-            {
-                switch ((NoType)evt.ExploreSubType)
-                {
-                    case NoType.History:
-                        print("History Event");
-                        GuiManager.Instance.Open<ExploreARGui>(evt);
-                        break; ;
-                    case NoType.LuckBox:
-                        print("LuckBox Event"); break;
-                    default:
-                        print("null Event"); break;
-                }
-            }
-            else
-            {
-                switch ((ImType)evt.ExploreSubType)
-                {
-                    case ImType.Culture:
-                        print("Culture Event");
-                        GuiManager.Instance.Open<ExploreQuestionGui>(evt.ExploreId);
-                        break;
-                    case ImType.Person:
-                        print("Person Event");
-                        GuiManager.Instance.Open<ExploreARGui>(evt);
-                        break;
-                    case ImType.Tape:
-                        print("Tape Event");
-                        GuiManager.Instance.Open<ExploreTapGui>(evt.ExploreId);
-                        break;
-                    default:
-                        print("null Event"); break;
-                }
-            }
+            ExploreEvenSelect.SelectExplore(evt.RouteId, evt.ExploreId, ((UpdateExploreEvent)evt).ExploreDto, null);
             GuiManager.Instance.Close(this);
         }
 

@@ -38,8 +38,9 @@ namespace TaldeTec
             {
                 return;
             }
-            Publish(new FreshExploreEvent()
+            Publish<FreshExploreEvent>(new UpdateExploreEvent()
             {
+                ExploreDto = _exploreData,
                 RouteId = routeId,
                 ExploreId = exploreId,
                 ExploreType = (int)_exploreData.Type,
