@@ -31,8 +31,9 @@ namespace TaldeTec
         {
             base.Setup();
             Instance = this;
-            OnEvent<LoginEvent>().Subscribe(_ => places.Clear());
-            OnEvent<LogoutEvent>().Subscribe(_ => places.Clear());
+            // A new list: callers may hold the old one.
+            OnEvent<LoginEvent>().Subscribe(_ => places = new List<PlaceDto>());
+            OnEvent<LogoutEvent>().Subscribe(_ => places = new List<PlaceDto>());
         }
 
         /// <summary>
@@ -152,6 +153,15 @@ namespace TaldeTec
         {
             var res = await RestService.Get<int>(Api + "GetLikeNums" + QueryString(type, id));
             return res.Success ? res.Result : 0;
+        }
+
+        /// <summary>
+        /// A place's comments, newest first; null when the server does not answer.
+        /// </summary>
+        public async Task<List<CommentDto>> GetPlaceComments(int placeId)
+        {
+            var res = await RestService.Get<List<CommentDto>>(Api + "GetPlaceComments", Query("placeId", placeId));
+            return res.Success ? res.Result : null;
         }
 
         /// <summary>
