@@ -46,6 +46,34 @@ namespace TaldeTec
         }
 
 
+        /// <summary>
+        /// The figures of the main route's explore points, obtained or not.
+        /// </summary>
+        public override async void GetKnapsacks(PathKnapsacksViewModel viewModel)
+        {
+            base.GetKnapsacks(viewModel);
+            var figures = viewModel == null ? null : await FigureService.GetRouteFigures();
+            if (figures == null)
+            {
+                return;
+            }
+
+            viewModel.FigureItems.Clear();
+            foreach (var figure in figures)
+            {
+                var item = this.CreateViewModel<FigureItemViewModel>(null);
+                item.FigureId = figure.Id;
+                item.Name = figure.Name;
+                item.FigureType = (int)figure.FigureType;
+                item.ExploreId = figure.ExploreId;
+                item.ExploreName = figure.ExploreName;
+                item.Icon = figure.FigurePicture;
+                item.IsObtain = figure.IsObtain;
+                item.IsCheck = figure.IsCheck;
+                viewModel.FigureItems.Add(item);
+            }
+        }
+
         private void Login(LoginEvent evt)
         {
             GetKnapsacks(_pathKnapsacksViewModel);
