@@ -34,7 +34,7 @@ namespace TaldeTec
             // handlers read the current route and explore ids.
             this._vm.ExploreId = this._ExploreId;
             this._vm.RouteId = this._RouteId;
-            this._vm.ExecuteRefreshEvent();
+            this.ExecuteRefreshEvent();
         }
     }
 }

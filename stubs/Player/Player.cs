@@ -18,6 +18,7 @@ namespace Player
             typeof(InitService), typeof(NetworkService), typeof(AssetCacheService), typeof(ShopService),
             typeof(CaptureScreenService), typeof(RestService), typeof(ResourceService), typeof(ImageCacheService),
             typeof(ShareService), typeof(UserService), typeof(PersonalInfoService), typeof(UserInfoService), typeof(MapService),
+            typeof(FensaBex.Common.ShakeHelper),
         };
 
         /// <summary>Loads the first scene and builds the kernel object in it: the kernel, every loader of the app

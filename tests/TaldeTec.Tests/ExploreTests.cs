@@ -1,0 +1,384 @@
+using System.Collections.Generic;
+using System.Linq;
+using cn.sharesdk.unity3d;
+using FensaBex.Common;
+using FensaBex.TaldeTec.View;
+using uFrame.MVVM;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace TaldeTec.Tests
+{
+    /// <summary>
+    /// Exploring, AR and figures against the seed of stubs/Server/data/explores.json and figures.json: the quiz at
+    /// explore point 1 (two questions, A then B right), 郑成功 to wake at point 2 and at place 2 (figure 1), the tape at
+    /// point 4, the history at point 10, lucky boxes from point 6 on.
+    /// </summary>
+    [Collection("Kernel")]
+    public class ExploreTests
+    {
+        /// <summary>Screens opened through GuiManager where a prefab would be: the type's name and its args.</summary>
+        private static readonly List<(string Screen, object[] Args)> Opened = new List<(string, object[])>();
+
+        private class ExploreQuestionGui : FensaBex.TaldeTec.View.ExploreQuestionGui
+        {
+            public override void Init() { }
+            public override void SetArgs() { Opened.Add((GetType().Name, args)); }
+        }
+
+        private class ExploreARGui : TaldeTec.ExploreARGui
+        {
+            public override void Init() { }
+            public override void SetArgs() { Opened.Add((GetType().Name, args)); }
+        }
+
+        private class ExploreTapGui : FensaBex.TaldeTec.View.ExploreTapGui
+        {
+            public override void Init() { }
+            public override void SetArgs() { Opened.Add((GetType().Name, args)); }
+        }
+
+        private class LuckyBoxGui : FensaBex.TaldeTec.View.LuckyBoxGui
+        {
+            public override void Init() { }
+            public override void SetArgs() { Opened.Add((GetType().Name, args)); }
+        }
+
+        /// <summary>The prefab of T under the Canvas, where GuiManager finds screens: a child per part name, with the UI
+        /// component named after a colon ("Image:Image"). It stays inactive until opened.</summary>
+        private static T Screen<T>(params string[] parts) where T : Component
+        {
+            var canvas = GameObject.Find("Canvas") ?? new GameObject("Canvas");
+            var screen = new GameObject(typeof(T).Name);
+            screen.SetActive(false);
+            screen.transform.SetParent(canvas.transform, false);
+            screen.AddComponent<GameObjectRef>();
+            foreach (var part in parts.Select(p => p.Split(':')))
+            {
+                var child = new GameObject(part[0]);
+                child.transform.SetParent(screen.transform, false);
+                if (part.Length > 1) child.AddComponent(typeof(UnityEngine.UI.Image).Assembly.GetType("UnityEngine.UI." + part[1], true));
+            }
+            return screen.AddComponent<T>();
+        }
+
+        /// <summary>Sets a field that the prefab's inspector sets.</summary>
+        private static void Wire(object target, string field, object value)
+        {
+            for (var type = target.GetType(); type != null; type = type.BaseType)
+            {
+                var info = type.GetField(field, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                if (info != null)
+                {
+                    info.SetValue(target, value);
+                    return;
+                }
+            }
+        }
+
+        private static void Tap(GameObject target)
+        {
+            EventTriggerListener.Get(target).OnPointerClick(null);
+        }
+
+        private static PlaceDto Place(App app, int id)
+        {
+            return app.Await(app.Resolve<PlaceService>().GetPlacesByPlaceId(id, true));
+        }
+
+        /// <summary>The end of the catch-the-role game as CharacterARGui ends it: the AR content played through, then back.</summary>
+        private static void CatchTheRole(App app, PlaceDto place)
+        {
+            var ar = new GameObject("ArContentGui").AddComponent<ArContentGui>();
+            ar.args = new object[] { place, null, null };
+            ar.SetArgs();
+            ar.IsComplete = true;
+            ar.Back();
+        }
+
+        [Fact]
+        public void ArrivingVibratesUnlessTurnedOffAndTheCaughtRoleCompletesThePlaceAndGivesItsPointsOnce()
+        {
+            using (var app = new App())
+            {
+                var vibrations = Handheld.VibrateCount;
+                ShakeHelper.Instance.Shake();
+                SettingHelper.shake = false;
+                ShakeHelper.Instance.Shake();
+                SettingHelper.shake = true;
+                Assert.Equal(vibrations + 1, Handheld.VibrateCount);
+
+                app.SignIn("13800000001");
+                var user = app.Server.State.Users.Single(u => u.Phone == "13800000001");
+                var figures = app.Resolve<FigureService>();
+                var place = Place(app, 2);
+                Assert.Equal(ArContentGui.CharacterAR, place.ARInteraction);
+                Assert.Equal(new[] { 1 }, app.Await(figures.GetFigureIdsByPlaceId(2)));
+                Assert.False(app.Await(figures.GetIsAcquire(1)));
+
+                var refreshes = app.Events<RreshMapPointInfoEvent_Receive>();
+                CatchTheRole(app, place);
+                app.RunUntil(() => refreshes.Count == 1);
+                Assert.True(app.Server.State.IsCompleted(user, 1, 2));
+                Assert.Equal(2, user.Grade);
+                Assert.True(app.Await(figures.GetIsAcquire(1)));
+
+                CatchTheRole(app, Place(app, 2));
+                app.RunUntil(() => refreshes.Count == 2);
+                Assert.Equal(2, user.Grade);
+            }
+        }
+
+        [Fact]
+        public void APlaceWhoseArIsASceneTurnsThePhoneThenLoadsThatScene()
+        {
+            using (var app = new App())
+            {
+                app.SignIn("13800000001");
+                var landscape = Screen<LandscapeGui>("Next", "Image:Image");
+                Screen<ArContentGui>();
+                GuiManager.Instance.Open<ArContentGui>(Place(app, 5), null, null);
+                Assert.True(landscape.IsOpened);
+                Assert.False(GuiManager.Instance.GetGui("ArContentGui").IsOpened);
+                app.RunUntil(() => app.Server.State.Users.Single(u => u.Phone == "13800000001").NotFirstAR);
+
+                Tap(landscape.GetComponent<GameObjectRef>()["Next"]);
+                app.RunUntil(() => SceneManager.GetSceneByName("ArPianoScene").isLoaded);
+                Assert.False(landscape.IsOpened);
+                Assert.Equal(5, LoadToARSceneService.Instance.PlaceId);
+                Assert.Equal(1, LoadToARSceneService.Instance.PlaceGrade);
+            }
+        }
+
+        [Fact]
+        public void AnExplorePointsEventOpensTheScreenOfItsType()
+        {
+            using (var app = new App())
+            {
+                Opened.Clear();
+                Screen<ExploreQuestionGui>();
+                Screen<ExploreARGui>();
+                Screen<ExploreTapGui>();
+                Screen<LuckyBoxGui>();
+                var eventGui = Screen<ExploreEventGui>();
+                var view = eventGui.gameObject.AddComponent<ExploreEventMainView>();
+                Wire(eventGui, "_view", view);
+                Wire(view, "_FreshViewInput", eventGui.gameObject.AddComponent<UnityEngine.UI.Text>());
+
+                foreach (var explore in new[] { 1, 2, 4, 10, 6 })
+                {
+                    GuiManager.Instance.Open<ExploreEventGui>(explore);
+                    app.RunUntil(() => !eventGui.IsOpened);
+                }
+
+                Assert.Equal(new[] { "ExploreQuestionGui", "ExploreARGui", "ExploreTapGui", "ExploreARGui", "LuckyBoxGui" },
+                    Opened.Select(o => o.Screen));
+                Assert.Equal(1, Opened[0].Args[0]);
+                var person = (FreshExploreEvent)Opened[1].Args[0];
+                Assert.Equal((2, 1, 1), (person.ExploreId, person.ExploreType, person.ExploreSubType));
+                Assert.Equal(4, Opened[2].Args[0]);
+                var history = (FreshExploreEvent)Opened[3].Args[0];
+                Assert.Equal((10, 2, 1), (history.ExploreId, history.ExploreType, history.ExploreSubType));
+                Assert.Equal(6, Opened[4].Args[0]);
+            }
+        }
+
+        [Fact]
+        public void TheQuizChecksEachAnswerThenCompletesThePointWhateverTheScore()
+        {
+            using (var app = new App())
+            {
+                app.SignIn("13800000001");
+                var quiz = MVVMKernelExtensions.CreateViewModel<PlaceQuestionViewModel>();
+                app.RunUntil(() => quiz.Tip == "第0/0问");
+                // The options, as PlaceQuestionView hands on its answer views' view models.
+                quiz.OptionAType1 = MVVMKernelExtensions.CreateViewModel<AnswerItemViewModel>();
+                quiz.OptionBType1 = MVVMKernelExtensions.CreateViewModel<AnswerItemViewModel>();
+                quiz.OptionAType2 = MVVMKernelExtensions.CreateViewModel<AnswerItemViewModel>();
+                quiz.OptionBType2 = MVVMKernelExtensions.CreateViewModel<AnswerItemViewModel>();
+                quiz.OptionCType2 = MVVMKernelExtensions.CreateViewModel<AnswerItemViewModel>();
+                quiz.OptionDType2 = MVVMKernelExtensions.CreateViewModel<AnswerItemViewModel>();
+                var states = app.Events<RefreshOptionStateEvent>();
+                var refreshes = app.Events<RreshMapPointInfoEvent_Receive>();
+
+                // As ExploreQuestionGui drives it: opened for point 1, then Next, an option, Next...
+                app.Publish(new RefreshQuestionViewEvent { ExploreId = 1 });
+                app.RunUntil(() => quiz.Tip == "第0/2问");
+                Assert.Equal("欢迎来到文化驿站，考官已经等候多时了。", quiz.DialogShow);
+
+                app.Publish(new RefreshProcess());
+                Assert.Equal("鼓浪屿被称为什么之岛？", quiz.Question);
+                Assert.Equal(0, quiz.AnswserType);
+                Assert.Equal("A.钢琴之岛", quiz.OptionAType1.Content);
+                app.Publish(new CheckRightEvent { OptionId = 0, OptionIndex = 0 });
+                app.RunUntil(() => states.Count == 1);
+                Assert.Equal(1, states[0].IsRight);
+                Assert.StartsWith("真棒", quiz.DialogShow);
+
+                app.Publish(new RefreshProcess());
+                Assert.Equal("第2/2问", quiz.Tip);
+                Assert.Equal("D.300米", quiz.OptionDType2.Content);
+                app.Publish(new CheckRightEvent { OptionId = 0, OptionIndex = 0 });
+                app.RunUntil(() => states.Count == 2);
+                Assert.Equal(0, states[1].IsRight);
+                Assert.StartsWith("答错了", quiz.DialogShow);
+
+                app.Publish(new RefreshProcess());
+                app.RunUntil(() => refreshes.Count == 1);
+                Assert.Equal("你答对了1/2题目", quiz.EndTip);
+                Assert.True(quiz.IsComplete);
+                Assert.True(app.Await(app.Resolve<FigureService>().GetIsAcquire(3)));
+            }
+        }
+
+        [Fact]
+        public void TheArPointsGiveTheirRoleDialogAndHistoryAndTheTapeItsAudioAndEachCompletesItsPoint()
+        {
+            using (var app = new App())
+            {
+                app.SignIn("13800000001");
+                var roles = app.Events<ExploreRoleItemEvent_Receive>();
+                var dialogs = app.Events<ExploreRoleDialogItemsEvent_Receive>();
+                var histories = app.Events<ExploreHistoryEvent_Receive>();
+                var refreshes = app.Events<RreshMapPointInfoEvent_Receive>();
+
+                // As ExploreARGui and its role and history items ask for them.
+                app.Publish(new ExploreRoleItemEvent_Send { ExploreId = 2 });
+                app.Publish(new ExploreRoleDialogItemsEvent_Send { ExploreId = 2 });
+                app.Publish(new ExploreHistoryEvent_Send { ExploreId = 10 });
+                app.RunUntil(() => roles.Count == 1 && dialogs.Count == 1 && histories.Count == 1);
+                Assert.Equal("郑成功", roles[0].RoleItem.Name);
+                Assert.Equal(new[] { 0, 1, 0 }, dialogs[0].RoleDialogItems.Select(d => d.RoleId));
+                Assert.Equal(3, histories[0].HistoryItem.Star);
+                app.Publish(new ExploreCompleteEvent_Send { ExploreId = 2, RouteId = 1 });
+                app.RunUntil(() => refreshes.Count == 1);
+
+                // As ExploreTapGui asks for its tape and reports it played.
+                var tape = MVVMKernelExtensions.CreateViewModel<TapViewModel>();
+                app.Publish(new RefreshTapEvent { ExploreId = 4 });
+                app.RunUntil(() => tape.Audio == "tape4.mp3");
+                app.Publish(new CompleteTapEvent { ExploreId = 4 });
+                app.RunUntil(() => refreshes.Count == 2);
+
+                var user = app.Server.State.Users.Single(u => u.Phone == "13800000001");
+                Assert.Equal(new[] { 2, 4 }, app.Server.State.CompletedExplores[user.Id].OrderBy(e => e));
+                var figures = app.Resolve<FigureService>();
+                Assert.True(app.Await(figures.GetIsAcquire(1)));
+                Assert.True(app.Await(figures.GetIsAcquire(4)));
+            }
+        }
+
+        [Fact]
+        public void AnObtainedFigureShowsItsCardAndRelationsAndAHintOnlyForARelationNotAcquired()
+        {
+            using (var app = new App())
+            {
+                app.SignIn("13800000001");
+                CatchTheRole(app, Place(app, 2));
+                app.RunUntil(() => app.Server.State.Users.Single(u => u.Phone == "13800000001").Grade == 2);
+                var figures = app.Resolve<FigureService>();
+                var hints = app.Events<ShowFigureHintEvent>();
+                var shown = app.Events<ShowFigureEvent>();
+                var missing = app.Events<ShowFigureRelationEvent>();
+
+                // As FigureGuiView loads the card of point 2 and shows it.
+                var card = MVVMKernelExtensions.CreateViewModel<FigureGuiViewModel>();
+                Assert.True(app.Await(figures.GetFigureList(2)));
+                Assert.Equal("郑成功", hints.Single()._name);
+                Assert.Equal(new[] { "陈永华", "日光岩种子" }, figures.CurrentFigureRelations.Select(r => r.Name));
+                card.GetFigure.OnNext(new GetFigureCommand { Sender = card });
+                Assert.Equal(("郑成功", "民族英雄"), (card.Name, card.FigureLabel));
+                Assert.Equal(FigureType.Person, shown.Single()._figureType);
+
+                // A relation tapped: only one not acquired yet says so.
+                app.Publish(new ClickFigureRelationEvent { FigureRelationId = 6 });
+                app.RunUntil(() => missing.Count == 1);
+                CatchTheRole(app, Place(app, 1));
+                app.RunUntil(() => app.Await(figures.GetIsAcquire(6)));
+                app.Publish(new ClickFigureRelationEvent { FigureRelationId = 6 });
+                app.Publish(new ClickFigureRelationEvent { FigureRelationId = 2 });
+                app.RunUntil(() => missing.Count == 2);
+                app.Await(figures.GetIsAcquire(2));
+                Assert.Equal(2, missing.Count);
+
+                // The show-figure screen, as ShowFigureGui asks for figure 1.
+                var full = MVVMKernelExtensions.CreateViewModel<ShowFigureGuiViewModel>();
+                full.GetFigure.OnNext(new GetFigureCommand { Sender = full, Argument = 1 });
+                app.RunUntil(() => full.Name == "郑成功");
+                Assert.Equal(("figure1_detail.png", "figure1_share.png", "120,860"), (full.IconName, full.ShareImage, full.ShareDatePos));
+            }
+        }
+
+        [Fact]
+        public void TheBackpackCountsAndSortsTheFiguresByTabAndOnlyAnObtainedOneCanBeMarkedSeen()
+        {
+            using (var app = new App())
+            {
+                app.SignIn("13800000001");
+                CatchTheRole(app, Place(app, 2));
+                app.RunUntil(() => app.Server.State.Users.Single(u => u.Phone == "13800000001").Grade == 2);
+                var footerDots = app.Events<SetFooterBackRedPointEvent>();
+                var shopDots = app.Events<ShopRedPointEvent>();
+
+                var backpack = MVVMKernelExtensions.CreateViewModel<KnapsacksViewModel>();
+                backpack.GetKnapsacks.OnNext(new GetKnapsacksCommand { Sender = backpack, Argument = (int)KnapsackTop.All });
+                app.RunUntil(() => shopDots.Count == 1);
+                Assert.Equal(("(1/8)", "(1/4)", "(0/4)"), (backpack.AllSum, backpack.PersonSum, backpack.SeedNum));
+                Assert.True(backpack.HasPersonNoCheck);
+                Assert.False(backpack.HasSeedNotCheck);
+                Assert.True(footerDots.Single().IsActive);
+                Assert.True(shopDots.Single().ShowRedPoint);
+                Assert.Equal(8, backpack.FigureItems.Count);
+                Assert.Equal("郑成功", backpack.FigureItems[0].Name);
+
+                backpack.ChangeFigures.OnNext(new ChangeFiguresCommand { Sender = backpack, Argument = (int)KnapsackTop.Seed });
+                Assert.Equal(4, backpack.FigureItems.Count);
+                var seed = backpack.FigureItems[0];
+                seed.SetCheck.OnNext(new SetCheckCommand { Sender = seed, Argument = seed.FigureId });
+                backpack.ChangeFigures.OnNext(new ChangeFiguresCommand { Sender = backpack, Argument = (int)KnapsackTop.Person });
+                var person = backpack.FigureItems.Single(i => i.IsObtain);
+                person.SetCheck.OnNext(new SetCheckCommand { Sender = person, Argument = person.FigureId });
+                app.RunUntil(() => person.IsCheck);
+
+                backpack.GetKnapsacks.OnNext(new GetKnapsacksCommand { Sender = backpack, Argument = (int)KnapsackTop.All });
+                app.RunUntil(() => shopDots.Count == 2);
+                Assert.False(backpack.HasPersonNoCheck);
+                Assert.False(footerDots.Last().IsActive);
+                Assert.False(seed.IsCheck);
+                Assert.Equal(new[] { 1 }, app.Server.State.CheckedFigures.Single().Value);
+
+                // The main route's figures, as the route backpack shows them.
+                var route = MVVMKernelExtensions.CreateViewModel<PathKnapsacksViewModel>();
+                app.RunUntil(() => route.FigureItems.Count == 3);
+                Assert.Equal(new[] { 1, 2, 8 }, route.FigureItems.Select(i => i.FigureId).OrderBy(i => i));
+                Assert.True(route.FigureItems.Single(i => i.FigureId == 1).IsObtain);
+            }
+        }
+
+        [Fact]
+        public void AFigureCardOrAScreenshotIsSharedToThePlatformChosen()
+        {
+            using (var app = new App())
+            {
+                // The scene's canvas, as the screen sizes are measured on it.
+                new GameObject("Canvas").AddComponent<RectTransform>();
+                ScreenUtils.Init();
+                var share = MVVMKernelExtensions.CreateViewModel<ShareMainViewModel>();
+                share.ShareWX.OnNext(new ShareWXCommand { Sender = share });
+                app.RunUntil(() => Toast.Instance.LastMessage == "分享成功");
+                Assert.True(System.IO.File.Exists(CaptureScreenService.Instance.PathForFile("ScreenShot.png")));
+
+                var shared = 0;
+                var third = new GameObject("ThirdShareGui").AddComponent<ThirdShareGui>();
+                third.shareSuccess += () => shared++;
+                third.SetPlatformType(new List<PlatformType> { PlatformType.WeChat, PlatformType.QQ, PlatformType.SinaWeibo });
+                third.SetCommonArgs(2, "", "", "", "", "", "", "figure1_share.png", "", "", "");
+                third.InitData(PlatformType.QZone);
+                third.PlayShare();
+                app.RunUntil(() => shared == 1);
+                Assert.Null(ShareService.Instance.ShareSuccess);
+            }
+        }
+    }
+}
