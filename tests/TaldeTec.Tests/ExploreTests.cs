@@ -58,7 +58,8 @@ namespace TaldeTec.Tests
             {
                 var child = new GameObject(part[0]);
                 child.transform.SetParent(screen.transform, false);
-                if (part.Length > 1) child.AddComponent(typeof(UnityEngine.UI.Image).Assembly.GetType("UnityEngine.UI." + part[1], true));
+                var ui = typeof(UnityEngine.UI.Image).Assembly;
+                if (part.Length > 1) child.AddComponent(ui.GetType("UnityEngine.UI." + part[1]) ?? ui.GetType("UnityEngine." + part[1], true));
             }
             return screen.AddComponent<T>();
         }
