@@ -19,7 +19,7 @@ namespace UnityEngine
             ?? "*.example=http://127.0.0.1:5080;cli.im=http://127.0.0.1:5080");
 
         /// <summary>TALDETEC_GPS: "latitude,longitude" that Input.location reports; by default a point inside the seed's
-        /// scenic area (Sunlight Rock, Gulangyu), near its entrance.</summary>
+        /// scenic area, near its entrance.</summary>
         public static double[] Gps = ParseGps(Environment.GetEnvironmentVariable("TALDETEC_GPS") ?? "24.4446389,118.0662042");
 
         /// <summary>TALDETEC_GALLERY_IMAGE: the image file that the photo gallery hands back; none when unset.</summary>

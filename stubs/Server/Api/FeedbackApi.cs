@@ -7,7 +7,7 @@ using Microsoft.AspNetCore.Http;
 namespace Server
 {
     /// <summary>QuestionDto: the feedback, with the reply address and the user who sent it (0 when signed out).</summary>
-    public class QuestionRecord
+    public class FeedbackRecord
     {
         public int Id;
         public int UserId;
@@ -17,7 +17,7 @@ namespace Server
 
     public partial class ServerState
     {
-        public readonly List<QuestionRecord> Questions = new List<QuestionRecord>();
+        public readonly List<FeedbackRecord> Questions = new List<FeedbackRecord>();
     }
 }
 
@@ -30,7 +30,7 @@ namespace Server.Api
 
         public static void Map(WebApplication app, ServerState state)
         {
-            app.MapPost("/api/services/app/Feedback/CreateQuestion", (HttpContext context, QuestionRecord question) =>
+            app.MapPost("/api/services/app/Feedback/CreateQuestion", (HttpContext context, FeedbackRecord question) =>
             {
                 if (string.IsNullOrWhiteSpace(question.Content)) return Abp.Fail("发送内容不能为空", 400);
                 if (question.Content.Length > ContentLimit) return Abp.Fail("提交内容最多100个字", 400);
