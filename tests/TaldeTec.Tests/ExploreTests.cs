@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using cn.sharesdk.unity3d;
+using Assets.Code.Common.SimpleClasses;
 using FensaBex.Common;
 using FensaBex.TaldeTec.View;
 using uFrame.MVVM;
@@ -379,6 +380,72 @@ namespace TaldeTec.Tests
                 third.PlayShare();
                 app.RunUntil(() => shared == 1);
                 Assert.Null(ShareService.Instance.ShareSuccess);
+            }
+        }
+
+        /// <summary>The AR camera's image targets, as the AR scene holds them: set 1 (videos) and set 2 (the sand table).</summary>
+        private static (ImageTargetController Video, ImageTargetController Sand) Targets()
+        {
+            ImageTargetController Target(string image)
+            {
+                var target = new GameObject(image).AddComponent<ImageTargetController>();
+                target.ImageName = image;
+                return target;
+            }
+
+            var targets = (Target("ArMv"), Target("SandTable1"));
+            var help = new GameObject("ImageTargets");
+            help.SetActive(false);
+            var helper = help.AddComponent<ImageTargetsHelp>();
+            helper.arController1 = new[] { targets.Item1 };
+            helper.arController2 = new[] { targets.Item2 };
+            help.SetActive(true);
+            return targets;
+        }
+
+        [Fact]
+        public void TheScanPlaysTheVideoOfATargetFoundUntilItIsLostAndTheModelPlaysItsAnimations()
+        {
+            using (var app = new App())
+            {
+                new GameObject("ExploreEventRoot");
+                var videoGo = new GameObject("ArVideo");
+                videoGo.SetActive(false);
+                var player = videoGo.AddComponent<UnityEngine.Video.VideoPlayer>();
+                var video = videoGo.AddComponent<ArVideoController>();
+                Wire(video, "_videoPlayer", player);
+                foreach (var canvas in new[] { "PointVideoCanvas", "PointVideoCanvas2" })
+                {
+                    var quad = new GameObject(canvas);
+                    quad.transform.SetParent(new GameObject(canvas + "Pos").transform, false);
+                    player.targetMaterialRenderer = quad.AddComponent<MeshRenderer>();
+                    Wire(video, canvas, quad);
+                }
+                videoGo.SetActive(true);
+                var targets = Targets();
+
+                var scan = Screen<ScanGui>("Back");
+                var modes = app.Events<ExitArScanMode>();
+                GuiManager.Instance.Open<ScanGui>();
+                Assert.True(CameraHelper.Instance.ScanCamera.gameObject.activeSelf);
+                var frame = Time.frameCount;
+                app.RunUntil(() => Time.frameCount > frame + 1);
+                targets.Video.Track(true);
+                Assert.True(video.IsPlaying);
+                Assert.EndsWith("/Videos/ArMv.mp4", player.url);
+                targets.Video.Track(false);
+                Assert.False(video.IsPlaying);
+
+                Tap(scan.GetComponent<GameObjectRef>()["Back"]);
+                Assert.Single(modes);
+                Assert.False(CameraHelper.Instance.ScanCamera.gameObject.activeSelf);
+
+                var model = new GameObject("linqiaozhi");
+                model.AddComponent<Animator>();
+                var display = model.AddComponent<ModelDisplay>();
+                Assert.True(display.HasAnimation);
+                Assert.Equal(new[] { "站立", "剪刀手", "立正" }, display.AniList.Select(display.GetAniName));
+                display.PlayAni(AniNameDefine.ScissorsHand);
             }
         }
     }

@@ -7,7 +7,7 @@ namespace FensaBex.Common
 {
     /// <summary>
     /// The AR scan: the AR camera films while the screen is open; an image target found plays its video
-    /// (ArVideoController), lost stops it. Back returns to the main screen.
+    /// (ArVideoController), lost stops it. Back shows the main screen again, which the scan hid.
     /// </summary>
     public class ScanGui : BaseArScanGui
     {
@@ -17,7 +17,11 @@ namespace FensaBex.Common
             EventTriggerListener.Get(GetComponent<GameObjectRef>()["Back"]).OnClick += o =>
             {
                 GuiManager.Instance.Close(this);
-                GuiManager.Instance.Open<MainGui>();
+                var main = GuiManager.Instance.GetGui("MainGui");
+                if (main != null)
+                {
+                    main.Open();
+                }
             };
         }
 
