@@ -8,20 +8,6 @@ using Xunit;
 
 namespace TaldeTec.Tests
 {
-    /// <summary>A test that needs the controllers UserLoader registers: skipped while UserLoader is left out of the
-    /// build (its ThirdLoginController opens BindPhoneGui, which opens LoginGui, which opens MainGui, which waits for
-    /// the map and message areas).</summary>
-    public sealed class UserLoaderFactAttribute : FactAttribute
-    {
-        public UserLoaderFactAttribute()
-        {
-            if (typeof(UserService).Assembly.GetType("TaldeTec.UserLoader") == null)
-            {
-                Skip = "UserLoader is not built yet: MainGui waits for the map and message areas";
-            }
-        }
-    }
-
     [Collection("Kernel")]
     public class AccountTests
     {
@@ -71,7 +57,7 @@ namespace TaldeTec.Tests
             return events[0].IsSuccess;
         }
 
-        [UserLoaderFact]
+        [Fact]
         public void LogInWithAnSmsCodeSignsUpANewPhoneWithoutPassword()
         {
             using (var app = new App())
@@ -91,7 +77,7 @@ namespace TaldeTec.Tests
             }
         }
 
-        [UserLoaderFact]
+        [Fact]
         public void CodeLoginRefusesABadPhoneAWrongCodeAndAUsedCode()
         {
             using (var app = new App())
@@ -112,7 +98,7 @@ namespace TaldeTec.Tests
             }
         }
 
-        [UserLoaderFact]
+        [Fact]
         public void LogInWithAPasswordOnlyWithTheRightOne()
         {
             using (var app = new App())
@@ -126,7 +112,7 @@ namespace TaldeTec.Tests
             }
         }
 
-        [UserLoaderFact]
+        [Fact]
         public void ForgottenPasswordLogsInByCodeThenSetsANewOne()
         {
             using (var app = new App())
@@ -141,7 +127,7 @@ namespace TaldeTec.Tests
             }
         }
 
-        [UserLoaderFact]
+        [Fact]
         public void ThirdPartyLoginBindsAPhoneOnceThenSignsInByTheToken()
         {
             using (var app = new App())
@@ -172,7 +158,7 @@ namespace TaldeTec.Tests
             }
         }
 
-        [UserLoaderFact]
+        [Fact]
         public void ThirdPartyLoginNeedsTheTermsAndAPhoneNotBoundToAnotherAccount()
         {
             using (var app = new App())
@@ -207,7 +193,7 @@ namespace TaldeTec.Tests
             }
         }
 
-        [UserLoaderFact]
+        [Fact]
         public void SetAFirstPasswordThenChangeItWithinTheRule()
         {
             using (var app = new App())
@@ -235,7 +221,7 @@ namespace TaldeTec.Tests
             }
         }
 
-        [UserLoaderFact]
+        [Fact]
         public void LogOutPublishesLogoutEventAndTheUserInfoEmpties()
         {
             using (var app = new App())
@@ -254,7 +240,7 @@ namespace TaldeTec.Tests
             }
         }
 
-        [UserLoaderFact]
+        [Fact]
         public void PersonalInfoShowsAndChangesTheNicknameIconBirthdayAndSex()
         {
             using (var app = new App())

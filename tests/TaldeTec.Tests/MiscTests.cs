@@ -252,7 +252,7 @@ namespace TaldeTec.Tests
             }
         }
 
-        [UserLoaderFact]
+        [Fact]
         public void TheVibrationSwitchIsKeptAcrossRuns()
         {
             string data;
@@ -286,7 +286,7 @@ namespace TaldeTec.Tests
             });
         }
 
-        [UserLoaderFact]
+        [Fact]
         public void AnAdministratorSeesTheQRCheckAndUsesUpAnAwardFromItsPicture()
         {
             using (var app = new App())
@@ -319,7 +319,7 @@ namespace TaldeTec.Tests
             }
         }
 
-        [UserLoaderFact]
+        [Fact]
         public void AQRCodeThatIsNotAnUnusedAwardsIsRefusedAndAVisitorIsNoAdministrator()
         {
             using (var app = new App())
