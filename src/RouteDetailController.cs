@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using FensaBex.Common;
 using FensaBex.TaldeTec;
 using TaldeTec;
 using TaldeTec.SimpleClasses;
@@ -64,9 +65,17 @@ public class RouteDetailController : RouteDetailControllerBase
         viewModel.LoveCnt = (await RouteService.GetRouteLoveNums(viewModel.PathId)).ToString();
     }
 
-    public override void Share(RouteDetailViewModel viewModel)
+    /// <summary>
+    /// Opens the share screen with the route's image, as the figure screens share theirs.
+    /// </summary>
+    public override async void Share(RouteDetailViewModel viewModel)
     {
         base.Share(viewModel);
+        var route = await RouteService.GetRouteSimpleDetails(viewModel.PathId);
+        if (route != null)
+        {
+            GuiManager.Instance.Open<ShareGui>(route.ImageName, "");
+        }
     }
 
     public override void Send(RouteDetailViewModel viewModel)

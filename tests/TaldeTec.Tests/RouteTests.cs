@@ -23,6 +23,14 @@ namespace TaldeTec.Tests
             HostSettings.Gps = _gps;
         }
 
+        /// <summary>The share screen where its prefab would be, under the Canvas: it keeps the args it is opened with.</summary>
+        private class ShareGui : TaldeTec.ShareGui
+        {
+            public static object[] Shared;
+            public override void Init() { }
+            public override void SetArgs() { Shared = args; }
+        }
+
         private static T Created<T>() where T : uFrame.MVVM.ViewModels.ViewModel
         {
             return MVVMKernelExtensions.CreateViewModel<T>();
@@ -65,7 +73,7 @@ namespace TaldeTec.Tests
         }
 
         [Fact]
-        public void RouteDetailShowsTheRouteItsNewestCommentsAndRecommendsAndIsFavouredAndChosen()
+        public void RouteDetailShowsTheRouteItsNewestCommentsAndRecommendsAndIsFavouredSharedAndChosen()
         {
             using (var app = new App())
             {
@@ -100,6 +108,15 @@ namespace TaldeTec.Tests
                 Assert.Equal("游客", detail.Comments[0].UserName);
                 Assert.Equal("日光岩上风很大，记得带外套。", detail.Comments[1].Content);
                 Assert.Equal("走完全程两个小时。", app.Server.State.RouteComments.Last().Content);
+
+                var screen = new GameObject("ShareGui");
+                screen.SetActive(false);
+                screen.transform.SetParent(new GameObject("Canvas").transform, false);
+                screen.AddComponent<ShareGui>();
+                ShareGui.Shared = null;
+                detail.Share.OnNext(new ShareCommand { Sender = detail });
+                app.RunUntil(() => ShareGui.Shared != null);
+                Assert.Equal(new object[] { "route1.png", "" }, ShareGui.Shared);
 
                 detail.PathId = 2;
                 detail.ChooseRoute.OnNext(new ChooseRouteCommand { Sender = detail });
