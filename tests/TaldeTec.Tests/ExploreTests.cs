@@ -404,6 +404,41 @@ namespace TaldeTec.Tests
         }
 
         [Fact]
+        public void TheSandTableShowsItsIntroOnceThenThePlaceOfATargetWithItsImageAndNarration()
+        {
+            using (var app = new App())
+            {
+                var targets = Targets();
+                var sand = Screen<SandTableGui>("Scan", "ScanFrame:RectTransform", "ScanLine:RectTransform", "UsingHelp",
+                    "LackPermission", "PlaceIntroduce", "PlaceName:Text", "PlaceImage:Image", "IntroductionText:Text",
+                    "Music", "Play", "Pause", "Process:Image", "Back", "Info", "CloseHelp", "CloseView");
+                var refs = sand.GetComponent<GameObjectRef>();
+                GuiManager.Instance.Open<SandTableGui>();
+                Assert.True(refs["UsingHelp"].activeSelf);
+                Assert.True(CameraHelper.Instance.ScanCamera.gameObject.activeSelf);
+                Tap(refs["CloseHelp"]);
+                // The page's places come from the server; a target is looked up in them.
+                var loaded = typeof(SandTableGui).GetField("_sandTablePlaces", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                app.RunUntil(() => loaded.GetValue(sand) != null);
+
+                targets.Sand.Track(true);
+                app.RunUntil(() => refs["PlaceIntroduce"].activeSelf && refs["PlaceImage"].GetComponent<UnityEngine.UI.Image>().sprite != null);
+                Assert.Equal("日光岩", refs["PlaceName"].GetComponent<UnityEngine.UI.Text>().text);
+                Assert.Equal("日光岩沙盘", refs["IntroductionText"].GetComponent<UnityEngine.UI.Text>().text);
+                Assert.False(refs["Scan"].activeSelf);
+                Tap(refs["Music"]);
+                Assert.True(refs["Play"].activeSelf);
+                Tap(refs["CloseView"]);
+                Assert.False(refs["PlaceIntroduce"].activeSelf);
+
+                Tap(refs["Back"]);
+                Assert.False(CameraHelper.Instance.ScanCamera.gameObject.activeSelf);
+                GuiManager.Instance.Open<SandTableGui>();
+                Assert.False(refs["UsingHelp"].activeSelf);
+            }
+        }
+
+        [Fact]
         public void TheScanPlaysTheVideoOfATargetFoundUntilItIsLostAndTheModelPlaysItsAnimations()
         {
             using (var app = new App())
