@@ -111,6 +111,21 @@ namespace TaldeTec.Tests
             return task.Result;
         }
 
+        /// <summary>The network check as the start-up screen publishes it; then the map is set up and the GPS read.</summary>
+        public MapService StartMap()
+        {
+            Publish(new CheckNetworkEvent { IsOK = true });
+            var map = MapService.Instance;
+            RunUntil(() => map.placeDtos != null && map.UserMapPos != Vector2.zero);
+            return map;
+        }
+
+        /// <summary>Metres east and north of the map's centre, 118.0665,24.4450, as the GPS reports it.</summary>
+        public static void StandAt(double east, double north)
+        {
+            HostSettings.Gps = new[] { 24.4450 + north * 9.0281e-6, 118.0665 + east * 9.8613e-6 };
+        }
+
         /// <summary>Signs a user of the server's seed in through the app's UserService, by the SMS code the server
         /// sent, and publishes LoginEvent as the app's sign-in controllers do.</summary>
         public void SignIn(string phone)

@@ -50,17 +50,12 @@ namespace TaldeTec.Tests
         /// component named after a colon ("Image:Image"). It stays inactive until opened.</summary>
         private static T Screen<T>(params string[] parts) where T : Component
         {
-            var canvas = GameObject.Find("Canvas") ?? new GameObject("Canvas");
-            var screen = new GameObject(typeof(T).Name);
-            screen.SetActive(false);
-            screen.transform.SetParent(canvas.transform, false);
-            screen.AddComponent<GameObjectRef>();
-            foreach (var part in parts.Select(p => p.Split(':')))
+            var screen = App.Ui(typeof(T).Name, parts.Select(p => p.Split(':')[0]).ToArray());
+            screen.transform.SetParent((GameObject.Find("Canvas") ?? new GameObject("Canvas")).transform, false);
+            var ui = typeof(UnityEngine.UI.Image).Assembly;
+            foreach (var part in parts.Select(p => p.Split(':')).Where(p => p.Length > 1))
             {
-                var child = new GameObject(part[0]);
-                child.transform.SetParent(screen.transform, false);
-                var ui = typeof(UnityEngine.UI.Image).Assembly;
-                if (part.Length > 1) child.AddComponent(ui.GetType("UnityEngine.UI." + part[1]) ?? ui.GetType("UnityEngine." + part[1], true));
+                App.Child(screen, part[0]).AddComponent(ui.GetType("UnityEngine.UI." + part[1]) ?? ui.GetType("UnityEngine." + part[1], true));
             }
             return screen.AddComponent<T>();
         }
@@ -77,11 +72,6 @@ namespace TaldeTec.Tests
                     return;
                 }
             }
-        }
-
-        private static void Tap(GameObject target)
-        {
-            EventTriggerListener.Get(target).OnPointerClick(null);
         }
 
         private static PlaceDto Place(App app, int id)
@@ -145,7 +135,7 @@ namespace TaldeTec.Tests
                 Assert.False(GuiManager.Instance.GetGui("ArContentGui").IsOpened);
                 app.RunUntil(() => app.Server.State.Users.Single(u => u.Phone == "13800000001").NotFirstAR);
 
-                Tap(landscape.GetComponent<GameObjectRef>()["Next"]);
+                App.Tap(landscape.GetComponent<GameObjectRef>()["Next"]);
                 app.RunUntil(() => SceneManager.GetSceneByName("ArPianoScene").isLoaded);
                 Assert.False(landscape.IsOpened);
                 Assert.Equal(5, LoadToARSceneService.Instance.PlaceId);
@@ -416,7 +406,7 @@ namespace TaldeTec.Tests
                 GuiManager.Instance.Open<SandTableGui>();
                 Assert.True(refs["UsingHelp"].activeSelf);
                 Assert.True(CameraHelper.Instance.ScanCamera.gameObject.activeSelf);
-                Tap(refs["CloseHelp"]);
+                App.Tap(refs["CloseHelp"]);
                 // The page's places come from the server; a target is looked up in them.
                 var loaded = typeof(SandTableGui).GetField("_sandTablePlaces", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                 app.RunUntil(() => loaded.GetValue(sand) != null);
@@ -426,12 +416,12 @@ namespace TaldeTec.Tests
                 Assert.Equal("日光岩", refs["PlaceName"].GetComponent<UnityEngine.UI.Text>().text);
                 Assert.Equal("日光岩沙盘", refs["IntroductionText"].GetComponent<UnityEngine.UI.Text>().text);
                 Assert.False(refs["Scan"].activeSelf);
-                Tap(refs["Music"]);
+                App.Tap(refs["Music"]);
                 Assert.True(refs["Play"].activeSelf);
-                Tap(refs["CloseView"]);
+                App.Tap(refs["CloseView"]);
                 Assert.False(refs["PlaceIntroduce"].activeSelf);
 
-                Tap(refs["Back"]);
+                App.Tap(refs["Back"]);
                 Assert.False(CameraHelper.Instance.ScanCamera.gameObject.activeSelf);
                 GuiManager.Instance.Open<SandTableGui>();
                 Assert.False(refs["UsingHelp"].activeSelf);
@@ -471,7 +461,7 @@ namespace TaldeTec.Tests
                 targets.Video.Track(false);
                 Assert.False(video.IsPlaying);
 
-                Tap(scan.GetComponent<GameObjectRef>()["Back"]);
+                App.Tap(scan.GetComponent<GameObjectRef>()["Back"]);
                 Assert.Single(modes);
                 Assert.False(CameraHelper.Instance.ScanCamera.gameObject.activeSelf);
 

@@ -24,24 +24,10 @@ namespace TaldeTec.Tests
             HostSettings.Gps = _gps;
         }
 
-        private static void StandAt(double east, double north)
-        {
-            HostSettings.Gps = new[] { 24.4450 + north * 9.0281e-6, 118.0665 + east * 9.8613e-6 };
-        }
-
         private static void Near(float east, float north, Vector2 pixel)
         {
             // Within a metre: Input.location reports floats, whose longitude steps 0.77 m here.
             Assert.True(Vector2.Distance(new Vector2(east, north) * 4.32f, pixel) < 4.32f, pixel.ToString());
-        }
-
-        /// <summary>The network check as the start-up screen publishes it; then the map is set up and the GPS read.</summary>
-        private static MapService StartMap(App app)
-        {
-            app.Publish(new CheckNetworkEvent { IsOK = true });
-            var map = MapService.Instance;
-            app.RunUntil(() => map.placeDtos != null && map.UserMapPos != Vector2.zero);
-            return map;
         }
 
         [Fact]
@@ -49,7 +35,7 @@ namespace TaldeTec.Tests
         {
             using (var app = new App())
             {
-                var map = StartMap(app);
+                var map = app.StartMap();
                 Near(-30, -40, map.UserMapPos);
                 Assert.True(map.IsUserPosInArea());
                 Assert.Equal(new float[] { 1, 2, 4 }, map.mapDtos.Select(m => m.Proportion));
@@ -77,7 +63,7 @@ namespace TaldeTec.Tests
         {
             using (var app = new App())
             {
-                StartMap(app);
+                app.StartMap();
                 var pos = UnityMapPosService.Instance;
                 Assert.Equal("-2048,2048", pos.GetUnityMapPosByGps(0, "118.061825,24.449280"));
                 Assert.Equal("2048,-2048", pos.GetUnityMapPosByGps(0, "118.071175,24.440720"));
@@ -95,7 +81,7 @@ namespace TaldeTec.Tests
         {
             using (var app = new App())
             {
-                var map = StartMap(app);
+                var map = app.StartMap();
                 map.InitExploreDto(1);
                 app.RunUntil(() => map.mExploreDto.Count == 8);
                 var places = new List<string>();
@@ -103,13 +89,13 @@ namespace TaldeTec.Tests
                 map.OnStayPlaceChanged += (left, now) => places.Add((left == null ? "-" : left.Name) + ">" + (now == null ? "-" : now.Name));
                 map.OnStayExploreChanged += (left, now) => explores.Add(left + ">" + now);
 
-                StandAt(-90, 130); // 20 m from 郑成功纪念馆, 32 m from explore point 2
+                App.StandAt(-90, 130); // 20 m from 郑成功纪念馆, 32 m from explore point 2
                 app.RunUntil(() => places.Count == 1 && explores.Count == 1);
-                StandAt(-90, 177); // 27 m and 64 m
+                App.StandAt(-90, 177); // 27 m and 64 m
                 app.RunUntil(() => places.Count == 2 && explores.Count == 2);
-                StandAt(-10, -5); // 5 m from the visitor centre, of grade 0
+                App.StandAt(-10, -5); // 5 m from the visitor centre, of grade 0
                 app.RunUntil(() => map.UserMapPos.y > -30 && map.UserMapPos.y < 0);
-                StandAt(-195, -100); // 5 m from the lucky box, of grade 0 too
+                App.StandAt(-195, -100); // 5 m from the lucky box, of grade 0 too
                 app.RunUntil(() => places.Count == 3);
 
                 Assert.Equal(new[] { "->郑成功纪念馆", "郑成功纪念馆>-", "->幸运宝藏" }, places);
@@ -122,7 +108,7 @@ namespace TaldeTec.Tests
         {
             using (var app = new App())
             {
-                var map = StartMap(app);
+                var map = app.StartMap();
                 var mainpage = MVVMKernelExtensions.CreateViewModel<MainpageViewModel>();
                 var locates = app.Events<ClickLocalizeEvent>();
                 var arLocates = app.Events<PressLocalizeEvent>();
@@ -133,7 +119,7 @@ namespace TaldeTec.Tests
                 Assert.Single(locates);
                 Assert.Single(arLocates);
 
-                StandAt(1500, 0);
+                App.StandAt(1500, 0);
                 app.RunUntil(() => map.UserMapPos.x > 4096);
                 Assert.False(map.IsUserPosInArea());
                 mainpage.Locate.OnNext(new LocateCommand { Sender = mainpage });
@@ -149,7 +135,7 @@ namespace TaldeTec.Tests
         {
             using (var app = new App())
             {
-                var map = StartMap(app);
+                var map = app.StartMap();
                 app.SignIn("13200000000");
                 Assert.Equal("13200000000", app.Resolve<UserService>().UserName);
                 var mainpage = MVVMKernelExtensions.CreateViewModel<MainpageViewModel>();
@@ -179,7 +165,7 @@ namespace TaldeTec.Tests
         {
             using (var app = new App())
             {
-                var map = StartMap(app);
+                var map = app.StartMap();
                 var facilities = app.Resolve<PublicPlaceService>();
                 List<PublicPlaceDto> Listed(PublicPlaceType type) => app.Await(facilities.GetPublicPlacesByType((int)type));
                 int Metres(PublicPlaceDto p) => map.DistanceLocation(1, p.PosInUnityMapUI);

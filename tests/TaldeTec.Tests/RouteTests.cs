@@ -168,7 +168,7 @@ namespace TaldeTec.Tests
             using (var app = new App())
             {
                 app.SignIn(Visitor);
-                StartMap(app);
+                app.StartMap();
                 StandAt(app, 280, -215); // 5 m from route 2's stone tablet
                 var items = app.Events<RefreshRouteItemsEvent>();
                 var element = Created<RouteElementViewModel>();
@@ -204,7 +204,7 @@ namespace TaldeTec.Tests
         {
             using (var app = new App())
             {
-                var map = StartMap(app);
+                var map = app.StartMap();
                 var selects = app.Events<ClickSelectPathEvent>();
                 // As RouteListGui publishes it with the picture name of the route item chosen.
                 app.Publish(new ClickSelectPathEvent { RouteName = "route2" });
@@ -320,18 +320,10 @@ namespace TaldeTec.Tests
             }
         }
 
-        private static MapService StartMap(App app)
-        {
-            app.Publish(new CheckNetworkEvent { IsOK = true });
-            var map = MapService.Instance;
-            app.RunUntil(() => map.placeDtos != null && map.UserMapPos != Vector2.zero);
-            return map;
-        }
-
         /// <summary>Metres east and north of the map's centre, 118.0665,24.4450; frames run until the map has it.</summary>
         private static void StandAt(App app, double east, double north)
         {
-            HostSettings.Gps = new[] { 24.4450 + north * 9.0281e-6, 118.0665 + east * 9.8613e-6 };
+            App.StandAt(east, north);
             var target = new Vector2((float)east, (float)north) * 4.32f;
             app.RunUntil(() => Vector2.Distance(MapService.Instance.UserMapPos, target) < 5);
         }
