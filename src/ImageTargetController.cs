@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// One AR image target: reports the target's transform and image name when tracking finds or loses it.
+/// One AR image target: reports the target's transform and image name when tracking finds or loses it. The tracker
+/// is a device: Track stands in for it.
 /// </summary>
 public class ImageTargetController : MonoBehaviour
 {
