@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using Server;
 using uFrame.Kernel;
@@ -66,6 +68,36 @@ namespace TaldeTec.Tests
                 }
             }
             return root;
+        }
+
+        /// <summary>The prefab of T under the Canvas, where GuiManager finds screens: a child per part name, with the UI
+        /// component named after a colon ("Image:Image", "Next/Label:Text"). It stays inactive until opened. A Canvas,
+        /// with its RectTransform, is made if there is none.</summary>
+        public static T Screen<T>(params string[] parts) where T : Component
+        {
+            var screen = Ui(typeof(T).Name, parts.Select(p => p.Split(':')[0]).ToArray());
+            screen.transform.SetParent((GameObject.Find("Canvas") ?? new GameObject("Canvas", typeof(RectTransform))).transform, false);
+            var ui = typeof(UnityEngine.UI.Image).Assembly;
+            foreach (var part in parts.Select(p => p.Split(':')).Where(p => p.Length > 1))
+            {
+                Child(screen, part[0].Split('/').Last()).AddComponent(ui.GetType("UnityEngine.UI." + part[1]) ?? ui.GetType("UnityEngine." + part[1], true));
+            }
+            return screen.AddComponent<T>();
+        }
+
+        /// <summary>Sets a field that the prefab's inspector sets; a name the type does not have fails the test.</summary>
+        public static void Wire(object target, string field, object value)
+        {
+            for (var type = target.GetType(); type != null; type = type.BaseType)
+            {
+                var info = type.GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                if (info != null)
+                {
+                    info.SetValue(target, value);
+                    return;
+                }
+            }
+            Assert.Fail(target.GetType().Name + " has no field " + field);
         }
 
         /// <summary>The child of that name anywhere under the object.</summary>

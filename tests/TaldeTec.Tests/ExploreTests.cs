@@ -46,34 +46,6 @@ namespace TaldeTec.Tests
             public override void SetArgs() { Opened.Add((GetType().Name, args)); }
         }
 
-        /// <summary>The prefab of T under the Canvas, where GuiManager finds screens: a child per part name, with the UI
-        /// component named after a colon ("Image:Image"). It stays inactive until opened.</summary>
-        private static T Screen<T>(params string[] parts) where T : Component
-        {
-            var screen = App.Ui(typeof(T).Name, parts.Select(p => p.Split(':')[0]).ToArray());
-            screen.transform.SetParent((GameObject.Find("Canvas") ?? new GameObject("Canvas")).transform, false);
-            var ui = typeof(UnityEngine.UI.Image).Assembly;
-            foreach (var part in parts.Select(p => p.Split(':')).Where(p => p.Length > 1))
-            {
-                App.Child(screen, part[0]).AddComponent(ui.GetType("UnityEngine.UI." + part[1]) ?? ui.GetType("UnityEngine." + part[1], true));
-            }
-            return screen.AddComponent<T>();
-        }
-
-        /// <summary>Sets a field that the prefab's inspector sets.</summary>
-        private static void Wire(object target, string field, object value)
-        {
-            for (var type = target.GetType(); type != null; type = type.BaseType)
-            {
-                var info = type.GetField(field, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                if (info != null)
-                {
-                    info.SetValue(target, value);
-                    return;
-                }
-            }
-        }
-
         private static PlaceDto Place(App app, int id)
         {
             return app.Await(app.Resolve<PlaceService>().GetPlacesByPlaceId(id, true));
@@ -128,8 +100,8 @@ namespace TaldeTec.Tests
             using (var app = new App())
             {
                 app.SignIn("13800000001");
-                var landscape = Screen<LandscapeGui>("Next", "Image:Image");
-                Screen<ArContentGui>();
+                var landscape = App.Screen<LandscapeGui>("Next", "Image:Image");
+                App.Screen<ArContentGui>();
                 GuiManager.Instance.Open<ArContentGui>(Place(app, 5), null, null);
                 Assert.True(landscape.IsOpened);
                 Assert.False(GuiManager.Instance.GetGui("ArContentGui").IsOpened);
@@ -149,14 +121,14 @@ namespace TaldeTec.Tests
             using (var app = new App())
             {
                 Opened.Clear();
-                Screen<ExploreQuestionGui>();
-                Screen<ExploreARGui>();
-                Screen<ExploreTapGui>();
-                Screen<LuckyBoxGui>();
-                var eventGui = Screen<ExploreEventGui>();
+                App.Screen<ExploreQuestionGui>();
+                App.Screen<ExploreARGui>();
+                App.Screen<ExploreTapGui>();
+                App.Screen<LuckyBoxGui>();
+                var eventGui = App.Screen<ExploreEventGui>();
                 var view = eventGui.gameObject.AddComponent<ExploreEventMainView>();
-                Wire(eventGui, "_view", view);
-                Wire(view, "_FreshViewInput", eventGui.gameObject.AddComponent<UnityEngine.UI.Text>());
+                App.Wire(eventGui, "_view", view);
+                App.Wire(view, "_FreshViewInput", eventGui.gameObject.AddComponent<UnityEngine.UI.Text>());
 
                 foreach (var explore in new[] { 1, 2, 4, 10, 6 })
                 {
@@ -399,7 +371,7 @@ namespace TaldeTec.Tests
             using (var app = new App())
             {
                 var targets = Targets();
-                var sand = Screen<SandTableGui>("Scan", "ScanFrame:RectTransform", "ScanLine:RectTransform", "UsingHelp",
+                var sand = App.Screen<SandTableGui>("Scan", "ScanFrame:RectTransform", "ScanLine:RectTransform", "UsingHelp",
                     "LackPermission", "PlaceIntroduce", "PlaceName:Text", "PlaceImage:Image", "IntroductionText:Text",
                     "Music", "Play", "Pause", "Process:Image", "Back", "Info", "CloseHelp", "CloseView");
                 var refs = sand.GetComponent<GameObjectRef>();
@@ -438,18 +410,18 @@ namespace TaldeTec.Tests
                 videoGo.SetActive(false);
                 var player = videoGo.AddComponent<UnityEngine.Video.VideoPlayer>();
                 var video = videoGo.AddComponent<ArVideoController>();
-                Wire(video, "_videoPlayer", player);
+                App.Wire(video, "_videoPlayer", player);
                 foreach (var canvas in new[] { "PointVideoCanvas", "PointVideoCanvas2" })
                 {
                     var quad = new GameObject(canvas);
                     quad.transform.SetParent(new GameObject(canvas + "Pos").transform, false);
                     player.targetMaterialRenderer = quad.AddComponent<MeshRenderer>();
-                    Wire(video, canvas, quad);
+                    App.Wire(video, canvas, quad);
                 }
                 videoGo.SetActive(true);
                 var targets = Targets();
 
-                var scan = Screen<ScanGui>("Back");
+                var scan = App.Screen<ScanGui>("Back");
                 var modes = app.Events<ExitArScanMode>();
                 GuiManager.Instance.Open<ScanGui>();
                 Assert.True(CameraHelper.Instance.ScanCamera.gameObject.activeSelf);

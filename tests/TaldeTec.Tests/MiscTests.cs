@@ -238,17 +238,151 @@ namespace TaldeTec.Tests
             }
         }
 
+        /// <summary>The first-run guide as its prefab holds it, under the Canvas, with the UI camera it follows.</summary>
+        static GuideGui Guide()
+        {
+            new GameObject("UICamera").AddComponent<Camera>();
+            string[] Named(string name, int count) => Enumerable.Range(0, count).Select(i => name + i).ToArray();
+            var guide = App.Screen<GuideGui>(new[] { "UpDownGuide:RectTransform", "TouchGuide", "CartoonGuide", "CartoonTransform",
+                    "UpShow", "Ensure_Btn", "Start_Btn", "CartoonImage:RectTransform", "HalfMask:RectTransform",
+                    "UpDownShow:RectTransform", "Hand", "NextBtn/StepText:Text", "UserLocation1", "UserLocation2", "Mask:Image" }
+                .Concat(Named("Step", 5)).Concat(Named("Circle", 5)).Concat(Named("Rect", 4)).ToArray());
+            Transform[] Children(string name, int count) => Named(name, count).Select(n => App.Child(guide.gameObject, n).transform).ToArray();
+            App.Child(guide.gameObject, "UpShow").AddComponent<UIOnClick>();
+            App.Child(guide.gameObject, "Start_Btn").AddComponent<UIOnClick>();
+            App.Wire(guide, "_maskImage", App.Child(guide.gameObject, "Mask").GetComponent<Image>());
+            App.Wire(guide, "_maskMaterial", new UnityEngine.Material());
+            App.Wire(guide, "_circleCenters", Children("Circle", 5));
+            App.Wire(guide, "_rectTransforms", Children("Rect", 4));
+            App.Wire(guide, "_guideSteps", Children("Step", 5));
+            foreach (var step in Children("Step", 5))
+            {
+                step.localPosition = new Vector3(2000, 0, 0);
+            }
+            return guide;
+        }
+
         [Fact]
-        public void TheGuideEndsOnceAndTheVisitorHasARoleToCreate()
+        public void TheGuideAskedForStepsThroughItsFivePagesThenClosesAndIsNotAskedForAgain()
+        {
+            string data;
+            using (var app = new App())
+            {
+                var guide = Guide();
+                var settings = app.Resolve<SettingService>();
+                var hides = app.Events<HidePointEvent>();
+                var ends = app.Events<EndGuideEvent>();
+                Assert.False(settings.IsGuideEnd);
+
+                // As LoginGui and SetPasswordGui ask for it, then as the cartoon's start or the role creation goes on.
+                app.Publish(new ShowGuideEvent());
+                Assert.True(guide.IsOpened);
+                var next = App.Child(guide.gameObject, "NextBtn");
+                var text = App.Child(guide.gameObject, "StepText").GetComponent<Text>();
+                Assert.False(next.activeSelf);
+                app.Publish(new ContinueGuideEvent());
+                Host.RunFrames(2); // the mask follows its anchors each frame
+                Assert.True(next.activeSelf);
+                Assert.Equal("下一步（1/5）", text.text);
+                for (var i = 0; i < 4; i++)
+                {
+                    App.Tap(next);
+                }
+                Assert.Equal("我知道了", text.text);
+                var steps = Enumerable.Range(0, 5).Select(i => App.Child(guide.gameObject, "Step" + i).transform).ToArray();
+                Assert.All(steps.Take(4), s => Assert.Equal(Vector3.zero, s.localScale));
+                Assert.Equal(Vector3.zero, steps[4].localPosition);
+                Assert.Equal(new[] { true }, hides.Select(h => h.IsHide));
+                Assert.Empty(ends);
+
+                App.Tap(next);
+                Assert.Equal(new[] { true, false }, hides.Select(h => h.IsHide));
+                Assert.False(guide.IsOpened);
+                Assert.Single(ends);
+                Assert.True(settings.IsGuideEnd);
+                data = HostSettings.DataPath;
+            }
+
+            using (var app = new App(dataPath: data))
+            {
+                Assert.True(app.Resolve<SettingService>().IsGuideEnd);
+            }
+        }
+
+        /// <summary>Screens that the menus open, where their prefabs would be: each records its opening by name.</summary>
+        static readonly List<string> Opened = new List<string>();
+
+        static class Shown
+        {
+            public class BaseProblemGui : global::TaldeTec.BaseProblemGui { public override void Init() { } public override void Open() { Opened.Add(GetType().Name); } }
+            public class ArProblemGui : global::TaldeTec.ArProblemGui { public override void Init() { } public override void Open() { Opened.Add(GetType().Name); } }
+            public class MapPathGui : FensaBex.TaldeTec.View.MapPathGui { public override void Init() { } public override void Open() { Opened.Add(GetType().Name); } }
+            public class MapFunctionGui : FensaBex.TaldeTec.View.MapFunctionGui { public override void Init() { } public override void Open() { Opened.Add(GetType().Name); } }
+            public class UnableArGui : FensaBex.Common.UnableArGui { public override void Init() { } public override void Open() { Opened.Add(GetType().Name); } }
+            public class OutRunArGui : FensaBex.TaldeTec.View.OutRunArGui { public override void Init() { } public override void Open() { Opened.Add(GetType().Name); } }
+            public class AgainArGui : global::TaldeTec.AgainArGui { public override void Init() { } public override void Open() { Opened.Add(GetType().Name); } }
+            public class OpinionGui : FensaBex.TaldeTec.View.OpinionGui { public override void Init() { } public override void Open() { Opened.Add(GetType().Name); } }
+        }
+
+        [Fact]
+        public void SettingsLeadANewUserToAddAPasswordAskBeforeLogoutAndOpenAboutUsWithTheStudioPage()
         {
             using (var app = new App())
             {
-                var settings = app.Resolve<SettingService>();
-                app.SignIn(Visitor);
-                Assert.False(settings.IsGuideEnd);
-                Assert.False(app.Await(app.Resolve<PersonalInfoService>().GetPersonalInfo()).Created);
-                app.Publish(new EndGuideEvent());
-                Assert.True(settings.IsGuideEnd);
+                app.SignIn("13900000002");
+                var setPassword = App.Screen<SetPasswordGui>("InputPassword1:InputField", "InputPassword2:InputField", "Ok", "UserName:Text", "Skip", "Back");
+                var about = App.Screen<AboutUsGui>("Office", "Head");
+                var settings = App.Screen<PersonalSettingGui>("Back", "Account", "Help", "Problem", "GoodReputation", "Law", "Privacy",
+                    "AboutApp", "Logout", "LogoutConfirmPanel", "Head");
+                var confirm = App.Child(settings.gameObject, "LogoutConfirmPanel");
+                confirm.SetActive(false);
+                GuiManager.Instance.Open<PersonalSettingGui>();
+                app.RunUntil(() => settings.IsOpened);
+
+                // Still on the password the sign-up gave: adding one, which may be skipped.
+                App.Tap(App.Child(settings.gameObject, "Account"));
+                app.RunUntil(() => setPassword.IsOpened);
+                Assert.True(App.Child(setPassword.gameObject, "Skip").activeSelf);
+                Assert.Equal("139****0002", App.Child(setPassword.gameObject, "UserName").GetComponent<Text>().text);
+
+                App.Tap(App.Child(settings.gameObject, "Logout"));
+                Assert.True(confirm.activeSelf);
+                Assert.True(app.Resolve<UserService>().IsLogin());
+
+                App.Tap(App.Child(settings.gameObject, "AboutApp"));
+                Assert.True(about.IsOpened);
+                App.Tap(App.Child(about.gameObject, "Office"));
+                Assert.Equal("http://www.studio.example/index.html", Application.OpenedUrls.Last());
+            }
+        }
+
+        [Fact]
+        public void EachEntryOfTheHelpCentreOpensItsPageAndTheMapPageItsOwn()
+        {
+            using (var app = new App())
+            {
+                Opened.Clear();
+                App.Screen<Shown.BaseProblemGui>();
+                App.Screen<Shown.ArProblemGui>();
+                App.Screen<Shown.MapPathGui>();
+                App.Screen<Shown.MapFunctionGui>();
+                App.Screen<Shown.UnableArGui>();
+                App.Screen<Shown.OutRunArGui>();
+                App.Screen<Shown.AgainArGui>();
+                App.Screen<Shown.OpinionGui>();
+                var map = App.Screen<MapProblemGui>("Back", "Path", "Lbs");
+                var help = App.Screen<HelpCenterGui>("Back", "Base", "Ar", "Map", "Problem1", "Problem2", "Problem3", "Problem4", "Problem5", "OpinionBtn");
+                GuiManager.Instance.Open<HelpCenterGui>();
+                app.RunUntil(() => help.IsOpened);
+
+                foreach (var entry in new[] { "Base", "Ar", "Map", "Problem1", "Problem2", "Problem3", "Problem4", "Problem5", "OpinionBtn" })
+                {
+                    App.Tap(App.Child(help.gameObject, entry));
+                }
+                Assert.Equal(new[] { "BaseProblemGui", "ArProblemGui", "MapPathGui", "UnableArGui", "OutRunArGui", "AgainArGui", "OpinionGui" }, Opened);
+                app.RunUntil(() => map.IsOpened);
+                App.Tap(App.Child(map.gameObject, "Lbs"));
+                Assert.Equal("MapFunctionGui", Opened.Last());
             }
         }
 

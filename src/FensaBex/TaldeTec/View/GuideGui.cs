@@ -85,7 +85,9 @@ namespace FensaBex.TaldeTec.View {
             _nextBtn = guiRef["NextBtn"];
             _nextBtn.SetActive(false);
 
-            _stepText = _nextBtn.transform.GetComponentInChildren<Text>();
+            // NextBtn was just hidden: its label is found among inactive children too, else the guide's
+            // first step fails on a missing label and the Next button never shows.
+            _stepText = _nextBtn.transform.GetComponentInChildren<Text>(true);
               this.OnEvent<ContinueGuideEvent>().Subscribe(ContinueGuide).DisposeWith(this);
 
             _locationIcon1 = guiRef["UserLocation1"].transform;
