@@ -46,6 +46,18 @@ namespace TaldeTec.Tests
             public override void SetArgs() { Opened.Add((GetType().Name, args)); }
         }
 
+        private class GradeDetailGui : TaldeTec.GradeDetailGui
+        {
+            public override void Init() { }
+            public override void SetArgs() { Opened.Add((GetType().Name, args)); }
+        }
+
+        /// <summary>The home screen's list of public places, made from its prefab: its own parts are left out.</summary>
+        private class PlaceBottomList : PPlaceBottomViewGui
+        {
+            public override void Init() { }
+        }
+
         /// <summary>The prefab of T under the Canvas, where GuiManager finds screens: a child per part name, with the UI
         /// component named after a colon ("Image:Image"). It stays inactive until opened.</summary>
         private static T Screen<T>(params string[] parts) where T : Component
@@ -90,35 +102,52 @@ namespace TaldeTec.Tests
         }
 
         [Fact]
-        public void ArrivingVibratesUnlessTurnedOffAndTheCaughtRoleCompletesThePlaceAndGivesItsPointsOnce()
+        public void ArrivingAtAPlaceOpensItsPanelAndVibratesAndTheCaughtRoleCompletesThePlaceAndGivesItsPointsOnce()
         {
+            var gps = HostSettings.Gps;
             using (var app = new App())
             {
-                var vibrations = Handheld.VibrateCount;
-                ShakeHelper.Instance.Shake();
-                SettingHelper.shake = false;
-                ShakeHelper.Instance.Shake();
-                SettingHelper.shake = true;
-                Assert.Equal(vibrations + 1, Handheld.VibrateCount);
+                try
+                {
+                    app.SignIn("13800000001");
+                    Opened.Clear();
+                    Screen<GradeDetailGui>();
+                    app.StartMap();
+                    // The map on screen, once it shows its markers: it has subscribed to the arrivals by then.
+                    var (map, levels) = RouteTests.Map();
+                    app.RunUntil(() => levels[0].Count > 0);
 
-                app.SignIn("13800000001");
-                var user = app.Server.State.Users.Single(u => u.Phone == "13800000001");
-                var figures = app.Resolve<FigureService>();
-                var place = Place(app, 2);
-                Assert.Equal(ArContentGui.CharacterAR, place.ARInteraction);
-                Assert.Equal(new[] { 1 }, app.Await(figures.GetFigureIdsByPlaceId(2)));
-                Assert.False(app.Await(figures.GetIsAcquire(1)));
+                    // At 郑成功纪念馆 (place 2, of grade 2): the map opens its panel and the phone vibrates.
+                    var vibrations = Handheld.VibrateCount;
+                    App.StandAt(-90, 150);
+                    app.RunUntil(() => Opened.Count == 1);
+                    Assert.Equal("GradeDetailGui", Opened[0].Screen);
+                    Assert.Equal(2, ((PlaceDto)Opened[0].Args[0]).Id);
+                    Assert.Same(map, Opened[0].Args[1]);
+                    Assert.Equal(vibrations + 1, Handheld.VibrateCount);
 
-                var refreshes = app.Events<RreshMapPointInfoEvent_Receive>();
-                CatchTheRole(app, place);
-                app.RunUntil(() => refreshes.Count == 1);
-                Assert.True(app.Server.State.IsCompleted(user, 1, 2));
-                Assert.Equal(2, user.Grade);
-                Assert.True(app.Await(figures.GetIsAcquire(1)));
+                    var user = app.Server.State.Users.Single(u => u.Phone == "13800000001");
+                    var figures = app.Resolve<FigureService>();
+                    var place = Place(app, 2);
+                    Assert.Equal(ArContentGui.CharacterAR, place.ARInteraction);
+                    Assert.Equal(new[] { 1 }, app.Await(figures.GetFigureIdsByPlaceId(2)));
+                    Assert.False(app.Await(figures.GetIsAcquire(1)));
 
-                CatchTheRole(app, Place(app, 2));
-                app.RunUntil(() => refreshes.Count == 2);
-                Assert.Equal(2, user.Grade);
+                    var refreshes = app.Events<RreshMapPointInfoEvent_Receive>();
+                    CatchTheRole(app, place);
+                    app.RunUntil(() => refreshes.Count == 1);
+                    Assert.True(app.Server.State.IsCompleted(user, 1, 2));
+                    Assert.Equal(2, user.Grade);
+                    Assert.True(app.Await(figures.GetIsAcquire(1)));
+
+                    CatchTheRole(app, Place(app, 2));
+                    app.RunUntil(() => refreshes.Count == 2);
+                    Assert.Equal(2, user.Grade);
+                }
+                finally
+                {
+                    HostSettings.Gps = gps;
+                }
             }
         }
 
@@ -471,6 +500,51 @@ namespace TaldeTec.Tests
                 Assert.True(display.HasAnimation);
                 Assert.Equal(new[] { "站立", "剪刀手", "立正" }, display.AniList.Select(display.GetAniName));
                 display.PlayAni(AniNameDefine.ScissorsHand);
+            }
+        }
+
+        [Fact]
+        public void TheHomeScreensAdvertOpensTheSponsorsPageAndItsScanButtonSwapsTheScanIn()
+        {
+            using (var app = new App())
+            {
+                var scan = Screen<ScanGui>("Back");
+                // The home screen's prefab, with what MainGui.Init reads: its buttons and panels, the drag areas, the
+                // footer, and the prefabs it instantiates: the map (inactive), the public places' list, the header tabs.
+                // The page header (there are no prefabs here) and the footer's own parts are left out: both are set up
+                // without being waited for, and stop there with a logged error.
+                var main = Screen<MainGui>("FunctionBtn", "FooterDag:RectTransform", "Stretchable:RectTransform", "Header",
+                    "Footer", "Arrow", "ScenicSpotListsBtn", "PublicPlaceFooter", "SiderBtns", "VoiceIcon", "FunctionRoot",
+                    "PPlaceBottomList:RectTransform", "MapRoot", "PPlaceBottomView", "UserCenterEntry", "MessageCenterEntry",
+                    "LocateBtn", "ScanBtn", "SandTableBtn", "AdBtn", "SettingBtn", "GuideHeaderListPlane");
+                GameObject Part(string name) => App.Child(main.gameObject, name);
+                Part("Footer").AddComponent<MainFooter>();
+                Part("FooterDag").AddComponent<FensaBex.TaldeTec.View.PageGui.RelationshipScrollRect>();
+                Part("PPlaceBottomList").AddComponent<HedgehogTeam.EasyTouch.QuickDrag>();
+                Part("PPlaceBottomView").AddComponent<PlaceBottomList>();
+                main.mapControlObj = new GameObject("MapControl");
+                main.mapControlObj.SetActive(false);
+                main.mapControlObj.AddComponent<MapControl>();
+                var tabs = App.Ui("GuideHeaderList", "SelectedBg", "HeaderBtn", "Guides/HeaderGuideBtn", "GuideBg", "SelectedGuideBg");
+                tabs.transform.SetParent(main.transform, false);
+                tabs.AddComponent<GuideHeaderList>();
+                App.Child(tabs, "SelectedBg").AddComponent<MoveTo>();
+                App.Child(tabs, "SelectedGuideBg").AddComponent<MoveTo>();
+                App.Child(tabs, "HeaderBtn").AddComponent<UnityEngine.UI.Text>();
+                App.Child(tabs, "HeaderGuideBtn").AddComponent<UnityEngine.UI.Text>();
+                App.Child(tabs, "GuideBg").AddComponent<RectTransform>();
+                GuiManager.Instance.Open<MainGui>();
+
+                var urls = Application.OpenedUrls.Count;
+                App.Tap(Part("AdBtn"));
+                Assert.Equal(new[] { "https://sponsor.example/newarea.html" }, Application.OpenedUrls.Skip(urls));
+
+                App.Tap(Part("ScanBtn"));
+                Assert.True(scan.IsOpened);
+                Assert.False(main.IsOpened);
+                App.Tap(scan.GetComponent<GameObjectRef>()["Back"]);
+                Assert.False(scan.IsOpened);
+                Assert.True(main.IsOpened);
             }
         }
     }

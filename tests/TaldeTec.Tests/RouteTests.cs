@@ -1,9 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using FensaBex.Common;
+using FensaBex.TaldeTec.View;
 using Server;
 using TaldeTec.SimpleClasses;
 using uFrame.MVVM;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace TaldeTec.Tests
@@ -199,23 +204,85 @@ namespace TaldeTec.Tests
             }
         }
 
+        /// <summary>Sets a field that the prefab's inspector sets (as ExploreTests.Wire does).</summary>
+        private static void Wire(object target, string field, object value)
+        {
+            target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(target, value);
+        }
+
+        /// <summary>The map's prefab as MainGui instantiates it: three grounds under the scroll area, the pop-up, the
+        /// user's marker, and a marker list per level whose first child is the marker; no route drawings. It sets
+        /// itself up over the next frames: its markers show once it hears the map's events.</summary>
+        internal static (MapControl Map, ItemList[] Levels) Map()
+        {
+            var root = App.Ui("MapControl", "mapScrollRect/mapContent/mapGround1/Center", "mapContent/mapGround2/Center",
+                "mapContent/mapGround3/Center", "instructionPop", "userLocation", "radar");
+            GameObject Part(string name) => App.Child(root, name);
+            foreach (var name in new[] { "mapScrollRect", "mapContent", "userLocation" }) Part(name).AddComponent<RectTransform>();
+            Part("mapScrollRect").AddComponent<ScrollRect>();
+            Part("mapContent").AddComponent<BoxCollider>();
+            Part("instructionPop").AddComponent<InstructionPop>();
+            Wire(root.AddComponent<MapPointScale>(), "_mMapParent", Part("mapContent").transform);
+            var map = root.AddComponent<MapControl>();
+            var levels = new ItemList[3];
+            var toilets = new List<GameObject>();
+            for (var i = 0; i < 3; i++)
+            {
+                var marker = App.Ui("Marker", "Name", "NameText", "NoComplete", "Complete", "PlaceNoComplete", "PlaceComplete",
+                    "Together", "TogetherNum", "FrameName", "FrameName1", "ExploreEffect");
+                foreach (var text in new[] { "Name", "NameText", "TogetherNum" }) App.Child(marker, text).AddComponent<Text>();
+                foreach (var image in new[] { "NoComplete", "Complete", "PlaceNoComplete", "PlaceComplete", "FrameName", "FrameName1" })
+                    App.Child(marker, image).AddComponent<Image>();
+                levels[i] = new GameObject("Places" + i).AddComponent<ItemList>();
+                levels[i].transform.SetParent(Part("mapGround" + (i + 1)).transform, false);
+                marker.transform.SetParent(levels[i].transform, false);
+                toilets.Add(new GameObject("Toilets" + i));
+            }
+            Wire(map, "_mMapPosStateList", levels.ToList());
+            Wire(map, "_mOtherPlace", toilets);
+            map._mRouteList = new List<ItemRouteList>();
+            root.SetActive(true);
+            return (map, levels);
+        }
+
+        /// <summary>Whether the markers of a level of the map show these names and no others (a group's marker shows
+        /// its count instead).</summary>
+        private static bool Shows(ItemList level, params string[] names)
+        {
+            var shown = level.transform.Cast<Transform>().Select(t => App.Child(t.gameObject, "Name"))
+                .Where(name => name.activeInHierarchy).Select(name => name.GetComponent<Text>().text);
+            return shown.OrderBy(n => n, StringComparer.Ordinal).SequenceEqual(names.OrderBy(n => n, StringComparer.Ordinal));
+        }
+
         [Fact]
         public void TheSelectedRouteBringsItsExplorePointsOnTheMap()
         {
             using (var app = new App())
             {
-                var map = app.StartMap();
-                var selects = app.Events<ClickSelectPathEvent>();
-                // As RouteListGui publishes it with the picture name of the route item chosen.
-                app.Publish(new ClickSelectPathEvent { RouteName = "route2" });
-                Assert.Single(selects);
+                var explores = app.StartMap();
+                var levels = Map().Levels;
+                // Set up, the map shows the places.
+                app.RunUntil(() => Shows(levels[1], "日光岩顶", "郑成功纪念馆", "龙头山寨", "菽庄花园", "钢琴博物馆", "游客服务中心"));
+                // The explore tab of the map's header: the main route's points and those of every route (point 1).
+                app.Publish(new SwitchTopEvent { topPlane = (int)PlaceType.Find });
+                var lucky = new[] { "幸运盒·琴园路", "幸运盒·升旗山", "幸运盒·内厝澳", "幸运盒·观海园" };
+                app.RunUntil(() => Shows(levels[1], lucky.Concat(new[] { "幸运问答", "郑成功的战船", "日光岩的传说", "鼓浪石的涛声" }).ToArray()));
+                // On the first level points 2 and 3 are one marker, of their group.
+                Assert.True(Shows(levels[0], lucky.Concat(new[] { "幸运问答", "鼓浪石的涛声" }).ToArray()));
 
-                // As MapControl answers it: the route of that picture name, then its explore points.
-                var routes = app.Resolve<RouteService>();
-                var route = app.Await(routes.GetRoute()).Single(r => r.PictureName == selects[0].RouteName);
-                map.InitExploreDto(route.Id);
-                app.RunUntil(() => map.mExploreDto.Count == 7);
-                Assert.Equal(new[] { 1, 4, 10, 11, 12, 13, 14 }, map.mExploreDto.Select(e => e.Id));
+                // The route list: RouteItemView asks to change to route 2, with its picture name; the user confirms.
+                var list = App.Ui("RouteListGui", "RouteListBtn", "RouteListArrow", "Bg", "Content", "TableView",
+                    "ChangeRouteView", "CancleBtn", "SureBtn");
+                App.Child(list, "Content").AddComponent<RectTransform>();
+                list.AddComponent<RouteListGui>().Init();
+                list.SetActive(true);
+                app.Publish(new OpenChangeMainRouteViewEvent { RouteId = 2, RouteName = "route2" });
+                App.Tap(App.Child(list, "SureBtn"));
+
+                var route2 = new[] { "幸运问答", "钢琴之岛", "四十四桥的石碑", "幸运盒·港仔后", "幸运盒·百鸟园", "幸运盒·补山园", "幸运盒·听涛轩" };
+                app.RunUntil(() => Shows(levels[0], route2) && Shows(levels[1], route2));
+                Assert.Equal(new[] { 1, 4, 10, 11, 12, 13, 14 }, explores.mExploreDto.Select(e => e.Id));
+                Assert.Equal(2, app.Resolve<SettingService>().MainRouteId);
             }
         }
 
