@@ -4,10 +4,13 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
+using FensaBex.Common;
+using FensaBex.TaldeTec.View;
 using Server;
 using uFrame.Kernel;
 using UniRx;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace TaldeTec.Tests
@@ -150,6 +153,41 @@ namespace TaldeTec.Tests
             var map = MapService.Instance;
             RunUntil(() => map.placeDtos != null && map.UserMapPos != Vector2.zero);
             return map;
+        }
+
+        /// <summary>The map's prefab as MainGui instantiates it: three grounds under the scroll area, the pop-up, the
+        /// user's marker, and a marker list per level whose first child is the marker; no route drawings. It sets
+        /// itself up over the next frames: its markers show once it hears the map's events.</summary>
+        public static (MapControl Map, ItemList[] Levels) Map()
+        {
+            var root = Ui("MapControl", "mapScrollRect/mapContent/mapGround1/Center", "mapContent/mapGround2/Center",
+                "mapContent/mapGround3/Center", "instructionPop", "userLocation", "radar");
+            GameObject Part(string name) => Child(root, name);
+            foreach (var name in new[] { "mapScrollRect", "mapContent", "userLocation" }) Part(name).AddComponent<RectTransform>();
+            Part("mapScrollRect").AddComponent<ScrollRect>();
+            Part("mapContent").AddComponent<BoxCollider>();
+            Part("instructionPop").AddComponent<InstructionPop>();
+            Wire(root.AddComponent<MapPointScale>(), "_mMapParent", Part("mapContent").transform);
+            var map = root.AddComponent<MapControl>();
+            var levels = new ItemList[3];
+            var toilets = new List<GameObject>();
+            for (var i = 0; i < 3; i++)
+            {
+                var marker = Ui("Marker", "Name", "NameText", "NoComplete", "Complete", "PlaceNoComplete", "PlaceComplete",
+                    "Together", "TogetherNum", "FrameName", "FrameName1", "ExploreEffect");
+                foreach (var text in new[] { "Name", "NameText", "TogetherNum" }) Child(marker, text).AddComponent<Text>();
+                foreach (var image in new[] { "NoComplete", "Complete", "PlaceNoComplete", "PlaceComplete", "FrameName", "FrameName1" })
+                    Child(marker, image).AddComponent<Image>();
+                levels[i] = new GameObject("Places" + i).AddComponent<ItemList>();
+                levels[i].transform.SetParent(Part("mapGround" + (i + 1)).transform, false);
+                marker.transform.SetParent(levels[i].transform, false);
+                toilets.Add(new GameObject("Toilets" + i));
+            }
+            Wire(map, "_mMapPosStateList", levels.ToList());
+            Wire(map, "_mOtherPlace", toilets);
+            map._mRouteList = new List<ItemRouteList>();
+            root.SetActive(true);
+            return (map, levels);
         }
 
         /// <summary>Metres east and north of the map's centre, 118.0665,24.4450, as the GPS reports it.</summary>
