@@ -6,6 +6,7 @@ using FensaBex.Common;
 using FensaBex.TaldeTec;
 using uFrame.MVVM;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace TaldeTec.Tests
@@ -160,26 +161,78 @@ namespace TaldeTec.Tests
             }
         }
 
+        /// <summary>The map's bottom list as MainGui makes and inits it: the tabs, the underline and the two lists
+        /// (a scroll view whose content holds the row template with its name and distance), of which SetRuleAsync
+        /// shows the plain one for a single kind of place. Hands back the rows of that list in view, top first.</summary>
+        private static (PPlaceBottomViewGui, Func<GameObject[]>) BottomList()
+        {
+            // The scene's canvas, as the list's height is measured on it.
+            new GameObject("Canvas").AddComponent<RectTransform>();
+            ScreenUtils.Init();
+            var parts = new[] { "HadRule", "Rule", "Trafficline", "btns/Tab", "DropdownBtn" };
+            var lists = new[] { "TableViewHadRule", "TableView" };
+            var panel = App.Ui("PPlaceBottomView", parts.Concat(lists.SelectMany(l => new[] { l + "/Content/Row/ScenicSpot", l + "/Content/Row/distance" })).ToArray());
+            App.Child(panel, "btns").AddComponent<ItemList>();
+            App.Child(panel, "Tab").AddComponent<Text>();
+            App.Child(panel, "DropdownBtn").AddComponent<UIOnClick>();
+            foreach (var list in lists.Select(l => App.Child(panel, l)))
+            {
+                list.AddComponent<RectTransform>();
+                var content = list.transform.Find("Content").gameObject.AddComponent<RectTransform>();
+                var row = content.Find("Row").gameObject;
+                row.AddComponent<RectTransform>();
+                row.transform.Find("ScenicSpot").gameObject.AddComponent<Text>();
+                row.transform.Find("distance").gameObject.AddComponent<Text>();
+                list.AddComponent<ScrollRect>().content = content;
+                list.AddComponent<TableView>();
+            }
+            panel.SetActive(true);
+            var gui = panel.AddComponent<PPlaceBottomViewGui>();
+            gui.Init();
+            var shown = App.Child(panel, "TableView").GetComponent<TableView>();
+            return (gui, () => shown.GetAllItem().Where(r => r.activeSelf).OrderByDescending(r => r.transform.localPosition.y).ToArray());
+        }
+
+        private static string RowText(GameObject row)
+        {
+            return row.transform.Find("ScenicSpot").GetComponent<Text>().text + " " + row.transform.Find("distance").GetComponent<Text>().text;
+        }
+
         [Fact]
-        public void PublicFacilitiesComeByTypeWithTheirDistances()
+        public void TheBottomListShowsAKindOfFacilityOrTheSightsNearestFirstAndATapGivesTheOneChosen()
         {
             using (var app = new App())
             {
-                var map = app.StartMap();
-                var facilities = app.Resolve<PublicPlaceService>();
-                List<PublicPlaceDto> Listed(PublicPlaceType type) => app.Await(facilities.GetPublicPlacesByType((int)type));
-                int Metres(PublicPlaceDto p) => map.DistanceLocation(1, p.PosInUnityMapUI);
+                // 400 m east and 50 m north of the centre, where the second facility of each kind in the seed
+                // (菽庄花园公厕, 三丘田码头) is the nearer. The metres are those the app cuts from the float GPS
+                // reading, within a metre and a half of the plan's (日光岩公厕 440.1 m, 鼓浪屿文化站 585.2 m).
+                App.StandAt(400, 50);
+                app.StartMap();
+                var (list, rows) = BottomList();
+                string[] Show(PlaceType type)
+                {
+                    var before = rows().Select(RowText).ToArray();
+                    list.SetRuleAsync(type);
+                    app.RunUntil(() => !rows().Select(RowText).SequenceEqual(before));
+                    return rows().Select(RowText).ToArray();
+                }
 
-                var toilets = Listed(PublicPlaceType.Toilet);
-                Assert.Equal(new[] { "日光岩公厕", "菽庄花园公厕" }, toilets.Select(p => p.Name));
-                Assert.InRange(Metres(toilets[0]), 79, 81);
-                Assert.InRange(Metres(toilets[1]), 317, 319);
-                Assert.Equal(new[] { "日光岩入口", "三丘田码头" }, Listed(PublicPlaceType.Door).Select(p => p.Name));
-                Assert.Equal("鼓浪屿文化站", Listed(PublicPlaceType.Center).Single().Name);
-                Assert.Equal("三丘田码头", app.Await(facilities.GetPublicPlacesById(4)).Name);
+                var facilities = app.Events<ClickPublicPlaceEvent>();
+                Assert.Equal(new[] { "菽庄花园公厕 368米|菽庄花园东门", "日光岩公厕 439米|日光岩景区入口旁" }, Show(PlaceType.Toilet));
+                App.Tap(rows()[0]);
+                Assert.Equal(new[] { "三丘田码头 370米|三丘田", "日光岩入口 414米|晃岩路62号" }, Show(PlaceType.Traffic));
+                App.Tap(rows()[1]);
+                Assert.Equal(new[] { "鼓浪屿文化站 584米|福建路" }, Show(PlaceType.CulturalCenter));
+                Assert.Equal(new[] { 2, 3 }, facilities.Select(f => f.PublicPlaceId));
+
+                var places = app.Events<ClickPlaceEvent>();
+                Assert.Equal(new[] { "龙头山寨 317米", "日光岩顶 341米", "菽庄花园 380米", "钢琴博物馆 402米", "游客服务中心 414米", "郑成功纪念馆 499米", "幸运宝藏 618米" },
+                    Show(PlaceType.Location));
+                App.Tap(rows()[1]);
+                Assert.Equal(1, places.Single().PlaceId);
+                Assert.Equal(2, facilities.Count);
             }
         }
-    
 
         [Fact]
         public void PlaceAndPublicPlaceDetailsAndASinglePointShowTheirData()

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using FensaBex.Common;
 using uFrame.MVVM;
 using UniRx;
 using UnityEngine;
@@ -44,29 +45,62 @@ namespace TaldeTec.Tests
             })));
         }
 
+        /// <summary>The lucky box screen as its prefab holds it, under the Canvas where GuiManager finds it, opened as the
+        /// map's box marker opens it; handed back once it has laid out its nine boxes (a closed lid and a prize face each).</summary>
+        static GameObject OpenLuckyBox(App app)
+        {
+            var screen = App.Ui("LuckyBoxGui", "Head", "IconImage", "BackBtn", "Gamble/Box/Lid", "Gamble/Box/Face", "Result",
+                "Prop/PropIcon", "Prop/PropName", "Prop/PropTime", "Prop/PropAdress", "OKBtn");
+            screen.transform.SetParent(new GameObject("Canvas").transform, false);
+            App.Child(screen, "Gamble").AddComponent<ItemList>();
+            foreach (var image in new[] { "IconImage", "Face", "PropIcon" })
+            {
+                App.Child(screen, image).AddComponent<Image>();
+            }
+            foreach (var text in new[] { "PropName", "PropTime", "PropAdress" })
+            {
+                App.Child(screen, text).AddComponent<Text>();
+            }
+            screen.AddComponent<FensaBex.TaldeTec.View.LuckyBoxGui>();
+            GuiManager.Instance.Open<FensaBex.TaldeTec.View.LuckyBoxGui>();
+            var boxes = App.Child(screen, "Gamble").GetComponent<ItemList>();
+            app.RunUntil(() => boxes.Count == 9);
+            return screen;
+        }
+
+        /// <summary>Opens the middle box and waits for the screen to show what it held.</summary>
+        static (string, string, string) Draw(App app, GameObject screen)
+        {
+            App.Tap(App.Child(screen, "Gamble").transform.GetChild(4).gameObject);
+            app.RunUntil(() => App.Child(screen, "Result").activeSelf);
+            string Shown(string name) => App.Child(screen, name).GetComponent<Text>().text;
+            return (Shown("PropName"), Shown("PropTime"), Shown("PropAdress"));
+        }
+
         [Fact]
-        public void LuckyBoxDrawMakesACouponRecordsTheAwardAndOpensTheBox()
+        public void ALuckyBoxShowsThePrizeItRecordedAsACouponOrThanksAndIsUsedUp()
         {
             using (var app = new App())
             {
-                SignIn(app);
-                var awards = app.Resolve<AwardService>();
-                var collects = app.Resolve<CollectExchangeService>();
-                var lucky = app.Resolve<LuckyBoxService>();
-                Assert.True(app.Await(awards.AddreasureBox(1)));
-                Assert.Empty(app.Await(collects.GetUserTreasureBoxRecords()));
-                var prizes = app.Await(lucky.GetLuckyBoxs());
-                Assert.Equal(20f, app.Await(lucky.GetLuckyBoxMaxmoneys()));
+                var user = SignIn(app);
+                Assert.True(app.Await(app.Resolve<AwardService>().AddreasureBox(1)));
+                var shown = Draw(app, OpenLuckyBox(app));
 
-                var prize = prizes.First(p => p.Money == 5);
-                var coupon = MakeCoupon(app, 0, prize.Money);
-                Assert.Equal("5元现金券", coupon.name);
-                Record(app, coupon, AwardType.TreasureBox, prize.ItemId, DateTime.Now.Date, DateTime.Now.AddDays(3));
-                Assert.True(app.Await(awards.UseTreasureBox(1)));
-
-                Assert.Equal(5f, app.Await(collects.GetUserTreasureBoxRecords()).Where(r => r.Type == 1).Sum(r => r.Amount));
-                Assert.Empty(app.Await(awards.GetUserBoxs()));
-                Assert.False(app.Server.State.Coupons[coupon.code].Used);
+                // Random.value draws the prize and cannot be seeded: the screen must show what the servers hold.
+                Assert.Empty(app.Server.State.BoxesOf(user));
+                var award = app.Server.State.AwardsOf(user).SingleOrDefault();
+                if (award == null)
+                {
+                    Assert.Equal(("谢谢参与", "", ""), shown);
+                    Assert.Empty(app.Server.State.Coupons);
+                    return;
+                }
+                var coupon = app.Server.State.Coupons[award.Code];
+                Assert.Equal((award.Name, "限" + award.EndTime.ToString("yyyy-MM-dd") + "前使用", "兑换点：示例商店"), shown);
+                Assert.Equal((coupon.Amount + "元现金券", coupon.Amount, (int)AwardType.TreasureBox), (award.Name, award.Amount, award.AwardType));
+                var prizes = app.Await(app.Resolve<LuckyBoxService>().GetLuckyBoxs());
+                Assert.Contains(prizes, p => p.ItemId == award.ItemId && p.Money == award.Amount && p.Money > 0);
+                Assert.Equal((0f, false), (coupon.MinMoney, coupon.Used));
             }
         }
 
@@ -333,6 +367,26 @@ namespace TaldeTec.Tests
                 app.RunUntil(() => request.isDone);
                 Assert.Contains("\"code\":1", request.downloadHandler.text);
                 Assert.Equal(2, app.Await(app.Resolve<ShopService>().GetShopState<ShopDataDto>("unknown")).Code);
+            }
+        }
+
+        [Fact]
+        public void ALuckyBoxPaysNothingOnceTheBoxesHavePaidTheirMaximum()
+        {
+            using (var app = new App())
+            {
+                var user = SignIn(app);
+                Assert.Equal(20f, app.Await(app.Resolve<LuckyBoxService>().GetLuckyBoxMaxmoneys()));
+                for (var i = 0; i < 2; i++)
+                {
+                    Record(app, MakeCoupon(app, 0, 10), AwardType.TreasureBox, 45, DateTime.Now.Date, DateTime.Now.AddDays(3));
+                }
+                Assert.True(app.Await(app.Resolve<AwardService>().AddreasureBox(1)));
+
+                Assert.Equal(("谢谢参与", "", ""), Draw(app, OpenLuckyBox(app)));
+                Assert.Equal(2, app.Server.State.Coupons.Count);
+                Assert.Equal(2, app.Server.State.AwardsOf(user).Count);
+                Assert.Empty(app.Server.State.BoxesOf(user));
             }
         }
 

@@ -69,6 +69,8 @@ namespace TaldeTec.Tests
                 shot.AddLove.OnNext(new AddLoveCommand { Sender = shot });
                 app.RunUntil(() => shot.LoveCount == "1");
                 Assert.True(shot.IsLove);
+                shot.AddLove.OnNext(new AddLoveCommand { Sender = shot });
+                app.RunUntil(() => shot.LoveCount == "0" && !shot.IsLove);
             }
         }
 
@@ -177,7 +179,7 @@ namespace TaldeTec.Tests
         }
 
         [Fact]
-        public void ServiceTabGetsItsRecommendationsAndTheAdverts()
+        public void ServiceTabGetsItsRecommendationsAndTheAdButtonsOpenTheAdverts()
         {
             using (var app = new App())
             {
@@ -185,8 +187,24 @@ namespace TaldeTec.Tests
                 app.Publish(new RefreshServesGuiEvent());
                 app.RunUntil(() => recommends.Count == 1);
                 Assert.Equal(new[] { "游日光岩指南（上）", "游日光岩指南（下）", "走近摩崖石刻" }, recommends[0].Recommends.Select(r => r.Title));
-                var ads = app.Await(app.Resolve<ServeService>().GetCYTANOAds());
-                Assert.Equal("https://movie.example/gulangyu", ads[1].Url);
+
+                // The "mine" tab as its prefab holds it: its buttons, markers and scrolling list.
+                var buttons = new[] { "FoodBtn", "MovieBtn", "RightBtn" };
+                var mine = App.Ui("MineGui", buttons.Concat(new[] { "NoContent", "NoAward", "SettingBtn", "RecordBtn", "GradeBtn", "UserInfoBtn", "MoreBtn", "Scroll" }).ToArray());
+                var scroll = App.Child(mine, "Scroll");
+                scroll.AddComponent<RectTransform>();
+                mine.SetActive(true);
+                var gui = mine.AddComponent<MineGui>();
+                gui.MainScrollRect = scroll.AddComponent<ScrollRect>();
+                gui.Init();
+                // The ad buttons are hooked once the ads have come from the server.
+                app.RunUntil(() => App.Child(mine, "RightBtn").GetComponent<EventTriggerListener>() != null);
+                Application.OpenedUrls.Clear();
+                foreach (var button in buttons)
+                {
+                    App.Tap(App.Child(mine, button));
+                }
+                Assert.Equal(new[] { "https://food.example/gulangyu", "https://movie.example/gulangyu", "https://rights.example/gulangyu" }, Application.OpenedUrls);
             }
         }
 
@@ -230,23 +248,6 @@ namespace TaldeTec.Tests
                 app.Publish(new RefreshScenicNoteViewEvent { ScenicId = 1 });
                 app.RunUntil(() => refreshed.Count == 2);
                 Assert.Equal((SeedNotes, SeedNotes), (notes.ScenicNoteItems.Count, notes.CurPage));
-            }
-        }
-
-        [Fact]
-        public void ALikeGivenTwiceIsTakenBack()
-        {
-            using (var app = new App())
-            {
-                app.SignIn("13800000001");
-                var populars = app.Events<RereshPopularPlacesEvent>();
-                var shot = MVVMKernelExtensions.CreateViewModel<AFullingShotViewModel>();
-                app.RunUntil(() => populars.Count == 1);
-                shot.AddLove.OnNext(new AddLoveCommand { Sender = shot });
-                app.RunUntil(() => shot.LoveCount == "1");
-                shot.AddLove.OnNext(new AddLoveCommand { Sender = shot });
-                app.RunUntil(() => shot.LoveCount == "0");
-                Assert.False(shot.IsLove);
             }
         }
 
