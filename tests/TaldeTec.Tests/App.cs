@@ -156,7 +156,7 @@ namespace TaldeTec.Tests
         }
 
         /// <summary>The map's prefab as MainGui instantiates it: three grounds under the scroll area, the pop-up, the
-        /// user's marker, and a marker list per level whose first child is the marker; no route drawings. It sets
+        /// user's marker, a marker list per level whose first child is the marker, and a route drawing. It sets
         /// itself up over the next frames: its markers show once it hears the map's events.</summary>
         public static (MapControl Map, ItemList[] Levels) Map()
         {
@@ -185,7 +185,10 @@ namespace TaldeTec.Tests
             }
             Wire(map, "_mMapPosStateList", levels.ToList());
             Wire(map, "_mOtherPlace", toilets);
-            map._mRouteList = new List<ItemRouteList>();
+            var route = Ui("Route", "Center");
+            route.transform.SetParent(Part("mapGround1").transform, false);
+            route.AddComponent<RouteTextureLoad>();
+            map._mRouteList = new List<ItemRouteList> { route.AddComponent<ItemRouteList>() };
             root.SetActive(true);
             return (map, levels);
         }

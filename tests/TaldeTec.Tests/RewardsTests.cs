@@ -49,19 +49,10 @@ namespace TaldeTec.Tests
         /// map's box marker opens it; handed back once it has laid out its nine boxes (a closed lid and a prize face each).</summary>
         static GameObject OpenLuckyBox(App app)
         {
-            var screen = App.Ui("LuckyBoxGui", "Head", "IconImage", "BackBtn", "Gamble/Box/Lid", "Gamble/Box/Face", "Result",
-                "Prop/PropIcon", "Prop/PropName", "Prop/PropTime", "Prop/PropAdress", "OKBtn");
-            screen.transform.SetParent(new GameObject("Canvas").transform, false);
+            var screen = App.Screen<FensaBex.TaldeTec.View.LuckyBoxGui>("Head", "IconImage:Image", "BackBtn", "Gamble/Box/Lid",
+                "Gamble/Box/Face:Image", "Result", "Prop/PropIcon:Image", "Prop/PropName:Text", "Prop/PropTime:Text",
+                "Prop/PropAdress:Text", "OKBtn").gameObject;
             App.Child(screen, "Gamble").AddComponent<ItemList>();
-            foreach (var image in new[] { "IconImage", "Face", "PropIcon" })
-            {
-                App.Child(screen, image).AddComponent<Image>();
-            }
-            foreach (var text in new[] { "PropName", "PropTime", "PropAdress" })
-            {
-                App.Child(screen, text).AddComponent<Text>();
-            }
-            screen.AddComponent<FensaBex.TaldeTec.View.LuckyBoxGui>();
             GuiManager.Instance.Open<FensaBex.TaldeTec.View.LuckyBoxGui>();
             var boxes = App.Child(screen, "Gamble").GetComponent<ItemList>();
             app.RunUntil(() => boxes.Count == 9);

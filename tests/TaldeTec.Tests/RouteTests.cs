@@ -186,7 +186,7 @@ namespace TaldeTec.Tests
                 Assert.Equal(new[] { false, true }, routes.Select(r => r.IsChoose));
                 Assert.Equal(new[] { "0/3", "0/2" }, routes.Select(r => r.ProcessShow));
                 Assert.Equal(new[] { "0", "1" }, routes.Select(r => r.Browse));
-                Assert.Equal(new[] { "route1", "route2" }, routes.Select(r => r.PicName));
+                Assert.Equal(new[] { "Route1", "Route2" }, routes.Select(r => r.PicName));
                 Assert.Equal("预计游玩90分钟", routes[1].RecommendTime);
 
                 // As RouteListGui confirms another route.
@@ -235,7 +235,7 @@ namespace TaldeTec.Tests
                 App.Child(list, "Content").AddComponent<RectTransform>();
                 list.AddComponent<RouteListGui>().Init();
                 list.SetActive(true);
-                app.Publish(new OpenChangeMainRouteViewEvent { RouteId = 2, RouteName = "route2" });
+                app.Publish(new OpenChangeMainRouteViewEvent { RouteId = 2, RouteName = "Route2" });
                 App.Tap(App.Child(list, "SureBtn"));
 
                 var route2 = new[] { "幸运问答", "钢琴之岛", "四十四桥的石碑", "幸运盒·港仔后", "幸运盒·百鸟园", "幸运盒·补山园", "幸运盒·听涛轩" };

@@ -213,9 +213,8 @@ namespace TaldeTec.Tests
         {
             using (var app = new App())
             {
-                var canvas = new GameObject("Canvas");
-                Gui<RescueGui>(canvas, "Back", "Safety", "FirstAid", "110", "120");
-                Gui<AdvisoryGui>(canvas, "Back", "Consult", "Complain");
+                App.Screen<RescueGui>("Back", "Safety", "FirstAid", "110", "120");
+                App.Screen<AdvisoryGui>("Back", "Consult", "Complain");
                 var rescue = GuiManager.Instance.Open<RescueGui>();
                 var advisory = GuiManager.Instance.Open<AdvisoryGui>();
                 Application.OpenedUrls.Clear();
@@ -281,18 +280,6 @@ namespace TaldeTec.Tests
                 ticket.BuyTicket.OnNext(new BuyTicketCommand { Sender = ticket });
                 Assert.Equal("不可购买", hints.Single().Message);
             }
-        }
-
-        static T Gui<T>(GameObject canvas, params string[] buttons) where T : BaseGui
-        {
-            var gui = new GameObject(typeof(T).Name);
-            gui.transform.SetParent(canvas.transform);
-            gui.AddComponent<GameObjectRef>();
-            foreach (var name in buttons)
-            {
-                new GameObject(name).transform.SetParent(gui.transform);
-            }
-            return gui.AddComponent<T>();
         }
     }
 }
