@@ -94,7 +94,7 @@ namespace TaldeTec
                 return;
             }
 
-            this._loginByCodeView.LoginByCode.ExecuteLoginByCode();
+            this._loginByCodeView.ExecuteLoginByCode();
         }
         /// <summary>
         /// Eleven digits starting with 1, second digit 3 to 9, e.g. 13812345678 passes and

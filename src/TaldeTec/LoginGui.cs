@@ -226,7 +226,7 @@ namespace TaldeTec
             }
 
 
-            this._loginView.Login.ExecuteLogin();
+            this._loginView.ExecuteLogin();
         }
 
         private void LoginByCode()
@@ -252,7 +252,7 @@ namespace TaldeTec
                 return;
             }
 
-            this._loginByCodeView.LoginByCode.ExecuteLoginByCode();
+            this._loginByCodeView.ExecuteLoginByCode();
 
         }
         private bool VerifyCellphoneNum(string input)

@@ -1,9 +1,12 @@
 using System;
+using System.Linq;
 using FensaBex.Common;
+using FensaBex.TaldeTec.View;
 using TaldeTec.SimpleClasses;
 using uFrame.MVVM;
 using uFrame.MVVM.ViewModels;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace TaldeTec.Tests
@@ -55,6 +58,142 @@ namespace TaldeTec.Tests
             vm.SetPassword.OnNext(new SetPasswordCommand { Sender = vm });
             app.RunUntil(() => events.Count == 1);
             return events[0].IsSuccess;
+        }
+
+        /// <summary>A screen as its prefab holds it, under the Canvas where GuiManager finds screens, left inactive
+        /// for the caller to add the screen's components: a child per path ("A/B": B under A), with the UI component
+        /// named after a colon ("Number:InputField"). Show(...) makes it active, as GuiManager instantiates a prefab
+        /// active (the screens' Init finds their views with GetComponentInChildren, which skips inactive objects).</summary>
+        static GameObject Screen(string name, params string[] parts)
+        {
+            var screen = App.Ui(name, parts.Select(p => p.Split(':')[0]).ToArray());
+            screen.transform.SetParent((GameObject.Find("Canvas") ?? new GameObject("Canvas")).transform, false);
+            var ui = typeof(Image).Assembly;
+            foreach (var part in parts.Select(p => p.Split(':')).Where(p => p.Length > 1))
+            {
+                screen.transform.Find(part[0]).gameObject.AddComponent(ui.GetType("UnityEngine.UI." + part[1], true));
+            }
+            return screen;
+        }
+
+        /// <summary>Sets a field that the prefab's inspector sets.</summary>
+        static void Wire(object target, string field, object value)
+        {
+            for (var type = target.GetType(); type != null; type = type.BaseType)
+            {
+                var info = type.GetField(field, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                if (info != null)
+                {
+                    info.SetValue(target, value);
+                    return;
+                }
+            }
+            throw new ArgumentException(field);
+        }
+
+        static T Part<T>(Component screen, string name) where T : Component
+        {
+            return App.Child(screen.gameObject, name).GetComponent<T>();
+        }
+
+        static void Enter(Component screen, string name, string text)
+        {
+            Part<InputField>(screen, name).text = text;
+        }
+
+        static void Tap(Component screen, string name)
+        {
+            App.Tap(App.Child(screen.gameObject, name));
+        }
+
+        /// <summary>The code sign-in part of a screen: LoginByCodeView on the child "CodeView", bound to the
+        /// screen's Number and Code, with its get-code button (GetCodeButton) on "CodeView/GetCode".</summary>
+        static LoginByCodeView CodeView(GameObject screen)
+        {
+            var part = App.Child(screen, "CodeView");
+            var view = part.AddComponent<LoginByCodeView>();
+            Wire(view, "_UsernameInput", App.Child(screen, "Number").GetComponent<InputField>());
+            Wire(view, "_CodeInput", App.Child(screen, "Code").GetComponent<InputField>());
+            var button = part.AddComponent<GetCodeButton>();
+            button.Button = App.Child(screen, "GetCode");
+            Wire(view, "_GetCodeButton", button);
+            return view;
+        }
+
+        /// <summary>Makes the screens active, and runs frames until their views are bound to their view models.</summary>
+        static void Show(App app, params Component[] screens)
+        {
+            foreach (var screen in screens)
+            {
+                screen.gameObject.SetActive(true);
+            }
+            app.RunUntil(() => screens.SelectMany(s => s.GetComponentsInChildren<uFrame.MVVM.Views.ViewBase>()).All(v => v.IsBound));
+        }
+
+        /// <summary>The sign-in screen: code or password (LoginMethodToggle), the terms, forgotten password.</summary>
+        static LoginGui LoginScreen()
+        {
+            var ui = Screen("LoginGui", "Number:InputField", "Code:InputField", "Password:InputField", "Login",
+                "LoginMethodToggle:Toggle", "Back", "ForgetPassword", "Law", "Privacy", "Agree", "Icon", "ThirdLoginGui",
+                "PasswordView", "CodeView", "CodeView/GetCode");
+            var login = ui.AddComponent<LoginGui>();
+            login.LoginView = App.Child(ui, "PasswordView").AddComponent<LoginView>();
+            Wire(login.LoginView, "_UsernameInput", App.Child(ui, "Number").GetComponent<InputField>());
+            Wire(login.LoginView, "_PasswordInput", App.Child(ui, "Password").GetComponent<InputField>());
+            CodeView(ui);
+            return login;
+        }
+
+        /// <summary>The forgotten-password screen: a code sign-in of its own.</summary>
+        static ForgetPasswordGui ForgetPasswordScreen()
+        {
+            var ui = Screen("ForgetPasswordGui", "Number:InputField", "Code:InputField", "Login", "Back", "CodeView", "CodeView/GetCode");
+            CodeView(ui);
+            return ui.AddComponent<ForgetPasswordGui>();
+        }
+
+        /// <summary>The set-password screen, its two fields bound through SetPasswordView on "View".</summary>
+        static SetPasswordGui SetPasswordScreen()
+        {
+            var ui = Screen("SetPasswordGui", "InputPassword1:InputField", "InputPassword2:InputField", "Ok", "UserName:Text", "Skip", "Back", "View");
+            var view = App.Child(ui, "View").AddComponent<SetPasswordView>();
+            Wire(view, "_Password1Input", App.Child(ui, "InputPassword1").GetComponent<InputField>());
+            Wire(view, "_Password2Input", App.Child(ui, "InputPassword2").GetComponent<InputField>());
+            return ui.AddComponent<SetPasswordGui>();
+        }
+
+        static BindPhoneGui BindPhoneScreen()
+        {
+            return Screen("BindPhoneGui", "Number:InputField", "Code:InputField", "Login", "Back").AddComponent<BindPhoneGui>();
+        }
+
+        /// <summary>The question pop that TipManager opens.</summary>
+        static ShowPopGui PopScreen()
+        {
+            return Screen("ShowPopGui", "Message:Text", "OkBtn:Text", "CancelBtn:Text").AddComponent<ShowPopGui>();
+        }
+
+        /// <summary>From the sign-in screen's 忘记密码 to the forgotten-password screen, its code asked for and typed,
+        /// then its 登录: LoginGui, told that this is the forgotten-password path, opens SetPasswordGui.</summary>
+        static void ForgetPassword(App app, SetPasswordGui setPassword, string phone)
+        {
+            var login = LoginScreen();
+            var forget = ForgetPasswordScreen();
+            Show(app, login, forget);
+            GuiManager.Instance.Open<LoginGui>();
+            Tap(login, "ForgetPassword");
+            Assert.True(forget.IsOpened);
+
+            Enter(forget, "Number", phone);
+            app.Server.State.SmsCodes.TryRemove(phone, out _);
+            Tap(forget, "GetCode");
+            app.RunUntil(() => app.Server.State.SmsCodes.ContainsKey(phone));
+            Enter(forget, "Code", app.Server.State.SmsCodes[phone]);
+            Tap(forget, "Login");
+            app.RunUntil(() => setPassword.IsOpened);
+            Assert.Equal("验证成功!", Toast.Instance.LastMessage);
+            Assert.False(forget.IsOpened || login.IsOpened);
+            app.RunUntil(() => forget == null && login == null);
         }
 
         [Fact]
@@ -113,15 +252,36 @@ namespace TaldeTec.Tests
         }
 
         [Fact]
-        public void ForgottenPasswordLogsInByCodeThenSetsANewOne()
+        public void AForgottenPasswordIsResetFromTheSignInScreenAndLeavingWithoutOneSignsOut()
         {
             using (var app = new App())
             {
-                Assert.True(LoginByCode(app, Visitor, SendCode(app, Visitor)).IsSuccess);
-                Assert.True(SetPassword(app, "newpass1"));
+                var users = app.Resolve<UserService>();
+                var setPassword = SetPasswordScreen();
+                Show(app, setPassword);
+
+                ForgetPassword(app, setPassword, Visitor);
+                Assert.True(users.IsLogin());
+                Assert.Equal("138****0001", Part<Text>(setPassword, "UserName").text);
+                Assert.False(App.Child(setPassword.gameObject, "Skip").activeSelf);
+                Tap(setPassword, "Back");
+                Assert.False(setPassword.IsOpened);
+                Assert.False(users.IsLogin());
+                Assert.Equal("visitor123", app.Server.State.FindUser(Visitor).Password);
+
+                ForgetPassword(app, setPassword, Visitor);
+                Enter(setPassword, "InputPassword1", "newpass1");
+                Enter(setPassword, "InputPassword2", "newpass2");
+                Tap(setPassword, "Ok");
+                Assert.Equal("两次输入的密码不一致", Toast.Instance.LastMessage);
+                Enter(setPassword, "InputPassword2", "newpass1");
+                Tap(setPassword, "Ok");
+                app.RunUntil(() => !setPassword.IsOpened);
+                Assert.Equal("设置密码成功", Toast.Instance.LastMessage);
+                Assert.True(users.IsLogin());
                 Assert.Equal("newpass1", app.Server.State.FindUser(Visitor).Password);
 
-                app.Resolve<UserService>().Logout();
+                users.Logout();
                 Assert.False(LoginByPassword(app, Visitor, "visitor123").IsSuccess);
                 Assert.True(LoginByPassword(app, Visitor, "newpass1").IsSuccess);
             }
@@ -135,25 +295,39 @@ namespace TaldeTec.Tests
                 Assert.True(app.Await(app.Resolve<CommonService>().GetCommonData()).IOSFunction);
                 var users = app.Resolve<UserService>();
                 var logins = app.Events<LoginEvent>();
+                var bind = BindPhoneScreen();
+                var setPassword = SetPasswordScreen();
+                Show(app, bind, setPassword);
                 string token = null;
                 var vm = Vm<ThirdLoginViewModel>();
                 ShareService.Instance.LoginSuccess += t => token = t;
 
+                // No account has this WeChat token yet: the phone-binding screen opens for it.
                 vm.LoginWX.OnNext(new LoginWXCommand { Sender = vm });
-                app.RunUntil(() => token != null);
-                Assert.Null(app.Await(users.CheckThirdLogin(ThirdLoginType.WeChat, token)));
+                app.RunUntil(() => bind.IsOpened);
                 Assert.Empty(logins);
 
-                // BindPhoneGui, opened with the type "1" and the token.
-                Assert.True(app.Await(users.BindByThirdLoginValidate(NewPhone, "1", token)));
-                Assert.True(app.Await(users.BindByThirdLogin(NewPhone, SendCode(app, NewPhone), "1", token)));
+                Enter(bind, "Number", NewPhone);
+                Enter(bind, "Code", SendCode(app, NewPhone));
+                Tap(bind, "Login");
+                app.RunUntil(() => setPassword.IsOpened);
+                Assert.Equal("绑定成功!", Toast.Instance.LastMessage);
+                Assert.True(logins.Single().IsSuccess);
+                Assert.False(bind.IsOpened);
+                Assert.Equal(token, app.Server.State.FindUser(NewPhone).ThirdTokens[1]);
+                Assert.True(users.IsLogin());
+
+                // The new account has no password: the screen offers to add one, and it can be skipped.
+                Assert.True(App.Child(setPassword.gameObject, "Skip").activeSelf);
+                Tap(setPassword, "Skip");
+                Assert.False(setPassword.IsOpened);
                 Assert.True(users.IsLogin());
                 Assert.True(app.Await(users.IsDefaultPassword()));
                 users.Logout();
 
                 vm.LoginWX.OnNext(new LoginWXCommand { Sender = vm });
-                app.RunUntil(() => logins.Count == 1);
-                Assert.True(logins[0].IsSuccess);
+                app.RunUntil(() => logins.Count == 2);
+                Assert.True(logins[1].IsSuccess);
                 Assert.Equal(NewPhone, users.UserName);
             }
         }
@@ -165,18 +339,47 @@ namespace TaldeTec.Tests
             {
                 var users = app.Resolve<UserService>();
                 var vm = Vm<ThirdLoginViewModel>();
-                var authorized = false;
-                ShareService.Instance.LoginSuccess += t => authorized = true;
+                var bind = BindPhoneScreen();
+                var pop = PopScreen();
+                var login = LoginScreen();
+                Show(app, bind, pop, login);
+                string token = null;
+                ShareService.Instance.LoginSuccess += t => token = t;
                 app.Publish(new LoginAgreeEvent { IsAgree = false });
                 vm.LoginQQ.OnNext(new LoginQQCommand { Sender = vm });
                 Assert.Equal("请先同意《用户协议》和《隐私政策》", Toast.Instance.LastMessage);
+                Assert.Null(token);
+                Assert.False(bind.IsOpened);
 
+                app.Publish(new LoginAgreeEvent { IsAgree = true });
+                vm.LoginQQ.OnNext(new LoginQQCommand { Sender = vm });
+                app.RunUntil(() => bind.IsOpened);
+
+                Enter(bind, "Number", "12800000000");
+                Enter(bind, "Code", "000000");
+                Tap(bind, "Login");
+                Assert.Equal("手机号码规范不符合", Toast.Instance.LastMessage);
+
+                Enter(bind, "Number", NewPhone);
+                Tap(bind, "Login");
+                app.RunUntil(() => Toast.Instance.LastMessage == "验证码错误！");
+                Assert.Null(app.Server.State.FindUser(NewPhone));
+
+                // The visitor's phone is bound to another QQ account: a code sign-in with that phone is offered.
                 app.Server.State.FindUser(Visitor).ThirdTokens[2] = "another-qq-account";
-                Assert.False(app.Await(users.BindByThirdLoginValidate(Visitor, "2", "token-QQ")));
-                Assert.False(app.Await(users.BindByThirdLogin(Visitor, SendCode(app, Visitor), "2", "token-QQ")));
-                Assert.False(app.Await(users.BindByThirdLogin(NewPhone, "000000", "2", "token-QQ")));
+                Enter(bind, "Number", Visitor);
+                Enter(bind, "Code", SendCode(app, Visitor));
+                Tap(bind, "Login");
+                app.RunUntil(() => pop.IsOpened);
+                Assert.Equal("此手机号已绑定其他账号，是否验证登录", Part<Text>(pop, "Message").text);
+                Assert.Equal("验证登录", Part<Text>(pop, "OkBtn").text);
+                Tap(pop, "OkBtn");
+                Assert.False(pop.IsOpened || bind.IsOpened);
+                Assert.True(login.IsOpened);
+                Assert.Equal(Visitor, Part<InputField>(login, "Number").text);
+
+                Assert.Equal("another-qq-account", app.Server.State.FindUser(Visitor).ThirdTokens[2]);
                 Assert.False(users.IsLogin());
-                Assert.False(authorized);
             }
         }
 
@@ -185,11 +388,33 @@ namespace TaldeTec.Tests
         {
             using (var app = new App())
             {
-                var users = app.Resolve<UserService>();
-                Assert.True(app.Await(users.LoginByCode(Visitor, SendCode(app, Visitor))).IsSuccess);
-                Assert.False(app.Await(users.BinddingNumber("1", NewPhone)));
-                Assert.True(app.Await(users.BinddingNumber("1", Visitor)));
+                // No screen of the app opens BinddingNumberGui: it is a scene object that inits itself on Awake.
+                var ui = App.Ui("BinddingNumberGui", "Number", "Code", "GetCode/Label", "Ok", "Message", "MessageText", "Back");
+                App.Child(ui, "Number").AddComponent<InputField>();
+                App.Child(ui, "Code").AddComponent<InputField>();
+                App.Child(ui, "GetCode").AddComponent<Image>();
+                App.Child(ui, "Label").AddComponent<Text>();
+                App.Child(ui, "Message").AddComponent<Image>();
+                App.Child(ui, "MessageText").AddComponent<Text>();
+                App.Child(ui, "Message").SetActive(false);
+                var gui = ui.AddComponent<BinddingNumberGui>();
+                ui.SetActive(true);
+
+                Enter(gui, "Number", "1380000000");
+                Tap(gui, "GetCode");
+                Assert.True(App.Child(ui, "Message").activeSelf);
+                Assert.Equal("手机号码输入不符合规范", Part<Text>(gui, "MessageText").text);
+                Assert.Empty(app.Server.State.SmsCodes);
+
+                Enter(gui, "Number", Visitor);
+                Tap(gui, "GetCode");
+                app.RunUntil(() => app.Server.State.SmsCodes.ContainsKey(Visitor));
+                Assert.StartsWith("再次发送(", Part<Text>(gui, "Label").text);
+                Enter(gui, "Code", app.Server.State.SmsCodes[Visitor]);
+                Tap(gui, "Ok");
+                app.RunUntil(() => app.Server.State.NumberBindings.ContainsKey("1"));
                 Assert.Equal(Visitor, app.Server.State.NumberBindings["1"]);
+                Assert.Equal(Visitor, app.Resolve<UserService>().UserName);
             }
         }
 
@@ -212,6 +437,7 @@ namespace TaldeTec.Tests
                 vm.OldPassword = "abc124";
                 vm.NewPassword = "xyz789";
                 vm.UpdatePassword.OnNext(new UpdatePasswordCommand { Sender = vm });
+                app.RunUntil(() => updates.Count == 1);
                 vm.OldPassword = "abc123";
                 vm.UpdatePassword.OnNext(new UpdatePasswordCommand { Sender = vm });
                 app.RunUntil(() => updates.Count == 2);
@@ -298,16 +524,41 @@ namespace TaldeTec.Tests
             using (var app = new App())
             {
                 app.SignIn(Visitor);
-                var personal = app.Resolve<PersonalInfoService>();
-                Assert.False(app.Await(personal.GetPersonalInfo()).Created);
+                var user = app.Server.State.FindUser(Visitor);
+                var gui = Screen("CreatRoleGui", "NameInput:InputField", "Boy:Toggle", "SureBtn").AddComponent<CreatRoleGui>();
+                gui.gameObject.AddComponent<FilterHelp>();
+                Show(app, gui);
+                var refreshes = app.Events<RefreshUserInfoEvent>();
+                var guides = app.Events<ContinueGuideEvent>();
 
-                Assert.False(app.Await(personal.CreateRole("一二三四五六七", false)));
-                Assert.True(app.Await(personal.CreateRole("小红", false)));
-                var created = app.Await(personal.GetPersonalInfo());
-                Assert.True(created.Created);
-                Assert.Equal("小红", created.Nickname);
-                Assert.False(created.Sex);
+                // As LoginGui asks for it once the first sign-in finds no role.
+                app.Publish(new ShowCreatRoleEvent());
+                Assert.True(gui.IsOpened);
+                foreach (var (name, message) in new[]
+                {
+                    ("一二三四五六七", "昵称限制6字以内，且不能有空格"),
+                    ("我是管理员", "昵称不能包含敏感词！"),
+                    ("小 明", "昵称限制6字以内，且不能有空格"),
+                })
+                {
+                    Enter(gui, "NameInput", name);
+                    Tap(gui, "SureBtn");
+                    Assert.Equal(message, Toast.Instance.LastMessage);
+                }
+                Assert.True(gui.IsOpened);
+                Assert.False(user.Created);
+
+                Enter(gui, "NameInput", "小明");
+                Part<Toggle>(gui, "Boy").isOn = true;
+                Tap(gui, "SureBtn");
+                app.RunUntil(() => !gui.IsOpened);
+                Assert.True(user.Created);
+                Assert.Equal("小明", user.Nickname);
+                Assert.True(user.Sex);
+                Assert.Single(refreshes);
+                Assert.Single(guides);
             }
         }
+
     }
 }
