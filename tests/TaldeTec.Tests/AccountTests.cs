@@ -60,37 +60,6 @@ namespace TaldeTec.Tests
             return events[0].IsSuccess;
         }
 
-        /// <summary>A screen as its prefab holds it, under the Canvas where GuiManager finds screens, left inactive
-        /// for the caller to add the screen's components: a child per path ("A/B": B under A), with the UI component
-        /// named after a colon ("Number:InputField"). Show(...) makes it active, as GuiManager instantiates a prefab
-        /// active (the screens' Init finds their views with GetComponentInChildren, which skips inactive objects).</summary>
-        static GameObject Screen(string name, params string[] parts)
-        {
-            var screen = App.Ui(name, parts.Select(p => p.Split(':')[0]).ToArray());
-            screen.transform.SetParent((GameObject.Find("Canvas") ?? new GameObject("Canvas")).transform, false);
-            var ui = typeof(Image).Assembly;
-            foreach (var part in parts.Select(p => p.Split(':')).Where(p => p.Length > 1))
-            {
-                screen.transform.Find(part[0]).gameObject.AddComponent(ui.GetType("UnityEngine.UI." + part[1], true));
-            }
-            return screen;
-        }
-
-        /// <summary>Sets a field that the prefab's inspector sets.</summary>
-        static void Wire(object target, string field, object value)
-        {
-            for (var type = target.GetType(); type != null; type = type.BaseType)
-            {
-                var info = type.GetField(field, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                if (info != null)
-                {
-                    info.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new ArgumentException(field);
-        }
-
         static T Part<T>(Component screen, string name) where T : Component
         {
             return App.Child(screen.gameObject, name).GetComponent<T>();
@@ -112,11 +81,11 @@ namespace TaldeTec.Tests
         {
             var part = App.Child(screen, "CodeView");
             var view = part.AddComponent<LoginByCodeView>();
-            Wire(view, "_UsernameInput", App.Child(screen, "Number").GetComponent<InputField>());
-            Wire(view, "_CodeInput", App.Child(screen, "Code").GetComponent<InputField>());
+            App.Wire(view, "_UsernameInput", App.Child(screen, "Number").GetComponent<InputField>());
+            App.Wire(view, "_CodeInput", App.Child(screen, "Code").GetComponent<InputField>());
             var button = part.AddComponent<GetCodeButton>();
             button.Button = App.Child(screen, "GetCode");
-            Wire(view, "_GetCodeButton", button);
+            App.Wire(view, "_GetCodeButton", button);
             return view;
         }
 
@@ -133,13 +102,13 @@ namespace TaldeTec.Tests
         /// <summary>The sign-in screen: code or password (LoginMethodToggle), the terms, forgotten password.</summary>
         static LoginGui LoginScreen()
         {
-            var ui = Screen("LoginGui", "Number:InputField", "Code:InputField", "Password:InputField", "Login",
+            var ui = App.Screen("LoginGui", "Number:InputField", "Code:InputField", "Password:InputField", "Login",
                 "LoginMethodToggle:Toggle", "Back", "ForgetPassword", "Law", "Privacy", "Agree", "Icon", "ThirdLoginGui",
                 "PasswordView", "CodeView", "CodeView/GetCode");
             var login = ui.AddComponent<LoginGui>();
             login.LoginView = App.Child(ui, "PasswordView").AddComponent<LoginView>();
-            Wire(login.LoginView, "_UsernameInput", App.Child(ui, "Number").GetComponent<InputField>());
-            Wire(login.LoginView, "_PasswordInput", App.Child(ui, "Password").GetComponent<InputField>());
+            App.Wire(login.LoginView, "_UsernameInput", App.Child(ui, "Number").GetComponent<InputField>());
+            App.Wire(login.LoginView, "_PasswordInput", App.Child(ui, "Password").GetComponent<InputField>());
             CodeView(ui);
             return login;
         }
@@ -147,7 +116,7 @@ namespace TaldeTec.Tests
         /// <summary>The forgotten-password screen: a code sign-in of its own.</summary>
         static ForgetPasswordGui ForgetPasswordScreen()
         {
-            var ui = Screen("ForgetPasswordGui", "Number:InputField", "Code:InputField", "Login", "Back", "CodeView", "CodeView/GetCode");
+            var ui = App.Screen("ForgetPasswordGui", "Number:InputField", "Code:InputField", "Login", "Back", "CodeView", "CodeView/GetCode");
             CodeView(ui);
             return ui.AddComponent<ForgetPasswordGui>();
         }
@@ -155,22 +124,22 @@ namespace TaldeTec.Tests
         /// <summary>The set-password screen, its two fields bound through SetPasswordView on "View".</summary>
         static SetPasswordGui SetPasswordScreen()
         {
-            var ui = Screen("SetPasswordGui", "InputPassword1:InputField", "InputPassword2:InputField", "Ok", "UserName:Text", "Skip", "Back", "View");
+            var ui = App.Screen("SetPasswordGui", "InputPassword1:InputField", "InputPassword2:InputField", "Ok", "UserName:Text", "Skip", "Back", "View");
             var view = App.Child(ui, "View").AddComponent<SetPasswordView>();
-            Wire(view, "_Password1Input", App.Child(ui, "InputPassword1").GetComponent<InputField>());
-            Wire(view, "_Password2Input", App.Child(ui, "InputPassword2").GetComponent<InputField>());
+            App.Wire(view, "_Password1Input", App.Child(ui, "InputPassword1").GetComponent<InputField>());
+            App.Wire(view, "_Password2Input", App.Child(ui, "InputPassword2").GetComponent<InputField>());
             return ui.AddComponent<SetPasswordGui>();
         }
 
         static BindPhoneGui BindPhoneScreen()
         {
-            return Screen("BindPhoneGui", "Number:InputField", "Code:InputField", "Login", "Back").AddComponent<BindPhoneGui>();
+            return App.Screen("BindPhoneGui", "Number:InputField", "Code:InputField", "Login", "Back").AddComponent<BindPhoneGui>();
         }
 
         /// <summary>The question pop that TipManager opens.</summary>
         static ShowPopGui PopScreen()
         {
-            return Screen("ShowPopGui", "Message:Text", "OkBtn:Text", "CancelBtn:Text").AddComponent<ShowPopGui>();
+            return App.Screen("ShowPopGui", "Message:Text", "OkBtn:Text", "CancelBtn:Text").AddComponent<ShowPopGui>();
         }
 
         /// <summary>From the sign-in screen's 忘记密码 to the forgotten-password screen, its code asked for and typed,
@@ -242,11 +211,30 @@ namespace TaldeTec.Tests
         {
             using (var app = new App())
             {
-                Assert.False(LoginByPassword(app, Visitor, "visitor124").IsSuccess);
-                Assert.False(LoginByPassword(app, "13900000009", "visitor123").IsSuccess);
-                Assert.False(app.Resolve<UserService>().IsLogin());
+                var logins = app.Events<LoginEvent>();
+                var guides = app.Events<ShowGuideEvent>();
+                var login = LoginScreen();
+                Show(app, login);
+                GuiManager.Instance.Open<LoginGui>();
+                login.SetLoginMethod(LoginGui.LoginMethod.LoginByPassword);
+                Enter(login, "Number", Visitor);
+                Enter(login, "Password", "visitor124");
+                Tap(login, "Login");
+                Assert.Equal("请先同意《用户协议》和《隐私政策》", Toast.Instance.LastMessage);
+                Tap(login, "Agree");
+                foreach (var (phone, password) in new[] { (Visitor, "visitor124"), ("13900000009", "visitor123"), (Visitor, "visitor123") })
+                {
+                    Enter(login, "Number", phone);
+                    Enter(login, "Password", password);
+                    Tap(login, "Login");
+                    app.RunUntil(() => logins.Count > 0);
+                    Assert.Equal(password == "visitor123" && phone == Visitor, logins.Single().IsSuccess);
+                    logins.Clear();
+                }
 
-                Assert.True(LoginByPassword(app, Visitor, "visitor123").IsSuccess);
+                Assert.Equal("登录成功!", Toast.Instance.LastMessage);
+                Assert.False(login.IsOpened);
+                Assert.Single(guides);
                 Assert.Equal(Visitor, app.Resolve<UserService>().UserName);
             }
         }
@@ -525,7 +513,7 @@ namespace TaldeTec.Tests
             {
                 app.SignIn(Visitor);
                 var user = app.Server.State.FindUser(Visitor);
-                var gui = Screen("CreatRoleGui", "NameInput:InputField", "Boy:Toggle", "SureBtn").AddComponent<CreatRoleGui>();
+                var gui = App.Screen("CreatRoleGui", "NameInput:InputField", "Boy:Toggle", "SureBtn").AddComponent<CreatRoleGui>();
                 gui.gameObject.AddComponent<FilterHelp>();
                 Show(app, gui);
                 var refreshes = app.Events<RefreshUserInfoEvent>();

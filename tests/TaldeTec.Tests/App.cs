@@ -78,14 +78,20 @@ namespace TaldeTec.Tests
         /// with its RectTransform, is made if there is none.</summary>
         public static T Screen<T>(params string[] parts) where T : Component
         {
-            var screen = Ui(typeof(T).Name, parts.Select(p => p.Split(':')[0]).ToArray());
+            return Screen(typeof(T).Name, parts).AddComponent<T>();
+        }
+
+        /// <summary>Screen&lt;T&gt;'s object, for the caller to add the screen's components.</summary>
+        public static GameObject Screen(string name, params string[] parts)
+        {
+            var screen = Ui(name, parts.Select(p => p.Split(':')[0]).ToArray());
             screen.transform.SetParent((GameObject.Find("Canvas") ?? new GameObject("Canvas", typeof(RectTransform))).transform, false);
             var ui = typeof(UnityEngine.UI.Image).Assembly;
             foreach (var part in parts.Select(p => p.Split(':')).Where(p => p.Length > 1))
             {
                 Child(screen, part[0].Split('/').Last()).AddComponent(ui.GetType("UnityEngine.UI." + part[1]) ?? ui.GetType("UnityEngine." + part[1], true));
             }
-            return screen.AddComponent<T>();
+            return screen;
         }
 
         /// <summary>Sets a field that the prefab's inspector sets; a name the type does not have fails the test.</summary>
