@@ -70,6 +70,7 @@ public class RouteElementController : RouteElementControllerBase
             mainRouteId = await RouteService.GetRouteIdByExploreId(exploreDto.Id);
             await RouteService.SetMainRoute(mainRouteId);
         }
+        SettingService.IsNotFirstEnter = true;
         RefreshRouteList(mainRouteId);
         _lastRouteId = mainRouteId;
     }

@@ -168,8 +168,9 @@ namespace TaldeTec.Tests
         }
 
         [Fact]
-        public void TheRouteListShowsEachRoutesProgressAndBrowsesAndTheNearestPointChoosesTheFirstMainRoute()
+        public void TheRouteListShowsEachRoutesProgressAndBrowsesAndTheNearestPointChoosesOnlyTheFirstMainRoute()
         {
+            string data;
             using (var app = new App())
             {
                 app.SignIn(Visitor);
@@ -201,6 +202,18 @@ namespace TaldeTec.Tests
                 app.RunUntil(() => items.Count == 3);
                 Assert.Equal(new[] { "0/3", "1/2" }, routes.Select(r => r.ProcessShow));
                 Assert.Equal(0.5f, routes[1].Process);
+                data = HostSettings.DataPath;
+            }
+
+            // Only the first start chooses by the nearest point: the next keeps the route chosen.
+            using (var app = new App(dataPath: data))
+            {
+                app.StartMap();
+                StandAt(app, 280, -215);
+                var items = app.Events<RefreshRouteItemsEvent>();
+                var element = Created<RouteElementViewModel>();
+                app.RunUntil(() => items.Count == 1);
+                Assert.Equal("日光岩寻踪", element.Name);
             }
         }
 
