@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using FensaBex.Common;
 using uFrame.MVVM;
-using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -159,22 +158,30 @@ namespace TaldeTec.Tests
                 var user = SignIn(app);
                 var coupon = MakeCoupon(app, 0, 2);
                 Record(app, coupon, AwardType.TreasureBox, 43, DateTime.Now.Date, DateTime.Now.AddDays(3));
-                var text = "{\"type\":1,\"code\":\"" + coupon.code + "\"}";
+                var mine = app.Events<RefreshMineAwardsViewEvent>();
+                app.Publish(new RefreshMineAwardsEvent { ForMine = true });
+                app.RunUntil(() => mine.Count == 1);
+                var row = new GameObject("Award").AddComponent<AwardItemView>();
+                row.SetViewModel(mine[0].Awards.Single());
+                var screen = App.Screen<ExchangeAwardGui>("Icon:Image", "QRCode:Image", "Name:Text", "DateLine:Text", "Address:Text",
+                    "Code:Text", "CodeAddress:Text", "Intro:Text", "CodeView", "SucceedView", "CloseBtn").gameObject;
+                Transform Part(string name) => App.Child(screen, name).transform;
 
-                var image = new GameObject("QRCode").AddComponent<Image>();
-                var shown = false;
-                CreatQR.CreateClQRCode(image, text, 500, 500).Subscribe(_ => shown = true);
-                app.RunUntil(() => shown);
-                Assert.Equal(text, Decode(image.sprite.texture));
+                App.Tap(row.gameObject);
+                app.RunUntil(() => Part("SucceedView").localScale == Vector3.zero);
+                Host.RunUntil(() => false, 0.5); // the shop's answer: not used yet
+                Assert.Equal(Vector3.one, Part("CodeView").localScale);
+                Assert.Equal("兑换码：" + coupon.code, Part("Code").GetComponent<Text>().text);
+                Assert.Equal("{\"type\":1,\"code\":\"" + coupon.code + "\"}", Decode(Part("QRCode").GetComponent<Image>().sprite.texture));
 
-                var shop = app.Resolve<ShopService>();
-                Assert.False(app.Await(shop.GetShopState<ShopDataDto>(coupon.code)).Result.is_usered);
                 app.Server.State.Coupons[coupon.code].Used = true;
-                Assert.True(app.Await(shop.GetShopState<ShopDataDto>(coupon.code)).Result.is_usered);
-                var collects = app.Resolve<CollectExchangeService>();
-                Assert.True(app.Await(collects.SetExchangeAwardUse(coupon.code)));
+                var all = app.Events<RefreshMyAwardsViewEvent>();
+                App.Tap(Part("CloseBtn").gameObject);
+                App.Tap(row.gameObject);
+                app.RunUntil(() => all.Count == 1);
+                Assert.Equal((Vector3.one, Vector3.zero), (Part("SucceedView").localScale, Part("CodeView").localScale));
                 Assert.True(app.Server.State.Awards[user.Id].Single().IsUse);
-                Assert.Empty(app.Await(collects.GetUserAwards()));
+                Assert.Empty(all[0].Awards);
             }
         }
 
