@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using FensaBex.Common;
 using FensaBex.TaldeTec.View;
@@ -454,26 +455,53 @@ namespace TaldeTec.Tests
             }
         }
 
+        /// <summary>The personal-info screen, opened as MineGui's UserInfoBtn opens it: with the icon and the nickname
+        /// that the user's info shows.</summary>
+        static PersonalInfoGui OpenPersonalInfo(UserInfoViewModel info)
+        {
+            var gui = App.Screen<PersonalInfoGui>("NameInput:InputField", "Icon:Image", "CloseBtn", "SureBtn");
+            gui.gameObject.AddComponent<FilterHelp>();
+            GuiManager.Instance.Open<PersonalInfoGui>(info.Icon, info.UserNick);
+            return gui;
+        }
+
         [Fact]
         public void PersonalInfoShowsAndChangesTheNicknameIconBirthdayAndSex()
         {
             using (var app = new App())
             {
                 app.SignIn(Visitor);
+                var user = app.Server.State.FindUser(Visitor);
                 var info = Vm<UserInfoViewModel>();
-                app.RunUntil(() => info.UserNick == "游客");
+                app.RunUntil(() => info.UserNick == "游客" && info.Icon != null);
+                var gui = OpenPersonalInfo(info);
+                Assert.Equal("游客", Part<InputField>(gui, "NameInput").text);
 
-                var renamed = false;
-                app.Publish(new ResetUserNameEvent { Name = "小明", Callback = () => renamed = true });
-                app.RunUntil(() => renamed);
-                app.Publish(new RefreshUserInfoEvent());
-                app.RunUntil(() => info.UserNick == "小明");
+                // The picture picked in the gallery: 64x48, opaque.
+                var picked = new Texture2D(64, 48);
+                picked.SetPixels32(Enumerable.Repeat(new Color32(200, 30, 30, 255), 64 * 48).ToArray());
+                HostSettings.GalleryImage = Path.Combine(HostSettings.DataPath, "picked.png");
+                File.WriteAllBytes(HostSettings.GalleryImage, picked.EncodeToPNG());
+                try
+                {
+                    Tap(gui, "Icon");
+                    app.RunUntil(() => user.Icon != null && info.Icon == Part<Image>(gui, "Icon").sprite.texture);
+                }
+                finally
+                {
+                    HostSettings.GalleryImage = null;
+                }
+                // The user's info shows the picture 200 px square, cut to a circle; the server stores the same.
+                Assert.Equal((200, 200), (info.Icon.width, info.Icon.height));
+                var pixels = info.Icon.GetPixels32();
+                Assert.Equal(255, pixels[100 * 200 + 100].a);
+                Assert.Equal(0, pixels[0].a);
+                Assert.Equal(info.Icon.EncodeToPNG(), user.Icon);
 
-                var picked = new Texture2D(64, 48).ScaleTexture(200, 200);
-                picked.CutCircle(100);
-                Assert.True(app.Await(app.Resolve<UserService>().SetUserIcon(picked.GetRawTextureData())));
-                var icon = app.Await(app.Resolve<ImageCacheService>().LoadTexture2DFromServer("UserIcons/2"));
-                Assert.Equal(200, icon.width);
+                Enter(gui, "NameInput", "小明");
+                Tap(gui, "SureBtn");
+                app.RunUntil(() => !gui.IsOpened && info.UserNick == "小明");
+                Assert.Equal("小明", user.Nickname);
 
                 var edit = Vm<PersonalInfoViewModel>();
                 edit.GetPersonalInfo.OnNext(new GetPersonalInfoCommand { Sender = edit });
@@ -481,7 +509,6 @@ namespace TaldeTec.Tests
                 edit.Sex = true;
                 edit.BirthdayData = new DateTime(1990, 5, 1);
                 edit.ChangePersonalInfo.OnNext(new ChangePersonalInfoCommand { Sender = edit });
-                var user = app.Server.State.FindUser(Visitor);
                 app.RunUntil(() => user.Birthday == new DateTime(1990, 5, 1));
                 Assert.True(user.Sex);
             }
@@ -493,16 +520,30 @@ namespace TaldeTec.Tests
             using (var app = new App())
             {
                 app.SignIn(Visitor);
-                var hints = app.Events<ShowHintCommand>();
-                var renamed = false;
-                app.Publish(new ResetUserNameEvent { Name = "一二三四五六七", Callback = () => renamed = true });
-                app.RunUntil(() => hints.Count == 1);
-                Assert.False(renamed);
-                Assert.Equal("游客", app.Server.State.FindUser(Visitor).Nickname);
+                var info = Vm<UserInfoViewModel>();
+                app.RunUntil(() => info.UserNick == "游客");
+                var gui = OpenPersonalInfo(info);
+                foreach (var (name, message) in new[]
+                {
+                    ("小 明", "昵称格式不正确"),
+                    ("一二三四五六七", "昵称限制6字以内"),
+                    ("小Admin", "昵称不能包含敏感词！"),
+                })
+                {
+                    Enter(gui, "NameInput", name);
+                    Tap(gui, "SureBtn");
+                    Assert.Equal(message, Toast.Instance.LastMessage);
+                }
 
-                var filter = new GameObject().AddComponent<FilterHelp>();
-                Assert.True(filter.OnValueChanged("我是ADMIN"));
-                Assert.False(filter.OnValueChanged("小明"));
+                // A name that passes the checks but that the server does not store keeps the screen open.
+                var hints = app.Events<ShowHintCommand>();
+                app.SetOnline(false);
+                Enter(gui, "NameInput", "小明");
+                Tap(gui, "SureBtn");
+                app.RunUntil(() => hints.Count == 1);
+                Assert.Equal("昵称修改失败", hints[0].Message);
+                Assert.True(gui.IsOpened);
+                Assert.Equal("游客", app.Server.State.FindUser(Visitor).Nickname);
             }
         }
 
