@@ -2,7 +2,7 @@ namespace TaldeTec
 {
     /// <summary>
     /// Place is tab 0 of GuideHeaderList; Toilet, Traffic and CulturalCenter match PublicPlaceType
-    /// and PublicPlaceDto.Type.
+    /// and PublicPlaceDto.Type. Normal is the name InstructionPop gives the place that MapControl opens it with as Place.
     /// </summary>
     public enum PlaceType
     {
@@ -10,7 +10,7 @@ namespace TaldeTec
         Toilet = 1,
         Traffic = 2,
         CulturalCenter = 3,
-        Normal = 4,
+        Normal = Place,
         Find = 5,
         Location = 6,
     }

@@ -4,6 +4,7 @@ using System.Linq;
 using TaldeTec.SimpleClasses;
 using FensaBex.Common;
 using FensaBex.TaldeTec;
+using FensaBex.TaldeTec.View;
 using uFrame.MVVM;
 using UnityEngine;
 using UnityEngine.UI;
@@ -234,21 +235,72 @@ namespace TaldeTec.Tests
             }
         }
 
+        /// <summary>The map's pop-up as its prefab holds it, hidden once it has started: the panels of a place (Item1), of
+        /// a facility (Item2, its name and distance), of a place of grade (Item3: a card with the two figures, two
+        /// framed cards, its name and explore intro) and of a lucky box, each watching taps outside it, and the narration
+        /// player; unexplored places are drawn with its DefaultGray.</summary>
+        private static InstructionPop PopUp(App app)
+        {
+            var root = App.Screen("instructionPop", "Item1/Button", "Item2/Item2Name:Text", "Item2/Item2Intro:Text", "Item4",
+                "Item3/Card:Image", "Item3/Card/Figure_1:Image", "Item3/Card/Figure_2:Image", "Item3/Card1:Image", "Item3/Card1/Frame1:Image",
+                "Item3/Card2:Image", "Item3/Card2/Frame2:Image", "Item3/Item3Name:Text", "Item3/Item3Intro:Text", "Music");
+            GameObject Part(string name) => App.Child(root, name);
+            var pop = root.AddComponent<InstructionPop>();
+            (pop.Item1, pop.Item2, pop.Item3, pop.Item4, pop.Image3Card_1) = (Part("Item1"), Part("Item2"), Part("Item3"), Part("Item4"), Part("Card1"));
+            foreach (var item in new[] { pop.Item1, pop.Item2, pop.Item3, pop.Item4 }) item.AddComponent<ETCheckClickTarget>();
+            (pop.Item2Name, pop.Item2Introduction) = (Part("Item2Name").GetComponent<Text>(), Part("Item2Intro").GetComponent<Text>());
+            (pop.Item3Name, pop.Item3Introduction) = (Part("Item3Name").GetComponent<Text>(), Part("Item3Intro").GetComponent<Text>());
+            (pop.Figure_1, pop.Figure_2) = (Part("Figure_1").GetComponent<Image>(), Part("Figure_2").GetComponent<Image>());
+            pop._musicPlayFrameGui = Part("Music").AddComponent<MusicPlayFrameGui>();
+            pop.DefaultGray = new Material();
+            root.SetActive(true);
+            app.RunUntil(() => pop.FigureService != null);
+            root.SetActive(false);
+            return pop;
+        }
+
+        /// <summary>A place's pop-up as MapControl opens it once the map has moved to the place.</summary>
+        private static void Show(InstructionPop pop, PlaceDto place)
+        {
+            pop.SetType(PlaceType.Place, false, place);
+            pop.gameObject.SetActive(true);
+            pop.SetData(place);
+        }
+
         [Fact]
-        public void PlaceAndPublicPlaceDetailsAndASinglePointShowTheirData()
+        public void APlacesPopUpLeadsToItsDetailAFacilitysShowsItsDistanceAndASinglePointShowsItsNameAndRoute()
         {
             using (var app = new App())
             {
+                app.StartMap();
                 var places = app.Resolve<PlaceService>();
-                var routes = app.Resolve<RouteService>();
+                var detail = App.Screen<PlaceDetailGui>("View/Content:RectTransform", "View/Content/Items/Carousel:RectTransform",
+                    "View/Content/Items/Name:RectTransform", "View/Content/Items/Intro:RectTransform");
+                GameObject Part(string name) => App.Child(detail.gameObject, name);
+                var view = Part("View").AddComponent<PlaceDetailInfoView>();
+                App.Wire(view, "_PDCarouselItem", Part("Carousel").AddComponent<PDCarouselItem>());
+                view.PDCarouselItem.Carousel = Part("Carousel").AddComponent<Carousel>();
+                App.Wire(view, "_PDNameItem", Part("Name").AddComponent<PDNameItem>());
+                view.PDNameItem.NameText = Part("Name").AddComponent<Text>();
+                App.Wire(view, "_PDIntroItem", Part("Intro").AddComponent<PDIntroItem>());
+                view.PDIntroItem.IntroText = Part("Intro").AddComponent<Text>();
 
-                // The marker pop-up of explore point 2 leads to its place's detail, which the view loads so.
-                var placeId = app.Await(places.GetPlaceExploreByExploreId(2)).PlaceId;
-                var place = app.Await(places.GetPlacesByPlaceId(placeId, false));
-                Assert.Equal("郑成功纪念馆", place.Name);
-                Assert.StartsWith("纪念馆陈列", place.Introduction);
-                Assert.Equal("place2_1.png,place2_2.png", place.ImageName);
+                // The pop-up of 郑成功纪念馆, of grade 2; its card opens the place's detail.
+                var pop = PopUp(app);
+                Show(pop, app.Await(places.GetPlacesByPlaceId(2)));
+                Assert.Equal("郑成功纪念馆", pop.Item3Name.text);
+                App.Tap(App.Child(pop.gameObject, "Card"));
+                Assert.False(pop.gameObject.activeSelf);
+                Assert.True(detail.IsOpened);
+                app.RunUntil(() => view.PDNameItem.NameText.text == "郑成功纪念馆");
+                Assert.Equal("纪念馆陈列郑成功收复台湾的史料与文物。", view.PDIntroItem.IntroText.text);
+                Assert.Equal(2, Part("Carousel").transform.childCount);
 
+                // A facility's pop-up, 35 m from the user, and its detail.
+                pop.SetType(PlaceType.Traffic);
+                pop.gameObject.SetActive(true);
+                pop.SetPublicPlaceData(app.Await(app.Resolve<PublicPlaceService>().GetPublicPlacesById(3)));
+                Assert.Equal("日光岩入口 35米|晃岩路62号", pop.Item2Name.text + " " + pop.Item2Introduction.text);
                 var facility = MVVMKernelExtensions.CreateViewModel<PublicPlaceDetailInfoViewModel>();
                 facility.PublicPlaceId = 3;
                 facility.IdChange.OnNext(new IdChangeCommand { Sender = facility });
@@ -256,10 +308,46 @@ namespace TaldeTec.Tests
                 Assert.Equal("日光岩入口 06:00-22:00 检票入口", facility.Title + " " + facility.TimeStr + " " + facility.TipStr);
                 Assert.Equal("日光岩入口，检票入口", facility.Intro);
 
-                // The single point screen: an explore point with its route, or a place.
-                Assert.Equal("郑成功的战船", app.Await(routes.GetExploreById(2)).Name);
-                Assert.Equal("日光岩寻踪", app.Await(routes.GetRouteById(app.Await(routes.GetRouteIdByExploreId(2)))).Name);
-                Assert.Equal("菽庄花园", app.Await(places.GetPlacesById(4)).Name);
+                // The single point screen: an explore point with its route, then a place; its button closes it.
+                var point = App.Screen<OnlyPointInfoGui>("Name:Text", "Route:Text", "Btn");
+                var shown = app.Events<MapOnlyEvent_Send>();
+                string Texts() => App.Child(point.gameObject, "Name").GetComponent<Text>().text + "|" + App.Child(point.gameObject, "Route").GetComponent<Text>().text;
+                GuiManager.Instance.Open<OnlyPointInfoGui>(1, 2);
+                app.RunUntil(() => shown.Count == 1);
+                Assert.Equal("郑成功的战船|所在路线:日光岩寻踪", Texts());
+                App.Tap(App.Child(point.gameObject, "Btn"));
+                Assert.False(point.IsOpened);
+                GuiManager.Instance.Open<OnlyPointInfoGui>(2, 4);
+                app.RunUntil(() => shown.Count == 3);
+                Assert.Equal("菽庄花园|", Texts());
+                Assert.Equal(new[] { "1 2 True", "1 2 False", "2 4 True" }, shown.Select(e => e.Type + " " + e.TypeId + " " + e.Open));
+            }
+        }
+
+        [Fact]
+        public void APopUpsFigureOpensOnlyForASignedInUserAtAnExploredPlaceAndItsCardIsGreyUntilThen()
+        {
+            using (var app = new App())
+            {
+                app.StartMap();
+                app.SignIn("13800000001");
+                var places = app.Resolve<PlaceService>();
+                var pop = PopUp(app);
+                var figures = app.Events<OpenFigureEvent>();
+                Show(pop, app.Await(places.GetPlacesByPlaceId(2)));
+                Assert.Same(pop.DefaultGray, App.Child(pop.gameObject, "Card").GetComponent<Image>().material);
+                App.Tap(pop.Figure_1.gameObject);
+                Assert.Equal("靠近探索后可得", Toast.Instance.LastMessage);
+
+                Assert.True(app.Await(places.SetComplete(PointStateType.Place, 2)).Success);
+                Show(pop, app.Await(places.GetPlacesByPlaceId(2)));
+                Assert.NotSame(pop.DefaultGray, App.Child(pop.gameObject, "Card").GetComponent<Image>().material);
+                App.Tap(pop.Figure_1.gameObject);
+                Assert.Equal("2 1", figures.Single().ExploreId + " " + figures.Single().FigureId);
+
+                app.Resolve<UserService>().Logout();
+                App.Tap(pop.Figure_2.gameObject);
+                Assert.Single(figures);
             }
         }
 
