@@ -243,7 +243,8 @@ namespace TaldeTec.Tests
         {
             var root = App.Screen("instructionPop", "Item1/Button", "Item2/Item2Name:Text", "Item2/Item2Intro:Text", "Item4",
                 "Item3/Card:Image", "Item3/Card/Figure_1:Image", "Item3/Card/Figure_2:Image", "Item3/Card1:Image", "Item3/Card1/Frame1:Image",
-                "Item3/Card2:Image", "Item3/Card2/Frame2:Image", "Item3/Item3Name:Text", "Item3/Item3Intro:Text", "Music");
+                "Item3/Card2:Image", "Item3/Card2/Frame2:Image", "Item3/Item3Name:Text", "Item3/Item3Intro:Text", "Item3/Distance:Text",
+                "Item3/Explored:Text", "Item3/Figures/Icon/Image:Image", "Item3/Figures/Icon/Name:Text", "Music");
             GameObject Part(string name) => App.Child(root, name);
             var pop = root.AddComponent<InstructionPop>();
             (pop.Item1, pop.Item2, pop.Item3, pop.Item4, pop.Image3Card_1) = (Part("Item1"), Part("Item2"), Part("Item3"), Part("Item4"), Part("Card1"));
@@ -251,6 +252,8 @@ namespace TaldeTec.Tests
             (pop.Item2Name, pop.Item2Introduction) = (Part("Item2Name").GetComponent<Text>(), Part("Item2Intro").GetComponent<Text>());
             (pop.Item3Name, pop.Item3Introduction) = (Part("Item3Name").GetComponent<Text>(), Part("Item3Intro").GetComponent<Text>());
             (pop.Figure_1, pop.Figure_2) = (Part("Figure_1").GetComponent<Image>(), Part("Figure_2").GetComponent<Image>());
+            (pop.Item3Distance, pop.Item3Complete) = (Part("Distance").GetComponent<Text>(), Part("Explored").GetComponent<Text>());
+            pop.figurList = Part("Figures").AddComponent<ItemList>();
             pop._musicPlayFrameGui = Part("Music").AddComponent<MusicPlayFrameGui>();
             pop.DefaultGray = new Material();
             root.SetActive(true);
@@ -268,7 +271,7 @@ namespace TaldeTec.Tests
         }
 
         [Fact]
-        public void APlacesPopUpLeadsToItsDetailAFacilitysShowsItsDistanceAndASinglePointShowsItsNameAndRoute()
+        public void APlacesPopUpLeadsToItsDetailAFacilitysAndAnExplorePointsShowTheirDistanceAndASinglePointItsNameAndRoute()
         {
             using (var app = new App())
             {
@@ -307,6 +310,14 @@ namespace TaldeTec.Tests
                 app.RunUntil(() => facility.Title != null);
                 Assert.Equal("日光岩入口 06:00-22:00 检票入口", facility.Title + " " + facility.TimeStr + " " + facility.TipStr);
                 Assert.Equal("日光岩入口，检票入口", facility.Intro);
+
+                // An explore point's pop-up: its name, distance, state and figures.
+                pop.SetType(PlaceType.Find);
+                pop.gameObject.SetActive(true);
+                pop.SetExploreItemData(app.Await(app.Resolve<RouteService>().GetExploreById(2)));
+                app.RunUntil(() => pop.figurList.Count == 1);
+                Assert.Equal("郑成功的战船 未探索 郑成功", pop.Item3Name.text + " " + pop.Item3Complete.text + " " + App.Child(pop.gameObject, "Name").GetComponent<Text>().text);
+                Assert.EndsWith("米", pop.Item3Distance.text);
 
                 // The single point screen: an explore point with its route, then a place; its button closes it.
                 var point = App.Screen<OnlyPointInfoGui>("Name:Text", "Route:Text", "Btn");

@@ -265,7 +265,8 @@ namespace FensaBex.TaldeTec.View
             {
                 Item1.gameObject.SetActive(false);
                 Item4.gameObject.SetActive(false);
-                Item3.SetActive(false);
+                // An explore point's data goes into Item3 (SetExploreItemData).
+                Item3.SetActive(type == PlaceType.Find);
             }
             // Item2 is the public-place panel and is shown only for Toilet, CulturalCenter and
             // Traffic.
