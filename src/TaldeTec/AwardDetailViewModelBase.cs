@@ -45,26 +45,6 @@ namespace TaldeTec
             AddAwardHint = new Signal<AddAwardHintCommand>(this);
         }
 
-        public virtual void ExecuteRefreshAward()
-        {
-            RefreshAward.OnNext(new RefreshAwardCommand());
-        }
-
-        public virtual void ExecuteDeleteAwardHint()
-        {
-            DeleteAwardHint.OnNext(new DeleteAwardHintCommand());
-        }
-
-        public virtual void ExecuteGetAwardHint()
-        {
-            GetAwardHint.OnNext(new GetAwardHintCommand());
-        }
-
-        public virtual void ExecuteAddAwardHint()
-        {
-            AddAwardHint.OnNext(new AddAwardHintCommand());
-        }
-
         protected override void FillCommands(List<ViewModelCommandInfo> list)
         {
             base.FillCommands(list);

@@ -37,11 +37,6 @@ namespace TaldeTec
             ClickAward = new Signal<ClickAwardCommand>(this);
         }
 
-        public virtual void ExecuteClickAward()
-        {
-            ClickAward.OnNext(new ClickAwardCommand());
-        }
-
         protected override void FillCommands(List<ViewModelCommandInfo> list)
         {
             base.FillCommands(list);

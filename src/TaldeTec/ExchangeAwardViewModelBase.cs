@@ -25,11 +25,6 @@ namespace TaldeTec
             AddUserAward = new Signal<AddUserAwardCommand>(this);
         }
 
-        public virtual void ExecuteAddUserAward()
-        {
-            AddUserAward.OnNext(new AddUserAwardCommand());
-        }
-
         protected override void FillCommands(List<ViewModelCommandInfo> list)
         {
             base.FillCommands(list);

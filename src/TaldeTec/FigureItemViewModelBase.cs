@@ -70,11 +70,6 @@ namespace TaldeTec
             _FigurePictureProperty = new P<Texture2D>(this, "FigurePicture");
         }
 
-        public virtual void ExecuteSetCheck(int argument)
-        {
-            SetCheck.OnNext(new SetCheckCommand { Argument = argument });
-        }
-
         public override void Read(ISerializerStream stream)
         {
             base.Read(stream);

@@ -20,11 +20,6 @@ namespace TaldeTec
             GetGradeRecords = new Signal<GetGradeRecordsCommand>(this);
         }
 
-        public virtual void ExecuteGetGradeRecords()
-        {
-            GetGradeRecords.OnNext(new GetGradeRecordsCommand());
-        }
-
         protected override void FillCommands(List<ViewModelCommandInfo> list)
         {
             base.FillCommands(list);

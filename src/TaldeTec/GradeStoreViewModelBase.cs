@@ -24,11 +24,6 @@ namespace TaldeTec
             GetAwards = new Signal<GetAwardsCommand>(this);
         }
 
-        public virtual void ExecuteGetAwards()
-        {
-            GetAwards.OnNext(new GetAwardsCommand());
-        }
-
         protected override void FillCommands(List<ViewModelCommandInfo> list)
         {
             base.FillCommands(list);

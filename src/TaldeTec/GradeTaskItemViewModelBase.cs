@@ -44,16 +44,6 @@ namespace TaldeTec
             GetGradeTasks = new Signal<GetGradeTasksCommand>(this);
         }
 
-        public virtual void ExecuteClickGradeTask()
-        {
-            ClickGradeTask.OnNext(new ClickGradeTaskCommand());
-        }
-
-        public virtual void ExecuteGetGradeTasks()
-        {
-            GetGradeTasks.OnNext(new GetGradeTasksCommand());
-        }
-
         protected override void FillCommands(List<ViewModelCommandInfo> list)
         {
             base.FillCommands(list);

@@ -24,11 +24,6 @@ namespace TaldeTec
             GetGradeTask = new Signal<GetGradeTaskCommand>(this);
         }
 
-        public virtual void ExecuteGetGradeTask()
-        {
-            GetGradeTask.OnNext(new GetGradeTaskCommand());
-        }
-
         protected override void FillCommands(List<ViewModelCommandInfo> list)
         {
             base.FillCommands(list);

@@ -28,16 +28,6 @@ namespace TaldeTec
             _IsAdministratorProperty = new P<bool>(this, "IsAdministrator");
         }
 
-        public virtual void ExecuteGetAdministrator()
-        {
-            GetAdministrator.OnNext(new GetAdministratorCommand());
-        }
-
-        public virtual void ExecuteCheckQRCode(string argument)
-        {
-            CheckQRCode.OnNext(new CheckQRCodeCommand { Argument = argument });
-        }
-
         public override void Read(ISerializerStream stream)
         {
             base.Read(stream);

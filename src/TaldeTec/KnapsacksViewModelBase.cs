@@ -51,16 +51,6 @@ namespace TaldeTec
             _FigureItems = new ModelCollection<FigureItemViewModel>(this, "FigureItems");
         }
 
-        public virtual void ExecuteGetKnapsacks(int argument)
-        {
-            GetKnapsacks.OnNext(new GetKnapsacksCommand { Argument = argument });
-        }
-
-        public virtual void ExecuteChangeFigures(int argument)
-        {
-            ChangeFigures.OnNext(new ChangeFiguresCommand { Argument = argument });
-        }
-
         public override void Read(ISerializerStream stream)
         {
             base.Read(stream);

@@ -32,16 +32,6 @@ namespace TaldeTec
             _CodeProperty = new P<string>(this, "Code");
         }
 
-        public virtual void ExecuteGetCode()
-        {
-            GetCode.OnNext(new GetCodeCommand());
-        }
-
-        public virtual void ExecuteLoginByCode()
-        {
-            LoginByCode.OnNext(new LoginByCodeCommand());
-        }
-
         public override void Read(ISerializerStream stream)
         {
             base.Read(stream);

@@ -29,11 +29,6 @@ namespace TaldeTec
             _PasswordProperty = new P<string>(this, "Password");
         }
 
-        public virtual void ExecuteLogin()
-        {
-            Login.OnNext(new LoginCommand());
-        }
-
         public override void Read(ISerializerStream stream)
         {
             base.Read(stream);

@@ -20,11 +20,6 @@ namespace TaldeTec
             Logout = new Signal<LogoutCommand>(this);
         }
 
-        public virtual void ExecuteLogout()
-        {
-            Logout.OnNext(new LogoutCommand());
-        }
-
         protected override void FillCommands(List<ViewModelCommandInfo> list)
         {
             base.FillCommands(list);

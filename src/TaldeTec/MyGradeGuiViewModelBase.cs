@@ -23,16 +23,6 @@ namespace TaldeTec
             GetRecords = new Signal<GetRecordsCommand>(this);
         }
 
-        public virtual void ExecuteGetChangeItems()
-        {
-            GetChangeItems.OnNext(new GetChangeItemsCommand());
-        }
-
-        public virtual void ExecuteGetRecords()
-        {
-            GetRecords.OnNext(new GetRecordsCommand());
-        }
-
         protected override void FillCommands(List<ViewModelCommandInfo> list)
         {
             base.FillCommands(list);

@@ -23,11 +23,6 @@ namespace TaldeTec
             _FigureItems = new ModelCollection<FigureItemViewModel>(this, "FigureItems");
         }
 
-        public virtual void ExecuteGetKnapsacks()
-        {
-            GetKnapsacks.OnNext(new GetKnapsacksCommand());
-        }
-
         protected override void FillCommands(List<ViewModelCommandInfo> list)
         {
             base.FillCommands(list);

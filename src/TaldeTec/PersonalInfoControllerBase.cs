@@ -1,7 +1,5 @@
 namespace TaldeTec
 {
-    using System;
-    using System.Collections.Generic;
     using uFrame.IOC;
     using uFrame.MVVM;
     using uFrame.MVVM.ViewModels;
@@ -10,11 +8,6 @@ namespace TaldeTec
     {
         [Inject("PersonalInfo")]
         public IViewModelManager<PersonalInfoViewModel> PersonalInfoViewModelManager { get; set; }
-
-        public IEnumerable<PersonalInfoViewModel> PersonalInfoViewModels
-        {
-            get { return PersonalInfoViewModelManager.ViewModels; }
-        }
 
         public override void Setup()
         {
@@ -25,11 +18,6 @@ namespace TaldeTec
         {
             base.Initialize(viewModel);
             InitializePersonalInfo((PersonalInfoViewModel)viewModel);
-        }
-
-        public virtual PersonalInfoViewModel CreatePersonalInfo()
-        {
-            return (PersonalInfoViewModel)Create(Guid.NewGuid().ToString());
         }
 
         public override ViewModel CreateEmpty()

@@ -37,16 +37,6 @@ namespace TaldeTec
             _BirthdayDataProperty = new P<DateTime>(this, "BirthdayData");
         }
 
-        public virtual void ExecuteGetPersonalInfo()
-        {
-            GetPersonalInfo.OnNext(new GetPersonalInfoCommand());
-        }
-
-        public virtual void ExecuteChangePersonalInfo()
-        {
-            ChangePersonalInfo.OnNext(new ChangePersonalInfoCommand());
-        }
-
         public override void Read(ISerializerStream stream)
         {
             base.Read(stream);

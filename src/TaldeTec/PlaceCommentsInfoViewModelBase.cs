@@ -52,31 +52,6 @@ namespace TaldeTec
             _Comments = new ModelCollection<PlaceCommentsItemViewModel>(this, "Comments");
         }
 
-        public virtual void ExecuteSendPlaceComment()
-        {
-            SendPlaceComment.OnNext(new SendPlaceCommentCommand());
-        }
-
-        public virtual void ExecuteLikeBtn()
-        {
-            LikeBtn.OnNext(new LikeBtnCommand());
-        }
-
-        public virtual void ExecutePlaceIdChange()
-        {
-            PlaceIdChange.OnNext(new PlaceIdChangeCommand());
-        }
-
-        public virtual void ExecuteCommands()
-        {
-            Commands.OnNext(new CommandsCommand());
-        }
-
-        public virtual void ExecutePosBtn()
-        {
-            PosBtn.OnNext(new PosBtnCommand());
-        }
-
         public override void Read(ISerializerStream stream)
         {
             base.Read(stream);

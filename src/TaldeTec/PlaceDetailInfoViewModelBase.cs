@@ -32,16 +32,6 @@ namespace TaldeTec
             _CommentProperty = new P<string>(this, "Comment");
         }
 
-        public virtual void ExecutePlaceIdChange()
-        {
-            PlaceIdChange.OnNext(new PlaceIdChangeCommand());
-        }
-
-        public virtual void ExecuteBackBtn()
-        {
-            BackBtn.OnNext(new BackBtnCommand());
-        }
-
         public override void Read(ISerializerStream stream)
         {
             base.Read(stream);

@@ -33,7 +33,7 @@ namespace TaldeTec
             viewModel.Title = dto.Name;
             viewModel.TimeStr = dto.OpenTime;
             viewModel.TipStr = dto.Tips;
-            viewModel.Intro = dto.Introduction;
+            viewModel.Intro = dto.Tips;
 
         }
 

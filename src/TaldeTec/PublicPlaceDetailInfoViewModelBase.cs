@@ -53,16 +53,6 @@ namespace TaldeTec
             _IntroDeltaHeightProperty = new P<float>(this, "IntroDeltaHeight");
         }
 
-        public virtual void ExecuteIdChange()
-        {
-            IdChange.OnNext(new IdChangeCommand());
-        }
-
-        public virtual void ExecuteBackBtn()
-        {
-            BackBtn.OnNext(new BackBtnCommand());
-        }
-
         public override void Read(ISerializerStream stream)
         {
             base.Read(stream);

@@ -33,11 +33,6 @@ namespace TaldeTec
             _IsOnSellProperty = new P<bool>(this, "IsOnSell");
         }
 
-        public virtual void ExecuteBuyTicket()
-        {
-            BuyTicket.OnNext(new BuyTicketCommand());
-        }
-
         public override void Read(ISerializerStream stream)
         {
             base.Read(stream);

@@ -50,11 +50,6 @@ namespace TaldeTec
             _DetailIconProperty = new P<Texture2D>(this, "DetailIcon");
         }
 
-        public virtual void ExecuteGotoDettail()
-        {
-            GotoDettail.OnNext(new GotoDettailCommand());
-        }
-
         public override void Read(ISerializerStream stream)
         {
             base.Read(stream);

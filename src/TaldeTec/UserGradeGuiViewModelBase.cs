@@ -25,11 +25,6 @@ namespace TaldeTec
             GetUserGrade = new Signal<GetUserGradeCommand>(this);
         }
 
-        public virtual void ExecuteGetUserGrade()
-        {
-            GetUserGrade.OnNext(new GetUserGradeCommand());
-        }
-
         protected override void FillCommands(List<ViewModelCommandInfo> list)
         {
             base.FillCommands(list);

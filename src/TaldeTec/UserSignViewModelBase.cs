@@ -32,16 +32,6 @@ namespace TaldeTec
             GetUserSign = new Signal<GetUserSignCommand>(this);
         }
 
-        public virtual void ExecuteClickSign()
-        {
-            ClickSign.OnNext(new ClickSignCommand());
-        }
-
-        public virtual void ExecuteGetUserSign()
-        {
-            GetUserSign.OnNext(new GetUserSignCommand());
-        }
-
         protected override void FillCommands(List<ViewModelCommandInfo> list)
         {
             base.FillCommands(list);

@@ -161,7 +161,7 @@ namespace TaldeTec.Tests
             Enter(forget, "Code", app.Server.State.SmsCodes[phone]);
             Tap(forget, "Login");
             app.RunUntil(() => setPassword.IsOpened);
-            Assert.Equal("验证成功!", Toast.Instance.LastMessage);
+            Assert.Equal("验证成功!", app.Toasted);
             Assert.False(forget.IsOpened || login.IsOpened);
             app.RunUntil(() => forget == null && login == null);
         }
@@ -221,7 +221,7 @@ namespace TaldeTec.Tests
                 Enter(login, "Number", Visitor);
                 Enter(login, "Password", "visitor124");
                 Tap(login, "Login");
-                Assert.Equal("请先同意《用户协议》和《隐私政策》", Toast.Instance.LastMessage);
+                Assert.Equal("请先同意《用户协议》和《隐私政策》", app.Toasted);
                 Tap(login, "Agree");
                 foreach (var (phone, password) in new[] { (Visitor, "visitor124"), ("13900000009", "visitor123"), (Visitor, "visitor123") })
                 {
@@ -233,7 +233,7 @@ namespace TaldeTec.Tests
                     logins.Clear();
                 }
 
-                Assert.Equal("登录成功!", Toast.Instance.LastMessage);
+                Assert.Equal("登录成功!", app.Toasted);
                 Assert.False(login.IsOpened);
                 Assert.Single(guides);
                 Assert.Equal(Visitor, app.Resolve<UserService>().UserName);
@@ -262,11 +262,11 @@ namespace TaldeTec.Tests
                 Enter(setPassword, "InputPassword1", "newpass1");
                 Enter(setPassword, "InputPassword2", "newpass2");
                 Tap(setPassword, "Ok");
-                Assert.Equal("两次输入的密码不一致", Toast.Instance.LastMessage);
+                Assert.Equal("两次输入的密码不一致", app.Toasted);
                 Enter(setPassword, "InputPassword2", "newpass1");
                 Tap(setPassword, "Ok");
                 app.RunUntil(() => !setPassword.IsOpened);
-                Assert.Equal("设置密码成功", Toast.Instance.LastMessage);
+                Assert.Equal("设置密码成功", app.Toasted);
                 Assert.True(users.IsLogin());
                 Assert.Equal("newpass1", app.Server.State.FindUser(Visitor).Password);
 
@@ -300,7 +300,7 @@ namespace TaldeTec.Tests
                 Enter(bind, "Code", SendCode(app, NewPhone));
                 Tap(bind, "Login");
                 app.RunUntil(() => setPassword.IsOpened);
-                Assert.Equal("绑定成功!", Toast.Instance.LastMessage);
+                Assert.Equal("绑定成功!", app.Toasted);
                 Assert.True(logins.Single().IsSuccess);
                 Assert.False(bind.IsOpened);
                 Assert.Equal(token, app.Server.State.FindUser(NewPhone).ThirdTokens[1]);
@@ -336,7 +336,7 @@ namespace TaldeTec.Tests
                 ShareService.Instance.LoginSuccess += t => token = t;
                 app.Publish(new LoginAgreeEvent { IsAgree = false });
                 vm.LoginQQ.OnNext(new LoginQQCommand { Sender = vm });
-                Assert.Equal("请先同意《用户协议》和《隐私政策》", Toast.Instance.LastMessage);
+                Assert.Equal("请先同意《用户协议》和《隐私政策》", app.Toasted);
                 Assert.Null(token);
                 Assert.False(bind.IsOpened);
 
@@ -347,11 +347,11 @@ namespace TaldeTec.Tests
                 Enter(bind, "Number", "12800000000");
                 Enter(bind, "Code", "000000");
                 Tap(bind, "Login");
-                Assert.Equal("手机号码规范不符合", Toast.Instance.LastMessage);
+                Assert.Equal("手机号码规范不符合", app.Toasted);
 
                 Enter(bind, "Number", NewPhone);
                 Tap(bind, "Login");
-                app.RunUntil(() => Toast.Instance.LastMessage == "验证码错误！");
+                app.RunUntil(() => app.Toasted == "验证码错误！");
                 Assert.Null(app.Server.State.FindUser(NewPhone));
 
                 // The visitor's phone is bound to another QQ account: a code sign-in with that phone is offered.
@@ -532,7 +532,7 @@ namespace TaldeTec.Tests
                 {
                     Enter(gui, "NameInput", name);
                     Tap(gui, "SureBtn");
-                    Assert.Equal(message, Toast.Instance.LastMessage);
+                    Assert.Equal(message, app.Toasted);
                 }
 
                 // A name that passes the checks but that the server does not store keeps the screen open.
@@ -572,7 +572,7 @@ namespace TaldeTec.Tests
                 {
                     Enter(gui, "NameInput", name);
                     Tap(gui, "SureBtn");
-                    Assert.Equal(message, Toast.Instance.LastMessage);
+                    Assert.Equal(message, app.Toasted);
                 }
                 Assert.True(gui.IsOpened);
                 Assert.False(user.Created);

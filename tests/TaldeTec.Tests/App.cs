@@ -39,7 +39,17 @@ namespace TaldeTec.Tests
             Host.Reset();
             global::Player.Player.Boot();
             RunUntil(() => uFrameKernel.IsKernelLoaded);
+            // The toast as the scene holds it, with its text.
+            var toast = new GameObject("Toast").AddComponent<FensaBex.Common.Toast>();
+            UnityEngine.Object.DontDestroyOnLoad(toast.gameObject);
+            _toast = new GameObject("Text").AddComponent<Text>();
+            Wire(toast, "_text", _toast);
         }
+
+        private readonly Text _toast;
+
+        /// <summary>The toast's message, as the user reads it.</summary>
+        public string Toasted => _toast.text;
 
         /// <summary>Routes the hosts that the code names to this app's server, or to a closed port.</summary>
         public void SetOnline(bool online)

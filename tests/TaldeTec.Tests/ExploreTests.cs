@@ -359,7 +359,7 @@ namespace TaldeTec.Tests
                 ScreenUtils.Init();
                 var share = MVVMKernelExtensions.CreateViewModel<ShareMainViewModel>();
                 share.ShareWX.OnNext(new ShareWXCommand { Sender = share });
-                app.RunUntil(() => Toast.Instance.LastMessage == "分享成功");
+                app.RunUntil(() => app.Toasted == "分享成功");
                 Assert.True(System.IO.File.Exists(CaptureScreenService.Instance.PathForFile("ScreenShot.png")));
 
                 var shared = 0;

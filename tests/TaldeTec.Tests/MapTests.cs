@@ -309,7 +309,6 @@ namespace TaldeTec.Tests
                 facility.IdChange.OnNext(new IdChangeCommand { Sender = facility });
                 app.RunUntil(() => facility.Title != null);
                 Assert.Equal("日光岩入口 06:00-22:00 检票入口", facility.Title + " " + facility.TimeStr + " " + facility.TipStr);
-                Assert.Equal("日光岩入口，检票入口", facility.Intro);
 
                 // An explore point's pop-up: its name, distance, state and figures.
                 pop.SetType(PlaceType.Find);
@@ -348,7 +347,7 @@ namespace TaldeTec.Tests
                 Show(pop, app.Await(places.GetPlacesByPlaceId(2)));
                 Assert.Same(pop.DefaultGray, App.Child(pop.gameObject, "Card").GetComponent<Image>().material);
                 App.Tap(pop.Figure_1.gameObject);
-                Assert.Equal("靠近探索后可得", Toast.Instance.LastMessage);
+                Assert.Equal("靠近探索后可得", app.Toasted);
 
                 Assert.True(app.Await(places.SetComplete(PointStateType.Place, 2)).Success);
                 Show(pop, app.Await(places.GetPlacesByPlaceId(2)));

@@ -60,10 +60,10 @@ namespace TaldeTec.Tests
         {
             App.Child(gui.gameObject, "Content").GetComponent<InputField>().text = content;
             App.Child(gui.gameObject, "MailAddr").GetComponent<InputField>().text = mail;
-            var before = Toast.Instance.LastMessage;
+            var before = app.Toasted;
             App.Tap(App.Child(gui.gameObject, "Summit"));
-            app.RunUntil(() => Toast.Instance.LastMessage != before);
-            return Toast.Instance.LastMessage;
+            app.RunUntil(() => app.Toasted != before);
+            return app.Toasted;
         }
 
         [Fact]

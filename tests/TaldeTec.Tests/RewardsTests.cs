@@ -207,7 +207,11 @@ namespace TaldeTec.Tests
             using (var app = new App())
             {
                 var user = SignIn(app);
-                app.Server.State.ObtainedFigures[user.Id] = new System.Collections.Generic.HashSet<int> { 1, 4, 2 };
+                // Figures 1, 4 and 2, acquired at their explore points.
+                foreach (var explore in new[] { 2, 4, 3 })
+                {
+                    Assert.True(app.Await(app.Resolve<RouteService>().SetRouteExploreComplete(explore)));
+                }
                 var lists = app.Events<RefreshAllCollectItemsEvent>();
                 app.Publish(new AllCollcetListRefreshEvent());
                 app.RunUntil(() => lists.Count == 1);

@@ -66,6 +66,7 @@ namespace TaldeTec.Tests
                 Assert.Equal(new[] { 3, 2, 5, 6, 7, 8, 9 }, shown.Select(e => e.ExploreId));
                 Assert.Equal(new[] { "文化驿站", "人物踪迹", "录音带", "幸运盒" }, shown.Take(4).Select(e => e.EventType));
                 Assert.True(shown[0].IsComplete);
+                Assert.Equal(new[] { 2 }, shown[0].FigureIds); // 日光岩种子, acquired at point 3
                 Assert.Equal("日光岩寻踪", process.RouteName);
 
                 // As the quiz completes a point: the route's progress and list refresh.

@@ -4,8 +4,8 @@ using UnityEngine.UI;
 namespace FensaBex.Common
 {
     /// <summary>
-    /// A short message over the screens. Every message is logged and kept in LastMessage; with a
-    /// text set in the inspector it also shows for ShowTime seconds.
+    /// A short message over the screens. Every message is logged; with a text set in the inspector
+    /// it also shows for ShowTime seconds.
     /// </summary>
     public class Toast : MonoBehaviour
     {
@@ -33,8 +33,6 @@ namespace FensaBex.Common
             }
         }
 
-        public string LastMessage { get; private set; }
-
         public void Awake()
         {
             _instance = this;
@@ -42,7 +40,6 @@ namespace FensaBex.Common
 
         public void ShowMessage(string message)
         {
-            LastMessage = message;
             Debug.Log("Toast: " + message);
             if (_text == null)
             {

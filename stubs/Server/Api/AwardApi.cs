@@ -18,7 +18,6 @@ namespace Server
         public List<int> ShopItems;
         public List<LuckyBox> LuckyBoxes;
         public float LuckyBoxMaxMoney;
-        public List<Material> Materials;
         public List<Collect> Collects;
         /// <summary>The award store: awards bought with points.</summary>
         public List<StoreAward> StoreAwards;

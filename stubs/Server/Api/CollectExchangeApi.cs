@@ -9,18 +9,6 @@ using Microsoft.AspNetCore.Http;
 
 namespace Server
 {
-    /// <summary>A figure that collections ask for (FigureDto's fields that they show).</summary>
-    public class Material
-    {
-        public int Id;
-        public string Name;
-        public int FigureType;
-        public int ExploreId;
-        public string ExploreName;
-        public string FigurePicture;
-        public string Brief;
-    }
-
     /// <summary>A collection: its figures exchange for its item.</summary>
     public class Collect
     {
@@ -37,15 +25,12 @@ namespace Server
 
     public partial class ServerState
     {
-        /// <summary>User id to the figures the user has obtained, which collections ask for.</summary>
-        public readonly ConcurrentDictionary<int, HashSet<int>> ObtainedFigures = new ConcurrentDictionary<int, HashSet<int>>();
         /// <summary>User id to the collections the user has exchanged.</summary>
         public readonly ConcurrentDictionary<int, HashSet<int>> ExchangedCollects = new ConcurrentDictionary<int, HashSet<int>>();
 
-        public bool HasFigure(UserRecord user, int figureId)
+        public FigureRecord Figure(int figureId)
         {
-            var figures = ObtainedFigures.GetOrAdd(user.Id, _ => new HashSet<int>());
-            lock (figures) return figures.Contains(figureId);
+            return FigureSeed.Figures.First(f => f.Id == figureId);
         }
 
         /// <summary>CollectExchangeState: 0 exchanged, 1 every figure obtained, 2 not yet; always 2 without a user.</summary>
@@ -54,7 +39,7 @@ namespace Server
             if (user == null) return 2;
             var done = ExchangedCollects.GetOrAdd(user.Id, _ => new HashSet<int>());
             lock (done) if (done.Contains(collect.Id)) return 0;
-            return collect.Materials.All(m => HasFigure(user, m)) ? 1 : 2;
+            return collect.Materials.All(m => IsAcquired(user, Figure(m))) ? 1 : 2;
         }
     }
 }
@@ -77,7 +62,7 @@ namespace Server.Api
                 {
                     inMainRoute = c.InMainRoute,
                     collectExchangeId = c.Id,
-                    isMaterialObtains = c.Materials.Select(m => state.HasFigure(user, m)).ToList(),
+                    isMaterialObtains = c.Materials.Select(m => state.IsAcquired(user, state.Figure(m))).ToList(),
                     level = c.Level,
                     state = state.CollectState(user, c)
                 }).ToList());
@@ -121,7 +106,7 @@ namespace Server.Api
                 routeId = collect.RouteId,
                 inMainRoute = collect.InMainRoute,
                 type = collect.Type,
-                exchangeMaterials = collect.Materials.Select(m => new { figure = state.Rewards.Materials.First(f => f.Id == m) }).ToList(),
+                exchangeMaterials = collect.Materials.Select(m => new { figure = state.FigureFor(user, state.Figure(m)) }).ToList(),
                 level = collect.Level,
                 item = state.Rewards.Item(collect.ItemId),
                 state = state.CollectState(user, collect)

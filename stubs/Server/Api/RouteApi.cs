@@ -31,7 +31,8 @@ namespace Server
         /// <summary>1 ImType (person 1, culture quiz 2, tape 3), 2 NoType (history 1, lucky box 2).</summary>
         public int Type, SubType;
         public string Introduction, PosInUnityMap, Together;
-        public JsonArray Figures;
+        /// <summary>The figures acquired here (ExploreFigureDto: figuredId, figureType).</summary>
+        public List<object> Figures;
         public bool IsComplete;
 
         /// <summary>Lucky boxes do not count in a route's progress.</summary>
@@ -78,8 +79,11 @@ namespace Server
 
         public ExploreRecord ExploreFor(UserRecord user, ExploreRecord explore)
         {
+            ExploreRecord copy;
             lock (CompletedExplores)
-                return explore.For(user != null && CompletedExplores.TryGetValue(user.Id, out var done) && done.Contains(explore.Id));
+                copy = explore.For(user != null && CompletedExplores.TryGetValue(user.Id, out var done) && done.Contains(explore.Id));
+            copy.Figures = FigureSeed.Figures.Where(f => f.ExploreId == explore.Id).Select(f => (object)new { figuredId = f.Id, figureType = f.FigureType }).ToList();
+            return copy;
         }
 
         /// <summary>The set under the key, made when missing; callers lock the dictionary.</summary>

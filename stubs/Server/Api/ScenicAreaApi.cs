@@ -72,7 +72,7 @@ namespace Server.Api
                     p.PlaceId, p.PlaceName, p.Synopsis, p.AtlasCorver, p.BrowseCount, p.IsPopular,
                     atlasCount = seed.Atlases.Sum(a => a.Pictures.Count(u => u.ExploreId == p.PlaceId)),
                     commentCount = comments.Count(c => c.CommentType == 3 && c.TypeId == p.PlaceId),
-                    loveCount = state.LikeCount(1, p.PlaceId)
+                    loveCount = state.LikeCount(4, p.PlaceId) // the likes of the place's comments page
                 }).ToList());
             });
             app.MapGet(api + "GetScenicNoteNum", () => Abp.Ok(Notes().Count));
