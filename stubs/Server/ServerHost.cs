@@ -30,12 +30,7 @@ namespace Server
             State = state;
         }
 
-        public Task StopAsync()
-        {
-            return App.StopAsync();
-        }
-
-        /// <summary>Blocks until the host is stopped (Ctrl+C, SIGTERM or StopAsync).</summary>
+        /// <summary>Blocks until the host is stopped (Ctrl+C or SIGTERM).</summary>
         public void WaitForShutdown()
         {
             App.WaitForShutdown();

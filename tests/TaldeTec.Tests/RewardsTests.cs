@@ -267,7 +267,7 @@ namespace TaldeTec.Tests
                 app.RunUntil(() => results.Count == 1);
                 Assert.True(results[0].isSucceed);
                 Assert.Equal(40, user.Grade);
-                Assert.Equal(20, app.Server.State.UserAwards[user.Id].Single().AwardId);
+                Assert.Equal(20, app.Server.State.UserAwards[user.Id].Single());
                 var grade = MVVMKernelExtensions.CreateViewModel<UserGradeGuiViewModel>();
                 grade.GetUserGrade.OnNext(new GetUserGradeCommand { Sender = grade });
                 app.RunUntil(() => grade.UserGrade == 40);

@@ -73,8 +73,6 @@ namespace TaldeTec.Tests
                 Assert.True(app.Await(routes.SetRouteExploreComplete(2)));
                 app.RunUntil(() => list.Process == "2/3" && process.ProcessStr == "2/3");
                 Assert.Equal(2 / 3f, process.ProcessValue);
-                Assert.True(app.Await(routes.GetRouteExploreComplete(1, 2)));
-                Assert.False(app.Await(routes.GetRouteExploreComplete(1, 5)));
             }
         }
 

@@ -50,18 +50,6 @@ namespace Server
         public List<Dictionary<string, string>> Parameters;
     }
 
-    /// <summary>UserAwardDto: an award bought in the award store; Status 0 to be fetched.</summary>
-    public class UserAward
-    {
-        public int AwardId;
-        public int UserId;
-        public string AwardName;
-        public string IconName;
-        public string AwardCode;
-        public int Status;
-        public DateTime? CreateTime;
-    }
-
     /// <summary>TreasureBoxDto.</summary>
     public class TreasureBox
     {
@@ -77,8 +65,8 @@ namespace Server
         public Rewards Rewards => _rewards ??= Load<Rewards>("rewards.json");
         /// <summary>User id to the user's unopened boxes, oldest first.</summary>
         public readonly ConcurrentDictionary<int, List<TreasureBox>> Boxes = new ConcurrentDictionary<int, List<TreasureBox>>();
-        /// <summary>User id to the awards the user bought in the award store.</summary>
-        public readonly ConcurrentDictionary<int, List<UserAward>> UserAwards = new ConcurrentDictionary<int, List<UserAward>>();
+        /// <summary>User id to the ids of the awards the user bought in the award store.</summary>
+        public readonly ConcurrentDictionary<int, List<int>> UserAwards = new ConcurrentDictionary<int, List<int>>();
         int _lastBoxId;
 
         public List<TreasureBox> BoxesOf(UserRecord user)
@@ -135,27 +123,20 @@ namespace Server.Api
             app.MapGet(store + "GetAwardParameters", (int awardId) => Abp.Ok(awards.FirstOrDefault(a => a.Id == awardId)?.Parameters));
 
             const string mine = "/api/services/app/UserAward/";
-            List<UserAward> Mine(HttpContext context) => state.UserAwards.GetOrAdd(state.RequireUser(context).Id, _ => new List<UserAward>());
+            List<int> Mine(HttpContext context) => state.UserAwards.GetOrAdd(state.RequireUser(context).Id, _ => new List<int>());
             app.MapPost(mine + "AddUserAward", (HttpContext context, int awardId) =>
             {
                 var user = state.RequireUser(context);
                 var award = awards.FirstOrDefault(a => a.Id == awardId);
                 if (award == null || !state.AddGrade(user, -award.Grade, award.Name)) return Abp.Ok(false);
                 var list = Mine(context);
-                lock (list)
-                {
-                    list.Add(new UserAward
-                    {
-                        AwardId = award.Id, UserId = user.Id, AwardName = award.Name, IconName = award.IconName,
-                        AwardCode = Guid.NewGuid().ToString("N"), CreateTime = DateTime.Now
-                    });
-                }
+                lock (list) list.Add(award.Id);
                 return Abp.Ok(true);
             });
             app.MapPost(mine + "DeleteUserAward", (HttpContext context, int awardId) =>
             {
                 var list = Mine(context);
-                lock (list) return Abp.Ok(list.RemoveAll(a => a.AwardId == awardId) > 0);
+                lock (list) return Abp.Ok(list.Remove(awardId));
             });
         }
 

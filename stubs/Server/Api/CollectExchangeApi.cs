@@ -17,7 +17,6 @@ namespace Server
         public bool InMainRoute;
         /// <summary>ExchangeMaterialType: 0 figures, 1 item parts.</summary>
         public int Type;
-        public int Level;
         public int ItemId;
         public List<int> Materials;
         public bool Hot;
@@ -63,7 +62,6 @@ namespace Server.Api
                     inMainRoute = c.InMainRoute,
                     collectExchangeId = c.Id,
                     isMaterialObtains = c.Materials.Select(m => state.IsAcquired(user, state.Figure(m))).ToList(),
-                    level = c.Level,
                     state = state.CollectState(user, c)
                 }).ToList());
             }
@@ -107,7 +105,6 @@ namespace Server.Api
                 inMainRoute = collect.InMainRoute,
                 type = collect.Type,
                 exchangeMaterials = collect.Materials.Select(m => new { figure = state.FigureFor(user, state.Figure(m)) }).ToList(),
-                level = collect.Level,
                 item = state.Rewards.Item(collect.ItemId),
                 state = state.CollectState(user, collect)
             };

@@ -13,8 +13,7 @@ namespace Server
     public class RouteRecord
     {
         public int Id;
-        public string Name, Introduction, RecommendTime, ImageName, PictureName, FirstPosInUnityMap;
-        public bool IsDefault;
+        public string Name, Introduction, RecommendTime, ImageName, PictureName;
         public string BackgroundName;
     }
 
