@@ -17,8 +17,9 @@ namespace TaldeTec
 	    public override void Setup()
         {
             base.Setup();
-            this.OnEvent<RefreshAccomplishsEvent>().Where(_ => _accomplishmentsViewModel != null)
-                .Subscribe(_ => GetAccomplishments(_accomplishmentsViewModel));
+
+            
+            
         }
 
 	    private AccomplishmentsViewModel _accomplishmentsViewModel;

@@ -21,7 +21,12 @@ namespace TaldeTec
         public override void Init()
         {
             base.Init();
-            OnEvent<FreshExploreEvent>().Subscribe(OpenEventHandle).DisposeWith(this);
+            // ExploreEvenSelect's dispatch is the fuller of the two (it opens the lucky box too).
+            OnEvent<FreshExploreEvent>().Subscribe(evt =>
+            {
+                ExploreEvenSelect.SelectExplore(evt.RouteId, evt.ExploreId, ((UpdateExploreEvent)evt).ExploreDto, null);
+                GuiManager.Instance.Close(this);
+            }).DisposeWith(this);
         }
 
         public override void SetArgs()
@@ -38,12 +43,46 @@ namespace TaldeTec
         }
 
         /// <summary>
-        /// Opens the screen of the event of the point shown (ExploreEvenSelect) and closes this one.
+        /// Opens the matching screen for the event and then always closes this one, including for
+        /// unknown subtypes and for LuckBox, which opens nothing here.
         /// </summary>
         void OpenEventHandle(FreshExploreEvent evt)
         {
             Debug.Log("打开事件响应");
-            ExploreEvenSelect.SelectExplore(evt.RouteId, evt.ExploreId, ((UpdateExploreEvent)evt).ExploreDto, null);
+            if (evt.ExploreType == (int)ExploreType.NoType)
+            {
+                switch ((NoType)evt.ExploreSubType)
+                {
+                    case NoType.History:
+                        print("History Event");
+                        GuiManager.Instance.Open<ExploreARGui>(evt);
+                        break; ;
+                    case NoType.LuckBox:
+                        print("LuckBox Event"); break;
+                    default:
+                        print("null Event"); break;
+                }
+            }
+            else
+            {
+                switch ((ImType)evt.ExploreSubType)
+                {
+                    case ImType.Culture:
+                        print("Culture Event");
+                        GuiManager.Instance.Open<ExploreQuestionGui>(evt.ExploreId);
+                        break;
+                    case ImType.Person:
+                        print("Person Event");
+                        GuiManager.Instance.Open<ExploreARGui>(evt);
+                        break;
+                    case ImType.Tape:
+                        print("Tape Event");
+                        GuiManager.Instance.Open<ExploreTapGui>(evt.ExploreId);
+                        break;
+                    default:
+                        print("null Event"); break;
+                }
+            }
             GuiManager.Instance.Close(this);
         }
 

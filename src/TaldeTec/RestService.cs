@@ -55,7 +55,7 @@ namespace TaldeTec
                     request.uploadHandler = new UploadHandlerRaw(Encoding.UTF8.GetBytes(jsonBody)) { contentType = "application/json" };
                 }
 
-                var token = SettingService == null ? null : SettingService.Token;
+                var token = SettingService.Token;
                 if (!string.IsNullOrEmpty(token))
                 {
                     request.SetRequestHeader("Authorization", "Bearer " + token);

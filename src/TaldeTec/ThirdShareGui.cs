@@ -13,16 +13,14 @@ namespace TaldeTec
     {
         public event Action shareSuccess;
 
-        private List<PlatformType> _platforms = new List<PlatformType>();
         private PlatformType _platform;
         private ShareContent _content;
 
         /// <summary>
-        /// The platforms offered.
+        /// The platforms offered; each share names its own.
         /// </summary>
         public void SetPlatformType(List<PlatformType> platforms)
         {
-            _platforms = platforms;
         }
 
         /// <summary>

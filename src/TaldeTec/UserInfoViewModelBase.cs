@@ -30,9 +30,12 @@ namespace TaldeTec
             _IconProperty = new P<Texture2D>(this, "Icon");
         }
 
+        /// <summary>
+        /// Sent with this view model as Sender, as the share screen asks for the user info through it.
+        /// </summary>
         public virtual void ExecuteGetUserInfo()
         {
-            GetUserInfo.OnNext(new GetUserInfoCommand());
+            GetUserInfo.OnNext(new GetUserInfoCommand { Sender = this });
         }
 
         public override void Read(ISerializerStream stream)

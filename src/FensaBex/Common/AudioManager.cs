@@ -64,12 +64,11 @@ namespace FensaBex.Common
         /// <summary>
         /// Plays a file of the resource server's Audio folder, once it has downloaded. With single
         /// it plays on the one shared music helper, replacing what that played; otherwise on a new
-        /// helper that the caller keeps to pause and resume. Null when there is no file name or
-        /// no AssetCacheService to download it.
+        /// helper that the caller keeps to pause and resume. Null when there is no file name.
         /// </summary>
         public AudioHelper PlayMusicServer(string fileName, bool loop, bool single = true, Action onEnd = null)
         {
-            if (string.IsNullOrEmpty(fileName) || AssetCacheService.Instance == null)
+            if (string.IsNullOrEmpty(fileName))
             {
                 return null;
             }

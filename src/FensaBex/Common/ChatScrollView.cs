@@ -16,11 +16,6 @@ namespace FensaBex.Common
 
         private readonly List<GameObject> _items = new List<GameObject>();
 
-        public int Count
-        {
-            get { return _items.Count; }
-        }
-
         /// <summary>
         /// Drops the shown lines and shows the given ones.
         /// </summary>

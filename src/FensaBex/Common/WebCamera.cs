@@ -3,15 +3,13 @@ using UnityEngine;
 namespace FensaBex.Common
 {
     /// <summary>
-    /// The front camera's picture on the UI: the device camera films into it between Play and Stop.
+    /// The front camera's picture on the UI: the device camera films into it between Play and Stop; on
+    /// this machine there is no camera, so it shows nothing.
     /// </summary>
     public class WebCamera : MonoBehaviour
     {
-        public bool IsPlaying { get; private set; }
-
         public void Init()
         {
-            IsPlaying = false;
         }
 
         /// <summary>
@@ -30,12 +28,10 @@ namespace FensaBex.Common
 
         public void Play()
         {
-            IsPlaying = true;
         }
 
         public void Stop()
         {
-            IsPlaying = false;
         }
     }
 }

@@ -1,9 +1,10 @@
+// Stand-in for EasyAR's image target: there is no camera picture here, so a target is found or lost when
+// Track is called (a test raises it).
 using System;
 using UnityEngine;
 
 /// <summary>
-/// One AR image target: reports the target's transform and image name when tracking finds or loses it. The tracker
-/// is a device: Track stands in for it.
+/// One AR image target: reports the target's transform and image name when tracking finds or loses it.
 /// </summary>
 public class ImageTargetController : MonoBehaviour
 {
@@ -16,7 +17,7 @@ public class ImageTargetController : MonoBehaviour
     public event Action<Transform, string> TrackLost;
 
     /// <summary>
-    /// Stand-in for the tracker, which has no camera picture here: the target is found in it, or lost.
+    /// The tracker has found the target in the camera picture, or lost it.
     /// </summary>
     public void Track(bool found)
     {
