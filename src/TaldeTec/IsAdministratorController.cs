@@ -17,6 +17,9 @@ namespace TaldeTec {
         [Inject]
         public RestService RestService;
 
+        [Inject]
+        public UserInfoService UserInfoService;
+
         /// <summary>
         /// Called when the ViewModel is initialized.  This is the earliest that 
         /// DataBinding will work with your ViewModel.  This method is used for calling 
@@ -33,12 +36,11 @@ namespace TaldeTec {
         }
 
         /// <summary>
-        /// IsAdministrator: whether the server counts the signed-in user as an administrator; false signed out.
+        /// IsAdministrator: the signed-in user's UserDto.IsAdministrator; false signed out.
         /// </summary>
         public override async void GetAdministrator(IsAdministratorViewModel viewModel) {
             base.GetAdministrator(viewModel);
-            var result = UserService.IsLogin() ? await RestService.Get<bool>(Api + "GetIsAdministrator") : null;
-            viewModel.IsAdministrator = result != null && result.Success && result.Result;
+            viewModel.IsAdministrator = (await UserInfoService.GetPersonalInfoOutput()).IsAdministrator;
         }
 
         /// <summary>

@@ -29,7 +29,6 @@ namespace Server.Api
             state.Administrators = state.Load<Seed>("misc.json").Administrators;
             bool IsAdministrator(HttpContext context) => state.Administrators.Contains(state.RequireUser(context).Id);
 
-            app.MapGet(api + "GetIsAdministrator", (HttpContext context) => Abp.Ok(IsAdministrator(context)));
             app.MapPost(api + "CheckQRCode", (HttpContext context, int type, string code) =>
             {
                 if (!IsAdministrator(context)) return Abp.Fail("没有核销权限", 403);

@@ -62,6 +62,7 @@ namespace Server.Api
                 {
                     id = user.Id,
                     username = user.Phone,
+                    isAdministrator = state.Administrators.Contains(user.Id),
                     iconName = "UserIcons/" + user.Id,
                     nickname = user.Nickname,
                     sex = user.Sex,
