@@ -43,7 +43,6 @@ namespace UnityEngine
         Action<AsyncOperation> done;
 
         public bool isDone { get; private set; }
-        public float progress { get; internal set; }
 
         /// <summary>A handler added after the end is called at once, as in Unity.</summary>
         public event Action<AsyncOperation> completed
@@ -56,7 +55,6 @@ namespace UnityEngine
         {
             if (isDone) return;
             isDone = true;
-            progress = 1;
             var handlers = done;
             done = null;
             try { handlers?.Invoke(this); } catch (Exception e) { Host.Report(e); }
@@ -67,7 +65,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
-        internal readonly IEnumerator root;
         internal readonly string method;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         object wait;
@@ -78,7 +75,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine, string method)
         {
             this.owner = owner;
-            root = routine;
             this.method = method;
             stack.Push(routine);
         }

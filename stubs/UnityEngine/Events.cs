@@ -16,7 +16,6 @@ namespace UnityEngine.Events
         protected void Add(Delegate call) { _calls.Add(call); }
         protected void Remove(Delegate call) { _calls.RemoveAll(c => c.Equals(call)); }
         protected Delegate[] Calls { get { return _calls.ToArray(); } }
-        public void RemoveAllListeners() { _calls.Clear(); }
     }
 
     public class UnityEvent : UnityEventBase

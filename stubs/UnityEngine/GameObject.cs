@@ -27,8 +27,6 @@ namespace UnityEngine
         public Transform transform => tr;
         public GameObject gameObject => this;
         public int layer { get; set; }
-        public string tag { get; set; } = "Untagged";
-        public Scene scene => new Scene(tr.root.gameObject.sceneHandle);
         public bool activeSelf => active;
         public bool activeInHierarchy => active && !dying && !destroyed && (tr.parentT == null || tr.parentT.go.activeInHierarchy);
 

@@ -64,7 +64,7 @@ namespace UnityEngine.Networking
         /// <summary>Starts the request; it completes on the frame thread, where it was started.</summary>
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            var operation = new UnityWebRequestAsyncOperation(this);
+            var operation = new UnityWebRequestAsyncOperation();
             Send(operation);
             return operation;
         }
@@ -130,9 +130,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
-        internal UnityWebRequestAsyncOperation(UnityWebRequest webRequest) { this.webRequest = webRequest; }
-
-        public UnityWebRequest webRequest { get; private set; }
+        internal UnityWebRequestAsyncOperation() { }
     }
 
     public class DownloadHandler

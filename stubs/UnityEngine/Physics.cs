@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine's physics: colliders and rigidbodies hold their settings; no simulation, and rays hit nothing.
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+    public enum ForceMode { Impulse = 1 }
 
     public static class Physics
     {

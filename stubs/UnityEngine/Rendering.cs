@@ -2,9 +2,9 @@
 // Renderer, Animator and Font. Nothing is drawn.
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    public enum RenderMode { ScreenSpaceOverlay = 0, WorldSpace = 2 }
 
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+    public enum FontStyle { Normal, Bold }
 
     /// <summary>Sees, orthographically along its forward axis, 10 world units of height centred on itself.</summary>
     public class Camera : Behaviour

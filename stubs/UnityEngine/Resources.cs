@@ -3,13 +3,11 @@ namespace UnityEngine
 {
     public static class Resources
     {
-        public static Object Load(string path) { return null; }
         public static T Load<T>(string path) where T : Object { return null; }
     }
 
     public class AssetBundle : Object
     {
         public T LoadAsset<T>(string name) where T : Object { return null; }
-        public void Unload(bool unloadAllLoadedObjects) { }
     }
 }

@@ -2,7 +2,6 @@
 // makes it the place of new GameObjects; unloading one destroys its objects.
 using System;
 using System.Collections.Generic;
-using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
 {
@@ -14,9 +13,7 @@ namespace UnityEngine.SceneManagement
         internal Scene(int handle) { this.handle = handle; }
 
         SceneManager.Data Info => SceneManager.Get(handle);
-        public string name => Info?.name;
         public bool isLoaded => Info?.loaded ?? false;
-        public bool IsValid() => Info != null;
 
         public GameObject[] GetRootGameObjects()
         {
@@ -28,8 +25,6 @@ namespace UnityEngine.SceneManagement
         public bool Equals(Scene other) => handle == other.handle;
         public override bool Equals(object other) => other is Scene s && Equals(s);
         public override int GetHashCode() => handle;
-        public static bool operator ==(Scene a, Scene b) => a.handle == b.handle;
-        public static bool operator !=(Scene a, Scene b) => a.handle != b.handle;
     }
 
     public static class SceneManager
@@ -45,9 +40,6 @@ namespace UnityEngine.SceneManagement
         static readonly List<Data> scenes = new List<Data>();
         static List<Action> pending = new List<Action>();
         static int lastHandle, active, dontDestroy;
-
-        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static event UnityAction<Scene> sceneUnloaded;
 
         static SceneManager() { Clear(); }
 
@@ -81,15 +73,6 @@ namespace UnityEngine.SceneManagement
             foreach (var action in due) action();
         }
 
-        public static Scene GetActiveScene() => new Scene(active);
-
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!scene.isLoaded) return false;
-            active = scene.handle;
-            return true;
-        }
-
         public static Scene GetSceneByName(string name)
         {
             var data = scenes.Find(s => s.name == name && s.handle != dontDestroy);
@@ -104,7 +87,6 @@ namespace UnityEngine.SceneManagement
                 foreach (var s in scenes.ToArray()) if (s.handle != dontDestroy) Unload(s);
             var scene = Add(sceneName);
             if (mode == LoadSceneMode.Single || Get(active) == null) active = scene.handle;
-            sceneLoaded?.Invoke(new Scene(scene.handle), mode);
         }
 
         public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
@@ -131,7 +113,6 @@ namespace UnityEngine.SceneManagement
             foreach (var go in new Scene(data.handle).GetRootGameObjects())
                 try { go.DestroyNow(); } catch (Exception e) { Host.Report(e); }
             data.loaded = false;
-            sceneUnloaded?.Invoke(new Scene(data.handle));
             scenes.Remove(data);
             if (active == data.handle) active = scenes.Find(s => s.handle != dontDestroy)?.handle ?? 0;
         }

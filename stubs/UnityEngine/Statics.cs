@@ -70,7 +70,7 @@ namespace UnityEngine
         public static int sleepTimeout { get; set; }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began = 0 }
 
     public struct Touch
     {
@@ -78,23 +78,21 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
     }
 
-    public enum KeyCode { None = 0, P = 112 }
+    public enum KeyCode { P = 112 }
 
     public sealed class Gyroscope
     {
         public bool enabled { get; set; }
-        /// <summary>Settable by tests.</summary>
-        public Quaternion attitude { get; set; } = Quaternion.identity;
+        public Quaternion attitude { get; } = Quaternion.identity;
     }
 
     public sealed class Compass
     {
         public bool enabled { get; set; }
-        /// <summary>Settable by tests.</summary>
-        public float magneticHeading { get; set; }
+        public float magneticHeading { get; }
     }
 
-    public enum LocationServiceStatus { Stopped, Initializing, Running, Failed }
+    public enum LocationServiceStatus { Running = 2 }
 
     public struct LocationInfo
     {
@@ -110,15 +108,13 @@ namespace UnityEngine
         public LocationServiceStatus status { get; private set; }
         public LocationInfo lastData => new LocationInfo { latitude = (float)HostSettings.Gps[0], longitude = (float)HostSettings.Gps[1] };
         public void Start() { status = LocationServiceStatus.Running; }
-        public void Start(float desiredAccuracyInMeters, float updateDistanceInMeters) { Start(); }
-        public void Stop() { status = LocationServiceStatus.Stopped; }
     }
 
-    /// <summary>No pointer or keys on this machine; tests may set the mouse position and the touches.</summary>
+    /// <summary>No pointer or keys on this machine.</summary>
     public static class Input
     {
-        public static Vector3 mousePosition { get; set; }
-        public static Touch[] touches { get; set; } = new Touch[0];
+        public static Vector3 mousePosition { get; }
+        static Touch[] touches { get; } = new Touch[0];
         public static int touchCount => touches.Length;
         public static Touch GetTouch(int index) => touches[index];
         public static bool GetMouseButton(int button) => false;
@@ -165,9 +161,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") =>
             Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue;
         public static void SetString(string key, string value) { Set(key, value); }
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
 
         public static void Save()
         {
@@ -190,10 +183,10 @@ namespace UnityEngine
 
     public enum EventType { MouseDown = 0, MouseUp = 1 }
 
-    /// <summary>The IMGUI event; OnGUI is never called here, so current stays null unless a test sets it.</summary>
+    /// <summary>The IMGUI event; OnGUI is never called here, so current stays null.</summary>
     public class Event
     {
-        public static Event current { get; set; }
+        public static Event current { get; }
         public EventType type { get; set; }
         public Vector2 mousePosition { get; set; }
     }

@@ -115,7 +115,6 @@ namespace UnityEngine
             return false;
         }
 
-        public int GetSiblingIndex() => parentT is null ? 0 : parentT.children.IndexOf(this);
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 

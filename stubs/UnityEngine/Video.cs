@@ -3,9 +3,9 @@ namespace UnityEngine.Video
 {
     public enum VideoSource { VideoClip, Url }
 
-    public enum VideoRenderMode { CameraFarPlane, CameraNearPlane, RenderTexture, MaterialOverride, APIOnly }
+    public enum VideoRenderMode { RenderTexture = 2, MaterialOverride = 3 }
 
-    public enum VideoAspectRatio { NoScaling, FitVertically, FitHorizontally, FitInside, FitOutside, Stretch }
+    public enum VideoAspectRatio { FitInside = 3 }
 
     /// <summary>Prepare makes it prepared at once. There are no frames: a video played reaches its end in the next frame.</summary>
     public class VideoPlayer : Behaviour

@@ -5,8 +5,7 @@ namespace uFrame.Attributes
 {
     public class uFrameEvent : Attribute
     {
-        public uFrameEvent(string title) { Title = title; }
-        public string Title { get; }
+        public uFrameEvent(string title) { }
     }
 }
 
@@ -14,13 +13,11 @@ namespace uFrame.MVVM.Attributes
 {
     public class UFGroup : Attribute
     {
-        public UFGroup(string name) { Name = name; }
-        public string Name { get; }
+        public UFGroup(string name) { }
     }
 
     public class UFToggleGroup : Attribute
     {
-        public UFToggleGroup(string name) { Name = name; }
-        public string Name { get; }
+        public UFToggleGroup(string name) { }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for EasyTouch's gesture data and static gesture events; nothing recognises gestures here, so the
-// host raises them (Raise* are stand-in only).
+// events never fire.
 using UnityEngine;
 
 namespace HedgehogTeam.EasyTouch
@@ -9,7 +9,7 @@ namespace HedgehogTeam.EasyTouch
         public Vector2 position;
         public Vector2 startPosition;
         public float deltaPinch;
-        /// <summary>The UI element under the finger, as the raiser gives it.</summary>
+        /// <summary>The UI element under the finger.</summary>
         public GameObject pickedUIElement;
 
         public GameObject GetCurrentFirstPickedUIElement(bool isTwoFinger = false) { return pickedUIElement; }
@@ -19,14 +19,10 @@ namespace HedgehogTeam.EasyTouch
     {
         public delegate void GestureHandler(Gesture gesture);
 
-        public static event GestureHandler On_Pinch;
-        public static event GestureHandler On_PinchEnd;
-        public static event GestureHandler On_TwistEnd;
+        public static event GestureHandler On_Pinch { add { } remove { } }
+        public static event GestureHandler On_PinchEnd { add { } remove { } }
+        public static event GestureHandler On_TwistEnd { add { } remove { } }
 
         public static int GetTouchCount() { return Input.touchCount; }
-
-        public static void RaisePinch(Gesture gesture) { if (On_Pinch != null) On_Pinch(gesture); }
-        public static void RaisePinchEnd(Gesture gesture) { if (On_PinchEnd != null) On_PinchEnd(gesture); }
-        public static void RaiseTwistEnd(Gesture gesture) { if (On_TwistEnd != null) On_TwistEnd(gesture); }
     }
 }

@@ -7,7 +7,7 @@ public static class NativeGallery
 {
     public delegate void MediaPickCallback(string path);
 
-    public enum Permission { Denied, Granted, ShouldAsk }
+    public enum Permission { Granted = 1 }
 
     public static Permission GetImageFromGallery(MediaPickCallback callback, string title = "", string mime = "image/*")
     {

@@ -7,19 +7,16 @@ namespace cn.sharesdk.unity3d
 {
     public enum PlatformType { SinaWeibo, QZone, Pengyou, WeChat, WeChatMoments, QQ }
 
-    public enum ResponseState { Begin, Success, Fail, Cancel }
+    public enum ResponseState { Begin, Success, Fail }
 
     public class ShareContent
     {
-        /// <summary>The fields set, by name (text, title, url, imagePath, shareType).</summary>
-        public readonly Hashtable Fields = new Hashtable();
-
-        public void SetText(string text) { Fields["text"] = text; }
-        public void SetTitle(string title) { Fields["title"] = title; }
-        public void SetUrl(string url) { Fields["url"] = url; }
-        public void SetImagePath(string path) { Fields["imagePath"] = path; }
+        public void SetText(string text) { }
+        public void SetTitle(string title) { }
+        public void SetUrl(string url) { }
+        public void SetImagePath(string path) { }
         /// <summary>The SDK's content kinds: 1 text, 2 image, 4 web page.</summary>
-        public void SetShareType(int type) { Fields["shareType"] = type; }
+        public void SetShareType(int type) { }
     }
 
     public class ShareSDK : MonoBehaviour
@@ -27,7 +24,6 @@ namespace cn.sharesdk.unity3d
         public delegate void EventHandler(int reqID, ResponseState state, PlatformType type, Hashtable data);
 
         public EventHandler authHandler;
-        public EventHandler showUserHandler;
         public EventHandler shareHandler;
 
         int lastRequest;
@@ -35,10 +31,7 @@ namespace cn.sharesdk.unity3d
         /// <summary>Signs in; authHandler gets Success with the platform's token ("token").</summary>
         public int Authorize(PlatformType platform) { return Reply(() => authHandler, platform, UserOf(platform)); }
 
-        /// <summary>Signs in if needed and reads the user; showUserHandler gets Success with the user and token.</summary>
-        public int GetUserInfo(PlatformType platform) { return Reply(() => showUserHandler, platform, UserOf(platform)); }
-
-        public int ShareContent(PlatformType platform, ShareContent content) { return Reply(() => shareHandler, platform, content.Fields); }
+        public int ShareContent(PlatformType platform, ShareContent content) { return Reply(() => shareHandler, platform, null); }
 
         int Reply(System.Func<EventHandler> handler, PlatformType platform, Hashtable data)
         {
@@ -57,17 +50,10 @@ namespace cn.sharesdk.unity3d
             action();
         }
 
-        /// <summary>The stand-in account on a platform: the same made-up token and id each time.</summary>
+        /// <summary>The stand-in account on a platform: the same made-up token each time.</summary>
         static Hashtable UserOf(PlatformType platform)
         {
-            uint hash = 2166136261;
-            foreach (var c in platform.ToString()) hash = (hash ^ c) * 16777619;
-            return new Hashtable
-            {
-                { "token", "token-" + platform + "-" + hash.ToString("x8") },
-                { "userID", "user-" + platform },
-                { "nickname", "Guest (" + platform + ")" },
-            };
+            return new Hashtable { { "token", "token-" + platform } };
         }
     }
 }

@@ -30,7 +30,6 @@ namespace UniRx
         }
 
         public static IObservable<T> Where<T>(this IObservable<T> source, Func<T, bool> predicate) { return Rx.Where(source, predicate); }
-        public static IObservable<R> Select<T, R>(this IObservable<T> source, Func<T, R> selector) { return Rx.Select(source, selector); }
         public static IObservable<T> Take<T>(this IObservable<T> source, int count) { return Rx.Take(source, count); }
 
         /// <summary>Awaiting an observable gives its last value once it completes.</summary>

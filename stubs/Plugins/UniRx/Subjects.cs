@@ -1,4 +1,4 @@
-// Stand-in for UniRx's subjects, Unit and disposables: thin wrappers over System.Reactive.
+// Stand-in for UniRx's subjects and disposables: thin wrappers over System.Reactive.
 using System;
 using RxDisposables = System.Reactive.Disposables;
 
@@ -20,15 +20,8 @@ namespace UniRx
         public void Dispose() { inner.Dispose(); }
     }
 
-    public struct Unit
-    {
-        public static readonly Unit Default = new Unit();
-    }
-
     public static class Disposable
     {
-        public static readonly IDisposable Empty = RxDisposables.Disposable.Empty;
-
         public static IDisposable Create(Action dispose) { return RxDisposables.Disposable.Create(dispose); }
     }
 

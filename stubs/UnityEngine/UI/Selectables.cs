@@ -69,13 +69,11 @@ namespace UnityEngine.UI
     public class InputField : UIBehaviour
     {
         public class OnChangeEvent : UnityEvent<string> { }
-        public class SubmitEvent : UnityEvent<string> { }
 
         string _text = "";
 
         public Text textComponent { get; set; }
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
-        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
 
         /// <summary>Shows the text in textComponent; raises onValueChanged only when the text changes.</summary>
         public string text

@@ -21,7 +21,6 @@ namespace uFrame.IOC
         void RegisterInstance<T>(T instance, string name = null, bool injectNow = true) where T : class;
         /// <summary>Drops every registration of this instance.</summary>
         void RemoveInstance(object instance);
-        void Inject(object obj);
         void InjectAll();
         object Resolve(Type type, string name = null);
         T Resolve<T>(string name = null) where T : class;

@@ -135,7 +135,6 @@ namespace uFrame.Json
 
         public JSONData(string value) : this(value ?? "", true) { }
         public JSONData(int value) : this(value.ToString(CultureInfo.InvariantCulture), false) { }
-        public JSONData(float value) : this(value.ToString("R", CultureInfo.InvariantCulture), false) { }
         public JSONData(bool value) : this(value ? "true" : "false", false) { }
 
         internal JSONData(string value, bool quoted)

@@ -21,7 +21,7 @@ namespace uFrame.MVVM
             waiting.Clear();
         }
 
-        /// <summary>A new view model, registered under the identifier, initialized (once set up) and announced.</summary>
+        /// <summary>A new view model, registered under the identifier, initialized (once set up).</summary>
         public virtual ViewModel Create(string identifier)
         {
             var viewModel = CreateEmpty(identifier);
@@ -31,7 +31,6 @@ namespace uFrame.MVVM
                 return viewModel;
             }
             Initialize(viewModel);
-            Publish(new ViewModelCreatedEvent { ViewModel = viewModel });
             return viewModel;
         }
 

@@ -13,7 +13,6 @@ namespace uFrame.MVVM.Bindings
     public interface IBinding
     {
         void Bind();
-        void Unbind();
     }
 
     public static class ViewBindings

@@ -9,9 +9,6 @@ namespace uFrame.MVVM.ViewModels
 {
     public interface IObservableProperty
     {
-        string PropertyName { get; }
-        object ObjectValue { get; }
-        Type ValueType { get; }
     }
 
     /// <summary>An observable property. Every assignment, even of an equal value, keeps the old value in LastValue,
@@ -31,8 +28,6 @@ namespace uFrame.MVVM.ViewModels
         public ViewModel Owner { get; }
         public string PropertyName { get; }
         public T LastValue { get; private set; }
-        public object ObjectValue => value;
-        public Type ValueType => typeof(T);
 
         public event PropertyChangedSimpleEventHandler PropertyChanged;
 
@@ -60,14 +55,7 @@ namespace uFrame.MVVM.ViewModels
     {
         public ModelCollection(ViewModel owner, string propertyName)
         {
-            Owner = owner;
-            PropertyName = propertyName;
         }
-
-        public ViewModel Owner { get; }
-        public string PropertyName { get; }
-        public object ObjectValue => this;
-        public Type ValueType => typeof(T);
 
         public void AddRange(IEnumerable<T> items)
         {
@@ -79,17 +67,6 @@ namespace uFrame.MVVM.ViewModels
     {
         public ViewModelPropertyInfo(IObservableProperty property, bool isElementProperty, bool isCollectionProperty, bool isEnum, bool isComputed = false)
         {
-            Property = property;
-            IsElementProperty = isElementProperty;
-            IsCollectionProperty = isCollectionProperty;
-            IsEnum = isEnum;
-            IsComputed = isComputed;
         }
-
-        public IObservableProperty Property { get; }
-        public bool IsElementProperty { get; }
-        public bool IsCollectionProperty { get; }
-        public bool IsEnum { get; }
-        public bool IsComputed { get; }
     }
 }

@@ -16,8 +16,6 @@ namespace uFrame.MVVM.ViewModels
 
     public interface ISignal
     {
-        Type SignalType { get; }
-        void Publish(object command);
     }
 
     /// <summary>A command channel. OnNext runs Action (the controller's handler, set by plain assignment) and then
@@ -26,11 +24,9 @@ namespace uFrame.MVVM.ViewModels
     {
         readonly Subject<T> subject = new Subject<T>();
 
-        public Signal(ViewModel owner) { Owner = owner; }
+        public Signal(ViewModel owner) { }
 
-        public ViewModel Owner { get; }
         public Action<T> Action { get; set; }
-        public Type SignalType => typeof(T);
 
         public void OnNext(T command)
         {
@@ -38,7 +34,6 @@ namespace uFrame.MVVM.ViewModels
             subject.OnNext(command);
         }
 
-        public void Publish(object command) { OnNext((T)command); }
         public void OnError(Exception error) { subject.OnError(error); }
         public void OnCompleted() { subject.OnCompleted(); }
         public IDisposable Subscribe(IObserver<T> observer) { return subject.Subscribe(observer); }
@@ -48,12 +43,8 @@ namespace uFrame.MVVM.ViewModels
     {
         public ViewModelCommandInfo(string name, ISignal signal)
         {
-            Name = name;
-            Signal = signal;
         }
 
-        public string Name { get; }
-        public ISignal Signal { get; }
         public Type ParameterType { get; set; }
     }
 }

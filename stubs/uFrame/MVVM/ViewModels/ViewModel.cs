@@ -34,20 +34,6 @@ namespace uFrame.MVVM.ViewModels
             PropertyChanged?.Invoke(sender, propertyName);
         }
 
-        public List<ViewModelPropertyInfo> GetViewModelProperties()
-        {
-            var list = new List<ViewModelPropertyInfo>();
-            FillProperties(list);
-            return list;
-        }
-
-        public List<ViewModelCommandInfo> GetViewModelCommands()
-        {
-            var list = new List<ViewModelCommandInfo>();
-            FillCommands(list);
-            return list;
-        }
-
         protected virtual void FillProperties(List<ViewModelPropertyInfo> list) { }
         protected virtual void FillCommands(List<ViewModelCommandInfo> list) { }
 
@@ -59,11 +45,6 @@ namespace uFrame.MVVM.ViewModels
             Aggregator.Publish(new ViewModelDestroyedEvent { ViewModel = this });
             Disposer?.Invoke(this);
         }
-    }
-
-    public class ViewModelCreatedEvent
-    {
-        public ViewModel ViewModel { get; set; }
     }
 
     public class ViewModelDestroyedEvent

@@ -6,7 +6,6 @@ namespace uFrame.MVVM.ViewModels
 {
     public interface IViewModelManager
     {
-        void Add(ViewModel viewModel);
         void Remove(ViewModel viewModel);
     }
 
@@ -30,7 +29,6 @@ namespace uFrame.MVVM.ViewModels
         }
 
         public void Remove(T viewModel) { viewModels.Remove(viewModel); }
-        public void Add(ViewModel viewModel) { Add(viewModel as T); }
         public void Remove(ViewModel viewModel) { viewModels.Remove(viewModel as T); }
         public IEnumerator<T> GetEnumerator() { return viewModels.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }

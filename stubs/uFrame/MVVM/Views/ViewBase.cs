@@ -132,7 +132,6 @@ namespace uFrame.MVVM.Events
 {
     public struct ViewCreatedEvent
     {
-        public bool IsInstantiated;
         public ViewBase View;
     }
 

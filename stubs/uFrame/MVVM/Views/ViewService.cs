@@ -50,7 +50,7 @@ namespace uFrame.MVVM.Services
             if (prefab == null && viewModel != null) prefab = Resources.Load<GameObject>(viewModel.GetType().Name.Replace("ViewModel", ""));
             if (prefab == null) return null;
             var view = Instantiate(prefab).GetComponent<ViewBase>();
-            view.CreateEventData = new ViewCreatedEvent { IsInstantiated = true, View = view };
+            view.CreateEventData = new ViewCreatedEvent { View = view };
             view.ViewModelObject = viewModel;
             return view;
         }
