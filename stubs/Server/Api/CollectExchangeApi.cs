@@ -27,11 +27,6 @@ namespace Server
         /// <summary>User id to the collections the user has exchanged.</summary>
         public readonly ConcurrentDictionary<int, HashSet<int>> ExchangedCollects = new ConcurrentDictionary<int, HashSet<int>>();
 
-        public FigureRecord Figure(int figureId)
-        {
-            return FigureSeed.Figures.First(f => f.Id == figureId);
-        }
-
         /// <summary>CollectExchangeState: 0 exchanged, 1 every figure obtained, 2 not yet; always 2 without a user.</summary>
         public int CollectState(UserRecord user, Collect collect)
         {

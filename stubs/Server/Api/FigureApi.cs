@@ -42,6 +42,12 @@ namespace Server
         /// <summary>User id to the figures the user has seen.</summary>
         public readonly Dictionary<int, HashSet<int>> CheckedFigures = new Dictionary<int, HashSet<int>>();
 
+        /// <summary>The seed's figure of that id; null when there is none.</summary>
+        public FigureRecord Figure(int id)
+        {
+            return FigureSeed.Figures.FirstOrDefault(f => f.Id == id);
+        }
+
         public bool IsAcquired(UserRecord user, FigureRecord figure)
         {
             if (user == null) return false;
@@ -68,7 +74,6 @@ namespace Server.Api
         {
             const string api = "/api/services/app/Figure/";
             var seed = state.FigureSeed = state.Load<FigureSeed>("figures.json");
-            FigureRecord Figure(int id) => seed.Figures.FirstOrDefault(f => f.Id == id);
             List<FigureRecord> Where(HttpContext context, System.Func<FigureRecord, bool> which)
             {
                 var user = state.CurrentUser(context);
@@ -86,17 +91,17 @@ namespace Server.Api
             app.MapGet(api + "GetFigureIdsByPlaceId", (int placeId) =>
                 Abp.Ok(seed.Figures.Where(f => f.PlaceId == placeId).Select(f => f.Id).ToList()));
             app.MapGet(api + "GetFigureRelationById", (int id) => Abp.Ok(seed.Relations
-                .Where(r => r.Contains(id)).Select(r => Figure(r[0] == id ? r[1] : r[0]))
+                .Where(r => r.Contains(id)).Select(r => state.Figure(r[0] == id ? r[1] : r[0]))
                 .Select(f => new { figureId = f.Id, exploreId = f.ExploreId, name = f.Name }).ToList()));
             app.MapGet(api + "GetIsAcquire", (HttpContext context, int id) =>
             {
-                var figure = Figure(id);
+                var figure = state.Figure(id);
                 return Abp.Ok(figure != null && state.IsAcquired(state.CurrentUser(context), figure));
             });
             app.MapPost(api + "SetFigureCheck", (HttpContext context, int figureId) =>
             {
                 var user = state.RequireUser(context);
-                var figure = Figure(figureId);
+                var figure = state.Figure(figureId);
                 if (figure == null || !state.IsAcquired(user, figure)) return Abp.Fail("The figure is not acquired", 400);
                 lock (state.CheckedFigures)
                 {
