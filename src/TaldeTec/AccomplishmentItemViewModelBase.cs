@@ -156,8 +156,7 @@ namespace TaldeTec
 
         public virtual void ExecuteClickAccomplishment()
         {
-            // Unlike the view-side helpers, this sends the command without a Sender, so the
-            // controller's handler receives a null view model.
+            // Sent without a Sender: the signal gives it this view model.
             this.ClickAccomplishment.OnNext(new ClickAccomplishmentCommand());
         }
 

@@ -86,7 +86,7 @@ namespace TaldeTec
             this._ExploreIdProperty = new P<int>(this, "ExploreId");
         }
         public virtual void ExecuteRefreshEvent() {
-            // Sender is left unset here, unlike the view's ExecuteRefreshEvent.
+            // Sender is left unset here; the signal sets it to this view model.
             this.RefreshEvent.OnNext(new RefreshEventCommand());
         }
         /// <summary>

@@ -250,7 +250,7 @@ namespace TaldeTec
         }
         
         /// <summary>
-        /// The command is sent without a Sender.
+        /// The command is sent without a Sender; the signal sets it to this view model.
         /// </summary>
         public virtual void ExecuteGetScenicArea() {
             GetScenicArea.OnNext(new GetScenicAreaCommand());

@@ -165,8 +165,8 @@ namespace TaldeTec {
             
             //Bind Properties
             if ((this._BindIcon == true)) {
-                // Calls IconChanged on every change, and at bind time as well unless
-                // _IconOnlyWhenChanged is set.
+                // Calls IconChanged at bind time, then on every change (only on a new value when
+                // _IconOnlyWhenChanged is set).
                 this.BindProperty(this.ShareMain.IconProperty, this.IconChanged, this._IconOnlyWhenChanged);
             }
             

@@ -231,7 +231,7 @@ public ShowFigureGuiViewModelBase (IEventAggregator aggregator) :
             _FigureTypeProperty = new P<int>(this, "FigureType");
         }
         /// <summary>
-        /// Only Argument is filled in. This method does not set Sender.
+        /// Only Argument is filled in; the signal sets Sender to this view model.
         /// </summary>
         public virtual void ExecuteGetFigure(int argument) {
             this.GetFigure.OnNext(new GetFigureCommand() {

@@ -100,7 +100,7 @@ namespace TaldeTec
         }
         
         /// <summary>
-        /// The command goes out without a Sender; the view's overloads set Sender before sending.
+        /// The command goes out without a Sender, which the signal sets to this view model.
         /// </summary>
         public virtual void ExecuteUpdatePassword()
         {

@@ -427,14 +427,18 @@ namespace TaldeTec.Tests
             {
                 var award = Award(app, "C0FFEE");
                 var hints = app.Events<ShowHintCommand>();
-                app.SignIn("13200000000");
+                app.SignIn(Visitor);
                 var view = App.Ui("IsAdministratorView", "CheckQRCode");
                 var button = App.Child(view, "CheckQRCode");
                 view.AddComponent<IsAdministratorView>();
                 button.AddComponent<CheckQRCode>().View = view.GetComponent<IsAdministratorView>();
                 view.SetActive(true);
-                app.RunUntil(() => view.GetComponent<IsAdministratorView>().IsAdministrator?.IsAdministrator == true);
-                Assert.True(button.activeSelf);
+                app.RunUntil(() => view.GetComponent<IsAdministratorView>().IsBound);
+                Host.RunUntil(() => false, 0.5);
+                Assert.False(button.activeSelf);
+
+                app.SignIn("13200000000");
+                app.RunUntil(() => button.activeSelf);
 
                 var picture = Path.Combine(HostSettings.DataPath, "award.png");
                 File.WriteAllBytes(picture, CreatQR.CreateQRCode("{\"type\":1,\"code\":\"C0FFEE\"}", 256, 256).EncodeToPNG());
@@ -450,11 +454,14 @@ namespace TaldeTec.Tests
                 }
                 Assert.Equal("核销成功", hints[0].Message);
                 Assert.True(award.IsUse);
+
+                app.Resolve<UserService>().Logout();
+                app.RunUntil(() => !button.activeSelf);
             }
         }
 
         [Fact]
-        public void AQRCodeThatIsNotAnUnusedAwardsIsRefusedAndAVisitorIsNoAdministrator()
+        public void AQRCodeThatIsNotAnUnusedAwardsIsRefusedAndAVisitorMayNotCheck()
         {
             using (var app = new App())
             {
@@ -470,12 +477,7 @@ namespace TaldeTec.Tests
                     return message;
                 }
 
-                var answers = new List<bool>();
-                vm.IsAdministratorProperty.Subscribe(answers.Add);
                 app.SignIn(Visitor);
-                vm.GetAdministrator.OnNext(new GetAdministratorCommand { Sender = vm });
-                app.RunUntil(() => answers.Count == 1);
-                Assert.False(answers[0]);
                 Assert.Equal("没有核销权限", Check("{\"type\":1,\"code\":\"C0FFEE\"}"));
 
                 app.SignIn("13200000000");

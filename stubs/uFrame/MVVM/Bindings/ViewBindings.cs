@@ -17,11 +17,11 @@ namespace uFrame.MVVM.Bindings
 
     public static class ViewBindings
     {
-        /// <summary>Calls changed on each assignment of the property (with onlyWhenChanged, only when the value differs
-        /// from the last one) and, without onlyWhenChanged, once now.</summary>
+        /// <summary>Calls changed once now with the property's value, then on each assignment of the property (with
+        /// onlyWhenChanged, only when the value differs from the last one).</summary>
         public static IDisposable BindProperty<T>(this IBindable bindable, P<T> property, Action<T> changed, bool onlyWhenChanged = true)
         {
-            if (!onlyWhenChanged) changed(property.Value);
+            changed(property.Value);
             return bindable.AddBinding(property.Subscribe(value =>
             {
                 if (!onlyWhenChanged || !EqualityComparer<T>.Default.Equals(value, property.LastValue)) changed(value);

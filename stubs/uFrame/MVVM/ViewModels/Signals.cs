@@ -18,18 +18,20 @@ namespace uFrame.MVVM.ViewModels
     {
     }
 
-    /// <summary>A command channel. OnNext runs Action (the controller's handler, set by plain assignment) and then
-    /// pushes to subscribers. It leaves Sender as it is: the caller sets it.</summary>
+    /// <summary>A command channel. OnNext gives a command sent without a Sender the owning view model as its Sender,
+    /// runs Action (the controller's handler, set by plain assignment) and then pushes to subscribers.</summary>
     public class Signal<T> : ISubject<T>, ISignal where T : IViewModelCommand, new()
     {
         readonly Subject<T> subject = new Subject<T>();
+        readonly ViewModel owner;
 
-        public Signal(ViewModel owner) { }
+        public Signal(ViewModel owner) { this.owner = owner; }
 
         public Action<T> Action { get; set; }
 
         public void OnNext(T command)
         {
+            if (command.Sender == null) command.Sender = owner;
             Action?.Invoke(command);
             subject.OnNext(command);
         }
