@@ -50,7 +50,11 @@ public class RouteElementController : RouteElementControllerBase
 
     private void RefrehRouteListHandle(RefreshRouteListEvent evt)
     {
-        NormalInMap();
+        // Only a route list that has been made is refreshed.
+        if (_routeViewModel != null)
+        {
+            NormalInMap();
+        }
     }
 
     /// <summary>

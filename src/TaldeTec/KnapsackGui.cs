@@ -1,5 +1,7 @@
+using System.Collections;
 using FensaBex.Common;
 using FensaBex.TaldeTec.View;
+using UnityEngine;
 
 namespace TaldeTec
 {
@@ -24,6 +26,15 @@ namespace TaldeTec
         public override void Open()
         {
             base.Open();
+            StartCoroutine(GetKnapsacks());
+        }
+
+        /// <summary>
+        /// Asks once the figures' view is bound: the footer opens this tab as it makes it, before views bind (at Start).
+        /// </summary>
+        private IEnumerator GetKnapsacks()
+        {
+            yield return new WaitUntil(() => _knapsacks.View.IsBound);
             _knapsacks.ExecuteGetKnapsacks((int)_top);
         }
 

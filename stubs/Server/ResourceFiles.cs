@@ -16,6 +16,9 @@ namespace Server
         public static readonly byte[] BlankPng = Convert.FromBase64String(
             "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR4nGP4//8/AwAI/AL+p5qgoAAAAABJRU5ErkJggg==");
 
+        /// <summary>One second of silence (8 kHz, 8-bit mono WAV): the answer for any audio that data/files/ lacks.</summary>
+        public static readonly byte[] SilentWav = Wav(8000);
+
         /// <summary>Serves the files that exist; runs before routing so that a real file wins.</summary>
         public static void UseFiles(WebApplication app, string filesDir)
         {
@@ -34,7 +37,34 @@ namespace Server
         {
             var manifest = Manifest(Path.Combine(filesDir, "AssetBundles"));
             app.MapGet("/files/AssetBundles/AbInfo.json", () => Results.Text(manifest, "application/json"));
-            app.MapGet("/files/{**path}", (string path) => IsImage(path) ? Results.Bytes(BlankPng, "image/png") : Results.NotFound());
+            app.MapGet("/files/{**path}", (string path) =>
+            {
+                var top = path.TrimStart('/').Split('/')[0];
+                if (top == "Audio") return Results.Bytes(SilentWav, "audio/wav");
+                if (top == "Videos") return Results.Bytes(Array.Empty<byte>(), "video/mp4");
+                return IsImage(path) ? Results.Bytes(BlankPng, "image/png") : Results.NotFound();
+            });
+        }
+
+        /// <summary>A RIFF/WAVE file of that many silent 8-bit samples at 8 kHz, mono.</summary>
+        static byte[] Wav(int samples)
+        {
+            var stream = new MemoryStream();
+            var writer = new BinaryWriter(stream);
+            writer.Write("RIFF"u8.ToArray());
+            writer.Write(36 + samples);
+            writer.Write("WAVEfmt "u8.ToArray());
+            writer.Write(16);
+            writer.Write((short)1);
+            writer.Write((short)1);
+            writer.Write(8000);
+            writer.Write(8000);
+            writer.Write((short)1);
+            writer.Write((short)8);
+            writer.Write("data"u8.ToArray());
+            writer.Write(samples);
+            for (var i = 0; i < samples; i++) writer.Write((byte)128);
+            return stream.ToArray();
         }
 
         /// <summary>The app's AbInfo format (FensaBex.Common.AbFileInfoGenerator): the files directly in the folder.</summary>

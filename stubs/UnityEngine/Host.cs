@@ -159,7 +159,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>A fresh world for tests: every object destroyed, the scenes and the frame queues emptied.</summary>
+        /// <summary>A fresh world for tests: every object destroyed, the scenes, the assets and the frame queues emptied.</summary>
         public static void Reset()
         {
             foreach (var go in objects.ToArray())
@@ -171,6 +171,7 @@ namespace UnityEngine
             doomed.Clear();
             lock (posted) posted.Clear();
             SceneManager.Clear();
+            Resources.Clear();
             Application.quitting = false;
         }
     }

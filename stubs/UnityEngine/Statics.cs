@@ -33,6 +33,13 @@ namespace UnityEngine
     {
         internal static bool quitting;
 
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+        /// <summary>Each message of the engine's log, as it is logged.</summary>
+        public static event LogCallback logMessageReceived;
+
+        internal static void Logged(object message, LogType type) { logMessageReceived?.Invoke(message?.ToString(), "", type); }
+
         /// <summary>Stand-in only: every url given to OpenURL, in order.</summary>
         public static readonly List<string> OpenedUrls = new List<string>();
 

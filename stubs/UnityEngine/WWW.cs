@@ -21,8 +21,8 @@ namespace UnityEngine
         public string error { get { return _request.error; } }
         public byte[] bytes { get { return _request.downloadHandler.data ?? new byte[0]; } }
         public string text { get { return _request.downloadHandler.text; } }
-        /// <summary>No asset bundles exist here.</summary>
-        public AssetBundle assetBundle { get { return null; } }
+        /// <summary>The downloaded bundle: it holds the assets that the host has put in.</summary>
+        public AssetBundle assetBundle { get { return error == null ? new AssetBundle() : null; } }
 
         /// <summary>A new texture from the bytes each time; an 8×8 one when they are no image, as in Unity.</summary>
         public Texture2D texture

@@ -33,6 +33,7 @@ namespace TaldeTec.Tests
         /// <param name="dataPath">the data folder of an earlier run, to start again from it.</param>
         public App(bool online = true, string dataPath = null)
         {
+            Application.logMessageReceived += OnLog;
             Server = ServerHost.Start();
             SetOnline(online);
             HostSettings.DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "taldetec-tests", Path.GetRandomFileName());
@@ -44,9 +45,24 @@ namespace TaldeTec.Tests
             UnityEngine.Object.DontDestroyOnLoad(toast.gameObject);
             _toast = new GameObject("Text").AddComponent<Text>();
             Wire(toast, "_text", _toast);
+            // The page header's prefab: its title, its Back button and its two looks.
+            Prefab<GuiHeader>("Title:Text", "BackBtn", "Type01", "Type02");
         }
 
         private readonly Text _toast;
+
+        private readonly List<string> _errors = new List<string>();
+
+        /// <summary>Fails with the errors of the engine's log since the start, if there are any.</summary>
+        public void NoErrorLogged()
+        {
+            lock (_errors) Assert.True(_errors.Count == 0, string.Join("\n", _errors));
+        }
+
+        private void OnLog(string condition, string stackTrace, LogType type)
+        {
+            if (type == LogType.Error || type == LogType.Exception) lock (_errors) _errors.Add(condition);
+        }
 
         /// <summary>The toast's message, as the user reads it.</summary>
         public string Toasted => _toast.text;
@@ -94,8 +110,22 @@ namespace TaldeTec.Tests
         /// <summary>Screen&lt;T&gt;'s object, for the caller to add the screen's components.</summary>
         public static GameObject Screen(string name, params string[] parts)
         {
-            var screen = Ui(name, parts.Select(p => p.Split(':')[0]).ToArray());
+            var screen = Build(name, parts);
             screen.transform.SetParent((GameObject.Find("Canvas") ?? new GameObject("Canvas", typeof(RectTransform))).transform, false);
+            return screen;
+        }
+
+        /// <summary>The prefab of T, built as Screen builds a screen, where the app's Resources folder holds it.</summary>
+        public static T Prefab<T>(params string[] parts) where T : Component
+        {
+            var prefab = Build(typeof(T).Name, parts);
+            Resources.Put(typeof(T).Name, prefab);
+            return prefab.AddComponent<T>();
+        }
+
+        private static GameObject Build(string name, string[] parts)
+        {
+            var screen = Ui(name, parts.Select(p => p.Split(':')[0]).ToArray());
             var ui = typeof(UnityEngine.UI.Image).Assembly;
             foreach (var part in parts.Select(p => p.Split(':')).Where(p => p.Length > 1))
             {
@@ -209,6 +239,104 @@ namespace TaldeTec.Tests
             return (map, levels);
         }
 
+        /// <summary>The home screen's list of public places, made from its prefab: its own parts are left out.</summary>
+        private class PlaceBottomList : PPlaceBottomViewGui
+        {
+            public override void Init() { }
+        }
+
+        /// <summary>The home screen's prefab, with what MainGui.Init reads: its buttons and panels, the drag areas, the
+        /// footer with its four tabs, and the prefabs it instantiates: the map (inactive), the public places' list, the
+        /// header tabs. The footer's panels are prefabs of their own, where the app's Resources folder holds them.</summary>
+        public static MainGui Home()
+        {
+            var main = Screen<MainGui>("FunctionBtn", "FooterDag:RectTransform", "Stretchable:RectTransform", "Header",
+                "Arrow", "ScenicSpotListsBtn", "PublicPlaceFooter", "SiderBtns", "VoiceIcon", "FunctionRoot",
+                "PPlaceBottomList:RectTransform", "MapRoot", "PPlaceBottomView", "UserCenterEntry", "MessageCenterEntry",
+                "LocateBtn", "ScanBtn", "SandTableBtn", "AdBtn", "SettingBtn", "GuideHeaderListPlane");
+            GameObject Part(string name) => Child(main.gameObject, name);
+            Part("FooterDag").AddComponent<FensaBex.TaldeTec.View.PageGui.RelationshipScrollRect>();
+            Part("PPlaceBottomList").AddComponent<HedgehogTeam.EasyTouch.QuickDrag>();
+            Part("PPlaceBottomView").AddComponent<PlaceBottomList>();
+            main.mapControlObj = new GameObject("MapControl");
+            main.mapControlObj.SetActive(false);
+            main.mapControlObj.AddComponent<MapControl>();
+            var tabs = Ui("GuideHeaderList", "SelectedBg", "HeaderBtn", "Guides/HeaderGuideBtn", "GuideBg", "SelectedGuideBg");
+            tabs.transform.SetParent(main.transform, false);
+            tabs.AddComponent<GuideHeaderList>();
+            Child(tabs, "SelectedBg").AddComponent<MoveTo>();
+            Child(tabs, "SelectedGuideBg").AddComponent<MoveTo>();
+            Child(tabs, "HeaderBtn").AddComponent<Text>();
+            Child(tabs, "HeaderGuideBtn").AddComponent<Text>();
+            Child(tabs, "GuideBg").AddComponent<RectTransform>();
+
+            // The footer: a tab button (its two looks and label) and a panel holder per tab; its drag area is the screen's.
+            var names = new[] { "BackpackBtn", "ServeBtn", "ShopBtn", "MineBtn" };
+            var footer = Ui("Footer", names.SelectMany(n => new[] { n + "/NoChoose", n + "/Choose", n + "/Label", "Panels/" + n + "Panel" })
+                .Concat(new[] { "BackRedPoint", "ShopRedPoint", "DragBtnBg" }).ToArray());
+            footer.SetActive(true);
+            footer.transform.SetParent(main.transform, false);
+            Wire(footer.GetComponent<GameObjectRef>(), "_names", new List<string> { "FooterDrag" });
+            Wire(footer.GetComponent<GameObjectRef>(), "_gameObjects", new List<GameObject> { Part("FooterDag") });
+            var mainFooter = footer.AddComponent<MainFooter>();
+            var panelData = typeof(MainFooter).GetNestedType("PanelData", BindingFlags.NonPublic);
+            var panels = Array.CreateInstance(panelData, names.Length);
+            for (var i = 0; i < names.Length; i++)
+            {
+                var tab = Child(footer, names[i]).transform;
+                var button = tab.gameObject.AddComponent<MainFooterButton>();
+                Wire(button, "_noChooseGo", tab.Find("NoChoose").gameObject);
+                Wire(button, "_chooseGo", tab.Find("Choose").gameObject);
+                Wire(button, "_btnText", tab.Find("Label").gameObject.AddComponent<Text>());
+                var data = Activator.CreateInstance(panelData, true);
+                Wire(data, "Btn", button);
+                Wire(data, "PanelParent", Child(footer, names[i] + "Panel"));
+                panels.SetValue(data, i);
+            }
+            Wire(mainFooter, "_panels", panels);
+            Wire(mainFooter, "_backRedPoint", Child(footer, "BackRedPoint"));
+            Wire(mainFooter, "_shopRedPoint", Child(footer, "ShopRedPoint"));
+            Wire(mainFooter, "_dragBtnBg", Child(footer, "DragBtnBg"));
+            Wire(mainFooter, "_panelParentrect", Child(footer, "Panels").AddComponent<RectTransform>());
+
+            // The panels' prefabs, each with its scrolling list.
+            T Panel<T>(params string[] parts) where T : FooterPanel
+            {
+                var panel = Prefab<T>(parts.Concat(new[] { "Scroll:RectTransform" }).ToArray());
+                panel.MainScrollRect = Child(panel.gameObject, "Scroll").AddComponent<ScrollRect>();
+                return panel;
+            }
+
+            var backpack = Panel<KnapsackGui>("Knapsacks", "AllBtn", "PersonBtn", "SeedBtn", "Figures:RectTransform", "Figures/Content:RectTransform",
+                "Figures/Content/Row:RectTransform", "PersonRedPoint", "SeedRedPoint");
+            var knapsacks = Child(backpack.gameObject, "Knapsacks");
+            var view = knapsacks.AddComponent<KnapsacksView>();
+            knapsacks.AddComponent<KnapsackFigure>();
+            Wire(view, "_tableViewGo", Table(Child(backpack.gameObject, "Figures")).gameObject);
+            Wire(view, "_personRedPoint", Child(backpack.gameObject, "PersonRedPoint"));
+            Wire(view, "_seedRedPoint", Child(backpack.gameObject, "SeedRedPoint"));
+            var serve = Panel<ServiceGui>("SceneBtn", "WeatherBtn", "AidBtn", "InfoBtn");
+            Wire(serve, "_items", Enumerable.Range(0, 3).Select(i =>
+            {
+                var item = new GameObject("Recommend" + i).AddComponent<ServeItemView>();
+                item.transform.SetParent(serve.transform, false);
+                Wire(item, "_title", new GameObject("Title").AddComponent<Text>());
+                Wire(item, "_intro", new GameObject("Intro").AddComponent<Text>());
+                return item;
+            }).ToArray());
+            var shop = Panel<ShopGui>("TableView:RectTransform", "TableView/Content:RectTransform", "TableView/Content/Row:RectTransform", "Loading", "LoadTitle");
+            Table(Child(shop.gameObject, "TableView"));
+            Panel<MineGui>("FoodBtn", "MovieBtn", "RightBtn", "NoContent", "NoAward", "SettingBtn", "RecordBtn", "GradeBtn", "UserInfoBtn", "MoreBtn");
+            return main;
+        }
+
+        /// <summary>A list as TableView needs it: a scroll view whose content's first child is the row template.</summary>
+        public static TableView Table(GameObject list)
+        {
+            list.AddComponent<ScrollRect>().content = list.transform.Find("Content").GetComponent<RectTransform>();
+            return list.AddComponent<TableView>();
+        }
+
         /// <summary>Metres east and north of the map's centre, 118.0665,24.4450, as the GPS reports it.</summary>
         public static void StandAt(double east, double north)
         {
@@ -227,6 +355,7 @@ namespace TaldeTec.Tests
 
         public void Dispose()
         {
+            Application.logMessageReceived -= OnLog;
             Host.Reset();
             Server.Dispose();
         }

@@ -52,12 +52,6 @@ namespace TaldeTec.Tests
             public override void SetArgs() { Opened.Add((GetType().Name, args)); }
         }
 
-        /// <summary>The home screen's list of public places, made from its prefab: its own parts are left out.</summary>
-        private class PlaceBottomList : PPlaceBottomViewGui
-        {
-            public override void Init() { }
-        }
-
         private static PlaceDto Place(App app, int id)
         {
             return app.Await(app.Resolve<PlaceService>().GetPlacesByPlaceId(id, true));
@@ -247,12 +241,23 @@ namespace TaldeTec.Tests
                 app.Publish(new ExploreCompleteEvent_Send { ExploreId = 2, RouteId = 1 });
                 app.RunUntil(() => refreshes.Count == 1);
 
-                // As ExploreTapGui asks for its tape and reports it played.
-                var tape = MVVMKernelExtensions.CreateViewModel<TapViewModel>();
-                app.Publish(new RefreshTapEvent { ExploreId = 4 });
-                app.RunUntil(() => tape.Audio == "tape4.mp3");
-                app.Publish(new CompleteTapEvent { ExploreId = 4 });
-                app.RunUntil(() => refreshes.Count == 2);
+                // The tape's screen as its prefab holds it: once the user listens, the tape's audio plays to its end and
+                // the tape goes to the pocket.
+                var tape = App.Screen<FensaBex.TaldeTec.View.ExploreTapGui>("Say:Text", "TapPanel", "RolePanel", "Light", "ReadyToPlay",
+                    "PlayBtn:Image", "Player:Image", "Time:Text", "AudioName:Text", "Pocket", "NoteShow", "Note_0", "Note_1", "ListenBtn",
+                    "CloseBtn", "Tape");
+                tape.gameObject.AddComponent<AudioHelper>();
+                App.Child(tape.gameObject, "Player").AddComponent<RectTransform>();
+                App.Child(tape.gameObject, "AudioName").AddComponent<RectTransform>();
+                var buttons = new Texture2D(1, 1);
+                App.Wire(tape, "_playBtnSprites", new[] { "Play", "Pause" }.Select(_ => Sprite.Create(buttons, new Rect(0, 0, 1, 1), Vector2.zero)).ToArray());
+                App.Wire(tape, "_view", App.Child(tape.gameObject, "Tape").AddComponent<TapView>());
+                GuiManager.Instance.Open<FensaBex.TaldeTec.View.ExploreTapGui>(4);
+                App.Tap(App.Child(tape.gameObject, "ListenBtn"));
+                var audio = tape.GetComponent<AudioHelper>();
+                app.RunUntil(() => audio.IsPlaying);
+                app.RunUntil(() => refreshes.Count == 2 && !tape.IsOpened);
+                app.NoErrorLogged();
 
                 var user = app.Server.State.Users.Single(u => u.Phone == "13800000001");
                 Assert.Equal(new[] { 2, 4 }, app.Server.State.CompletedExplores[user.Id].OrderBy(e => e));
@@ -395,7 +400,7 @@ namespace TaldeTec.Tests
         }
 
         [Fact]
-        public void TheSandTableShowsItsIntroOnceThenThePlaceOfATargetWithItsImageAndNarration()
+        public void TheSandTableShowsItsIntroOnceThenThePlaceOfATargetWithItsImageAndPlaysItsNarration()
         {
             using (var app = new App())
             {
@@ -419,6 +424,11 @@ namespace TaldeTec.Tests
                 Assert.False(refs["Scan"].activeSelf);
                 App.Tap(refs["Music"]);
                 Assert.True(refs["Play"].activeSelf);
+                // The narration comes from the resource server, plays on, and at its end the button turns back.
+                var process = refs["Process"].GetComponent<UnityEngine.UI.Image>();
+                app.RunUntil(() => process.fillAmount > 0);
+                app.RunUntil(() => !refs["Play"].activeSelf);
+                app.NoErrorLogged();
                 App.Tap(refs["CloseView"]);
                 Assert.False(refs["PlaceIntroduce"].activeSelf);
 
@@ -476,35 +486,13 @@ namespace TaldeTec.Tests
         }
 
         [Fact]
-        public void TheHomeScreensAdvertOpensTheSponsorsPageAndItsScanButtonSwapsTheScanIn()
+        public void TheHomeScreensAdvertOpensTheSponsorsPageItsScanButtonSwapsTheScanInAndItsTabsOpenTheirPanels()
         {
             using (var app = new App())
             {
                 var scan = App.Screen<ScanGui>("Back");
-                // The home screen's prefab, with what MainGui.Init reads: its buttons and panels, the drag areas, the
-                // footer, and the prefabs it instantiates: the map (inactive), the public places' list, the header tabs.
-                // The page header (there are no prefabs here) and the footer's own parts are left out: both are set up
-                // without being waited for, and stop there with a logged error.
-                var main = App.Screen<MainGui>("FunctionBtn", "FooterDag:RectTransform", "Stretchable:RectTransform", "Header",
-                    "Footer", "Arrow", "ScenicSpotListsBtn", "PublicPlaceFooter", "SiderBtns", "VoiceIcon", "FunctionRoot",
-                    "PPlaceBottomList:RectTransform", "MapRoot", "PPlaceBottomView", "UserCenterEntry", "MessageCenterEntry",
-                    "LocateBtn", "ScanBtn", "SandTableBtn", "AdBtn", "SettingBtn", "GuideHeaderListPlane");
+                var main = App.Home();
                 GameObject Part(string name) => App.Child(main.gameObject, name);
-                Part("Footer").AddComponent<MainFooter>();
-                Part("FooterDag").AddComponent<FensaBex.TaldeTec.View.PageGui.RelationshipScrollRect>();
-                Part("PPlaceBottomList").AddComponent<HedgehogTeam.EasyTouch.QuickDrag>();
-                Part("PPlaceBottomView").AddComponent<PlaceBottomList>();
-                main.mapControlObj = new GameObject("MapControl");
-                main.mapControlObj.SetActive(false);
-                main.mapControlObj.AddComponent<MapControl>();
-                var tabs = App.Ui("GuideHeaderList", "SelectedBg", "HeaderBtn", "Guides/HeaderGuideBtn", "GuideBg", "SelectedGuideBg");
-                tabs.transform.SetParent(main.transform, false);
-                tabs.AddComponent<GuideHeaderList>();
-                App.Child(tabs, "SelectedBg").AddComponent<MoveTo>();
-                App.Child(tabs, "SelectedGuideBg").AddComponent<MoveTo>();
-                App.Child(tabs, "HeaderBtn").AddComponent<UnityEngine.UI.Text>();
-                App.Child(tabs, "HeaderGuideBtn").AddComponent<UnityEngine.UI.Text>();
-                App.Child(tabs, "GuideBg").AddComponent<RectTransform>();
                 GuiManager.Instance.Open<MainGui>();
 
                 var urls = Application.OpenedUrls.Count;
@@ -517,6 +505,17 @@ namespace TaldeTec.Tests
                 App.Tap(scan.GetComponent<GameObjectRef>()["Back"]);
                 Assert.False(scan.IsOpened);
                 Assert.True(main.IsOpened);
+
+                // The footer opens on the backpack; each tab opens its panel in its place and closes the last one.
+                FooterPanel Panel(string tab) => App.Child(main.gameObject, tab + "Panel").GetComponentInChildren<FooterPanel>(true);
+                Assert.True(Panel("BackpackBtn").IsOpened);
+                foreach (var tab in new[] { "ServeBtn", "ShopBtn", "MineBtn", "BackpackBtn" })
+                {
+                    var last = main.GetComponentsInChildren<FooterPanel>().Single(p => p.IsOpened);
+                    App.Tap(Part(tab));
+                    Assert.True(Panel(tab).IsOpened && Panel(tab).gameObject.activeInHierarchy);
+                    Assert.False(last.IsOpened || last.gameObject.activeInHierarchy);
+                }
             }
         }
     }

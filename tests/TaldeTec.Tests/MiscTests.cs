@@ -353,6 +353,11 @@ namespace TaldeTec.Tests
                 Assert.True(about.IsOpened);
                 App.Tap(App.Child(about.gameObject, "Office"));
                 Assert.Equal("http://www.studio.example/index.html", Application.OpenedUrls.Last());
+                // Its header, made from the header's prefab, has the title and closes the page.
+                var header = about.GetComponentInChildren<GuiHeader>(true).gameObject;
+                Assert.Equal("关于我们", App.Child(header, "Title").GetComponent<Text>().text);
+                App.Tap(App.Child(header, "BackBtn"));
+                Assert.False(about.IsOpened);
             }
         }
 

@@ -200,6 +200,8 @@ namespace FensaBex.Common
                 return null;
             }
 
+            // A screen is active before its Init, as a screen of the scene is: Init may start coroutines.
+            gui.gameObject.SetActive(true);
             gui.InitOnce();
             gui.args = args;
             gui.SetArgs();

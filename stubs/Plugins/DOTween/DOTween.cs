@@ -159,7 +159,15 @@ namespace DG.Tweening
                 {
                     if (tween.killed) continue;
                     if (!ReferenceEquals(tween.target, null) && tween.target == null) tween.killed = true;
-                    else tween.Update(deltaTime);
+                    else
+                    {
+                        try { tween.Update(deltaTime); }
+                        catch (Exception e)
+                        {
+                            tween.killed = true;
+                            Debug.LogWarning("DOTween: a tween's target or step failed and the tween was killed: " + e.Message);
+                        }
+                    }
                 }
                 tweens.RemoveAll(t => t.killed);
             }
