@@ -73,6 +73,8 @@ public class RouteElementController : RouteElementControllerBase
         {
             mainRouteId = await RouteService.GetRouteIdByExploreId(exploreDto.Id);
             await RouteService.SetMainRoute(mainRouteId);
+            // The map shows the new main route's points, as after the route list's Sure.
+            Publish(new ClickSelectPathEvent { RouteName = (await RouteService.GetRouteById(mainRouteId)).PictureName });
         }
         SettingService.IsNotFirstEnter = true;
         RefreshRouteList(mainRouteId);

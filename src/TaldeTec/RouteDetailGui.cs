@@ -76,12 +76,17 @@ namespace TaldeTec
         }
 
         /// <summary>
-        /// args[0] is the route's id; setting it refreshes the page.
+        /// args[0] is the route's id; setting it refreshes the page. Before the view is bound it is
+        /// the view's own field, which its view model starts with.
         /// </summary>
         public override void SetArgs()
         {
             base.SetArgs();
-            _routeDetailView.RouteDetail.PathId = (int)args[0];
+            _routeDetailView._PathId = (int)args[0];
+            if (_routeDetailView.RouteDetail != null)
+            {
+                _routeDetailView.RouteDetail.PathId = (int)args[0];
+            }
         }
 
         private void OnSendInputValueChange(string content)

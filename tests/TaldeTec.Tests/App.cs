@@ -155,10 +155,13 @@ namespace TaldeTec.Tests
             return root.GetComponent<FensaBex.TaldeTec.View.GameObjectRef>()[name];
         }
 
-        /// <summary>A tap on the object, as the EventSystem hands it to EventTriggerListener.</summary>
+        /// <summary>A tap on the object, as the EventSystem hands it to each of its click handlers.</summary>
         public static void Tap(GameObject target)
         {
-            FensaBex.Common.EventTriggerListener.Get(target).OnPointerClick(null);
+            foreach (var handler in target.GetComponents<UnityEngine.EventSystems.IPointerClickHandler>())
+            {
+                handler.OnPointerClick(null);
+            }
         }
 
         public T Resolve<T>() where T : class

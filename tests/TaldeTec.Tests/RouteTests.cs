@@ -28,12 +28,73 @@ namespace TaldeTec.Tests
             HostSettings.Gps = _gps;
         }
 
-        /// <summary>The share screen where its prefab would be, under the Canvas: it keeps the args it is opened with.</summary>
-        private class ShareGui : TaldeTec.ShareGui
+        /// <summary>The route detail's screen as its prefab holds it: the detail view (name, time, favour count, the intro
+        /// with its read-more label, the icon, the comment template with its texts), the comment bar, and the list of
+        /// recommended places (a row: icon and name).</summary>
+        private static RouteDetailGui DetailScreen()
         {
-            public static object[] Shared;
-            public override void Init() { }
-            public override void SetArgs() { Shared = args; }
+            const string view = "Content/DetailView/";
+            var gui = App.Screen<RouteDetailGui>("BackBtn", "SendComment/SendBtn", "SendComment/InputField:InputField", "Content:RectTransform",
+                "Content/DetailView:RectTransform", view + "Intro:RectTransform", view + "ReadAll:Text", view + "Icon:Image",
+                view + "PathName:Text", view + "RecommendTime:Text", view + "LoveCnt:Text", view + "CommentName:Text", view + "LoveBtn:Toggle", view + "ChooseBtn",
+                view + "ShareBtn", view + "Comments", view + "Comment:RectTransform", view + "Comment/Bg:Image", view + "Comment/CommentText:Text",
+                view + "Comment/UserName:Text", view + "Comment/Time:Text", view + "Comment/UserIcon:Image", "Content/Middle:RectTransform", "Content/Bottom:RectTransform",
+                "Content/RecommendTableView:RectTransform", "Content/RecommendTableView/Content/Place:RectTransform",
+                "Content/RecommendTableView/Content/Place/PlaceIcon:Image", "Content/RecommendTableView/Content/Place/PlaceName:Text");
+            GameObject Part(string name) => App.Child(gui.gameObject, name);
+            var detail = Part("DetailView").AddComponent<RouteDetailView>();
+            var intro = Part("Intro").AddComponent<Text>().gameObject.AddComponent<ShowTextCtr>();
+            intro.View = detail;
+            App.Wire(intro, "_readAllBtn", Part("ReadAll").GetComponent<Text>());
+            var icon = Part("Icon").AddComponent<RouteIntroIcon>();
+            icon.View = detail;
+            var comment = Part("Comment");
+            comment.SetActive(false);
+            var commentView = comment.AddComponent<CommentItemView>();
+            App.Wire(commentView, "_ContentInput", Part("CommentText").GetComponent<Text>());
+            App.Wire(commentView, "_UserNameInput", Part("UserName").GetComponent<Text>());
+            App.Wire(commentView, "_DataTimeInput", Part("Time").GetComponent<Text>());
+            App.Wire(commentView, "_contentText", Part("CommentText").GetComponent<Text>());
+            App.Wire(commentView, "_bg", Part("Bg").GetComponent<Image>());
+            var userIcon = Part("UserIcon").AddComponent<CommentUserIcon>();
+            App.Wire(userIcon, "mIcon", Part("UserIcon").GetComponent<Image>());
+            App.Wire(commentView, "_CommentUserIcon", userIcon);
+            foreach (var (field, value) in new (string, object)[]
+            {
+                ("_ShowTextCtr", intro), ("_RouteIntroIcon", icon), ("_DrawCommentItem", comment.AddComponent<DrawCommentItem>()),
+                ("_CommentsParent", Part("Comments").transform), ("_PathNameInput", Part("PathName").GetComponent<Text>()),
+                ("_RecommendTimeInput", Part("RecommendTime").GetComponent<Text>()), ("_LoveCntInput", Part("LoveCnt").GetComponent<Text>()),
+                ("_CommentNameInput", Part("CommentName").GetComponent<Text>()),
+                ("_IntroShowInput", Part("Intro").GetComponent<Text>()), ("_CommentInput", Part("InputField").GetComponent<InputField>()),
+                ("_SetLoveTarget", Part("LoveBtn")), ("_IsLoveToggle", Part("LoveBtn").GetComponent<Toggle>()), ("_SendTarget", Part("SendBtn")), ("_ChooseRouteTarget", Part("ChooseBtn")),
+                ("_ShareTarget", Part("ShareBtn")), ("_ReadAllIntroTarget", Part("ReadAll"))
+            })
+            {
+                App.Wire(detail, field, value);
+            }
+            var place = Part("Place").AddComponent<DrawPlaceItem>();
+            App.Wire(place, "_icon", Part("PlaceIcon").GetComponent<Image>());
+            App.Wire(place, "_placeName", Part("PlaceName").GetComponent<Text>());
+            Part("RecommendTableView").GetComponent<RectTransform>().sizeDelta = new Vector2(600, 450);
+            Part("Place").GetComponent<RectTransform>().sizeDelta = new Vector2(600, 150);
+            Part("RecommendTableView").transform.Find("Content").gameObject.AddComponent<RectTransform>();
+            App.Table(Part("RecommendTableView"));
+            return gui;
+        }
+
+        /// <summary>The share screen as its prefab holds it (the picture, the date's place, the user's view, the panel's
+        /// place), with the prefabs of its share panel and of the third-party share.</summary>
+        private static TaldeTec.ShareGui ShareScreen()
+        {
+            var gui = App.Screen<TaldeTec.ShareGui>("ShareImage:RectTransform", "ShareDate:RectTransform", "Bg", "ShareBottom", "User", "User/Nick:Text", "User/Icon:Image");
+            App.Child(gui.gameObject, "ShareImage").AddComponent<Image>();
+            gui.UserView = App.Child(gui.gameObject, "User").AddComponent<UserInfoView>();
+            App.Wire(gui.UserView, "_UserNickText", App.Child(gui.gameObject, "Nick").GetComponent<Text>());
+            App.Wire(gui.UserView, "_IconImage", App.Child(gui.gameObject, "Icon").GetComponent<Image>());
+            var panel = App.Prefab<SharePanel>("ShareImage:Image", "SharePYBtn", "ShareQQBtn", "ShareWXBtn", "ShareWeiboBtn", "OtherBack", "Frame");
+            panel.Frame = App.Child(panel.gameObject, "Frame");
+            App.Prefab<ThirdShareGui>();
+            return gui;
         }
 
         private static T Created<T>() where T : uFrame.MVVM.ViewModels.ViewModel
@@ -82,52 +143,55 @@ namespace TaldeTec.Tests
             using (var app = new App())
             {
                 app.SignIn(Visitor);
-                var recommends = app.Events<RefreshRecommendEvent>();
                 var refreshes = app.Events<MainPageRouteProcessRefresEvent>();
-                var detail = Created<RouteDetailViewModel>();
-                // As RouteDetailGui.SetArgs sets the route and the view refreshes on the change.
-                detail.PathId = 1;
-                detail.Refresh.OnNext(new RefreshCommand { Sender = detail });
-                app.RunUntil(() => recommends.Count == 1 && detail.Comments.Count == 2 && detail.LoveCnt != null
-                                   && detail.Comments.All(c => c.UserIcon != null) && detail.Icon != null);
+                var screen = DetailScreen();
+                var share = ShareScreen();
+                GameObject Part(string name) => App.Child(screen.gameObject, name);
+                string Shown(string name) => Part(name).GetComponent<Text>().text;
+                GuiManager.Instance.Open<RouteDetailGui>(1);
+                var detail = Part("DetailView").GetComponent<RouteDetailView>();
+                var comments = new Func<string[]>(() => Part("Comments").GetComponentsInChildren<CommentItemView>()
+                    .Select(c => c.transform.Find("UserName").GetComponent<Text>().text + "：" + c.transform.Find("CommentText").GetComponent<Text>().text).ToArray());
+                var places = App.Child(screen.gameObject, "RecommendTableView").GetComponent<TableView>();
+                var newest = new[] { "游客：日光岩上风很大，记得带外套。", "测试员：战船那一站的问答有点难。" };
+                app.RunUntil(() => Shown("PathName") == "日光岩寻踪" && comments().SequenceEqual(newest) && places.GetAllItem().Count(p => p.activeSelf) == 3);
 
-                Assert.Equal("日光岩寻踪", detail.PathName);
-                Assert.Equal("沿着郑成功的足迹登上日光岩。", detail.IntroShow);
-                Assert.Equal("120", detail.RecommendTime);
-                Assert.True(detail.IsLogin);
-                Assert.Equal(new[] { "日光岩上风很大，记得带外套。", "战船那一站的问答有点难。" }, detail.Comments.Select(c => c.Content));
-                Assert.Equal(new[] { "游客", "测试员" }, detail.Comments.Select(c => c.UserName));
-                Assert.Equal(new[] { "日光岩顶", "郑成功纪念馆", "龙头山寨" }, recommends[0].RecommendPlace.Select(p => p.PlaceName));
-                Assert.Equal(new[] { 1, 2, 3 }, recommends[0].RecommendPlace.Select(p => p.PlaceId));
-                Assert.False(detail.IsLove);
-                Assert.Equal("0", detail.LoveCnt);
+                Assert.Equal("120", Shown("RecommendTime"));
+                Assert.Equal("沿着郑成功的足迹登上日光岩。", Shown("Intro"));
+                Assert.Equal(new[] { "日光岩顶", "郑成功纪念馆", "龙头山寨" },
+                    places.GetAllItem().OrderByDescending(p => p.transform.localPosition.y).Select(p => p.transform.Find("PlaceName").GetComponent<Text>().text));
+                Assert.Equal("0", Shown("LoveCnt"));
 
-                detail.SetLove.OnNext(new SetLoveCommand { Sender = detail });
-                app.RunUntil(() => detail.IsLove && detail.LoveCnt == "1");
+                App.Tap(Part("LoveBtn"));
+                app.RunUntil(() => Shown("LoveCnt") == "1");
+                Assert.True(detail.RouteDetail.IsLove);
                 Assert.Contains(VisitorId(app), app.Server.State.RouteLoves[1]);
 
-                detail.Comment = "走完全程两个小时。";
-                detail.Send.OnNext(new SendCommand { Sender = detail });
-                app.RunUntil(() => detail.Comment == "" && detail.Comments[0].Content == "走完全程两个小时。");
-                Assert.Equal("游客", detail.Comments[0].UserName);
-                Assert.Equal("日光岩上风很大，记得带外套。", detail.Comments[1].Content);
+                Part("InputField").GetComponent<InputField>().text = "走完全程两个小时。";
+                App.Tap(Part("SendBtn"));
+                app.RunUntil(() => comments()[0] == "游客：走完全程两个小时。");
+                Assert.Equal("", Part("InputField").GetComponent<InputField>().text);
+                Assert.Equal("游客：日光岩上风很大，记得带外套。", comments()[1]);
                 Assert.Equal("走完全程两个小时。", app.Server.State.RouteComments.Last().Content);
 
-                var screen = new GameObject("ShareGui");
-                screen.SetActive(false);
-                screen.transform.SetParent(new GameObject("Canvas").transform, false);
-                screen.AddComponent<ShareGui>();
-                ShareGui.Shared = null;
-                detail.Share.OnNext(new ShareCommand { Sender = detail });
-                app.RunUntil(() => ShareGui.Shared != null);
-                Assert.Equal(new object[] { "route1.png", "" }, ShareGui.Shared);
+                // Share opens the share screen with the route's picture; its panel shares it.
+                App.Tap(Part("ShareBtn"));
+                var panel = new Func<SharePanel>(() => share.GetComponentInChildren<SharePanel>());
+                app.RunUntil(() => share.IsOpened && panel() != null && panel().ImagePath != null);
+                Assert.NotNull(App.Child(share.gameObject, "ShareImage").GetComponent<Image>().sprite);
+                App.Tap(App.Child(panel().gameObject, "ShareWXBtn"));
+                app.RunUntil(() => panel().GetComponentInChildren<ThirdShareGui>(true) != null);
+                App.Tap(App.Child(panel().gameObject, "OtherBack"));
+                Assert.False(share.IsOpened);
 
-                detail.PathId = 2;
-                detail.ChooseRoute.OnNext(new ChooseRouteCommand { Sender = detail });
+                GuiManager.Instance.Open<RouteDetailGui>(2);
+                app.RunUntil(() => Shown("PathName") == "菽庄听琴");
+                App.Tap(Part("ChooseBtn"));
                 app.RunUntil(() => refreshes.Count == 1);
                 Assert.Equal(2, refreshes[0].RouteId);
                 Assert.Equal(2, app.Server.State.MainRoutes[VisitorId(app)]);
                 Assert.Equal(2, app.Resolve<SettingService>().MainRouteId);
+                app.NoErrorLogged();
             }
         }
 
@@ -174,12 +238,16 @@ namespace TaldeTec.Tests
             {
                 app.SignIn(Visitor);
                 app.StartMap();
+                var levels = App.Map().Levels;
+                app.RunUntil(() => Shows(levels[1], "日光岩顶", "郑成功纪念馆", "龙头山寨", "菽庄花园", "钢琴博物馆", "游客服务中心"));
+                app.Publish(new SwitchTopEvent { topPlane = (int)PlaceType.Find });
                 StandAt(app, 280, -215); // 5 m from route 2's stone tablet
                 var items = app.Events<RefreshRouteItemsEvent>();
                 var element = Created<RouteElementViewModel>();
                 app.RunUntil(() => items.Count == 1);
 
                 Assert.Equal("菽庄听琴", element.Name);
+                app.RunUntil(() => Shows(levels[1], Route2));
                 Assert.Equal(2, app.Resolve<SettingService>().MainRouteId);
                 var routes = element.RouteItems;
                 Assert.Equal(new[] { "日光岩寻踪", "菽庄听琴" }, routes.Select(r => r.Name));
@@ -216,6 +284,9 @@ namespace TaldeTec.Tests
             }
         }
 
+        /// <summary>The explore points of route 2 as the map names them.</summary>
+        private static readonly string[] Route2 = { "幸运问答", "钢琴之岛", "四十四桥的石碑", "幸运盒·港仔后", "幸运盒·百鸟园", "幸运盒·补山园", "幸运盒·听涛轩" };
+
         /// <summary>Whether the markers of a level of the map show these names and no others (a group's marker shows
         /// its count instead).</summary>
         private static bool Shows(ItemList level, params string[] names)
@@ -250,8 +321,7 @@ namespace TaldeTec.Tests
                 app.Publish(new OpenChangeMainRouteViewEvent { RouteId = 2, RouteName = "Route2" });
                 App.Tap(App.Child(list, "SureBtn"));
 
-                var route2 = new[] { "幸运问答", "钢琴之岛", "四十四桥的石碑", "幸运盒·港仔后", "幸运盒·百鸟园", "幸运盒·补山园", "幸运盒·听涛轩" };
-                app.RunUntil(() => Shows(levels[0], route2) && Shows(levels[1], route2));
+                app.RunUntil(() => Shows(levels[0], Route2) && Shows(levels[1], Route2));
                 Assert.Equal(new[] { 1, 4, 10, 11, 12, 13, 14 }, explores.mExploreDto.Select(e => e.Id));
                 Assert.Equal(2, app.Resolve<SettingService>().MainRouteId);
             }
