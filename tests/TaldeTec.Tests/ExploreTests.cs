@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using cn.sharesdk.unity3d;
 using Assets.Code.Common.SimpleClasses;
 using FensaBex.Common;
@@ -7,13 +8,14 @@ using FensaBex.TaldeTec.View;
 using uFrame.MVVM;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 namespace TaldeTec.Tests
 {
     /// <summary>
     /// Exploring, AR and figures against the seed of stubs/Server/data/explores.json and figures.json: the quiz at
-    /// explore point 1 (two questions, A then B right), 郑成功 to wake at point 2 and at place 2 (figure 1), the tape at
+    /// explore point 1 (two questions, A then B right), 郑成功 to wake at point 2 and at place 3 (figure 1), the tape at
     /// point 4, the history at point 10, lucky boxes from point 6 on.
     /// </summary>
     [Collection("Kernel")]
@@ -46,7 +48,7 @@ namespace TaldeTec.Tests
             public override void SetArgs() { Opened.Add((GetType().Name, args)); }
         }
 
-        private class GradeDetailGui : TaldeTec.GradeDetailGui
+        private class ShowFigureGui : FensaBex.TaldeTec.View.ShowFigureGui
         {
             public override void Init() { }
             public override void SetArgs() { Opened.Add((GetType().Name, args)); }
@@ -73,8 +75,28 @@ namespace TaldeTec.Tests
             ar.Back();
         }
 
+        /// <summary>The catch-the-role game as ArContentGui instantiates it: the hints, the role's card and dialogue with their
+        /// buttons, the close button, the models it sets out (the sphere to hit, the seed, the seed's sprite), and an effect
+        /// and a role model for each of the code's four games.</summary>
+        private static GameObject CharacterGame()
+        {
+            var game = App.Screen("CharacterARGui", "Hand", "Arrow", "Hints/WakeupEventBG", "BgText:Text", "RolePlane/RoleImage:Image",
+                "RolePlane/RoleName:Text", "RolePlane/TagName:Text", "RolePlane/RoleIntroduction:Text", "RolePlane/ContinueBtn",
+                "RoleDialogPlane/RoleDialogImage:Image", "RoleDialogPlane/DialogContent:Text", "RoleDialogPlane/RoleDialogName:Image",
+                "RoleDialogPlane/RoleDialogName/Label:Text", "RoleDialogPlane/DialogContinueBtn", "CloseArBtn",
+                "ExploreRoleModels/SphereModel:SphereCollider", "ExploreRoleModels/Seed:Rigidbody", "ExploreRoleModels/SphereUI:SphereCollider",
+                "ExploreRoleModels/SphereUI/Sprite");
+            game.transform.SetParent(null, false);
+            var character = game.AddComponent<CharacterARGui>();
+            GameObject[] Four(string name) => Enumerable.Range(0, 4).Select(i => new GameObject(name + i)).ToArray();
+            (character.BallEffects, character.SeedEffects, character.DisappearEffects, character.RoleModels) =
+                (Four("Ball"), Four("SeedEffect"), Four("Disappear"), Four("Role"));
+            game.SetActive(true);
+            return game;
+        }
+
         [Fact]
-        public void ArrivingAtAPlaceOpensItsPanelAndVibratesAndTheCaughtRoleCompletesThePlaceAndGivesItsPointsOnce()
+        public void ArrivingAtEachPlaceOfPointsRunsItsArTheCaughtRoleGivesThePointsOnceAndClosingThePanelOpensTheFigure()
         {
             var gps = HostSettings.Gps;
             using (var app = new App())
@@ -83,38 +105,86 @@ namespace TaldeTec.Tests
                 {
                     app.SignIn("13800000001");
                     Opened.Clear();
-                    App.Screen<GradeDetailGui>();
+                    // The place's panel, the AR content with its game, the turn-the-phone prompt and the figure screen.
+                    var panel = App.Screen<GradeDetailGui>("ExploreView/ExploreBtn", "EnsureView/EnsureBtn", "GradeView/CloseBtn",
+                        "GradeView/SureBtn", "CloseBtn0", "IconImage:Image", "Grade:Text");
+                    var avatar = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+                    App.Wire(panel, "Icons", new[] { avatar, avatar });
+                    GameObject Part(string name) => App.Child(panel.gameObject, name);
+                    var ar = App.Screen<ArContentGui>();
+                    App.Wire(ar.GetComponent<GameObjectRef>(), "_names", new List<string> { "CharacterARGui" });
+                    App.Wire(ar.GetComponent<GameObjectRef>(), "_gameObjects", new List<GameObject> { CharacterGame() });
+                    var landscape = App.Screen<LandscapeGui>("Next", "Image:Image");
+                    App.Screen<ShowFigureGui>();
+                    new GameObject("ExploreEventRoot");
                     app.StartMap();
                     // The map on screen, once it shows its markers: it has subscribed to the arrivals by then.
-                    var (map, levels) = App.Map();
+                    var levels = App.Map().Levels;
                     app.RunUntil(() => levels[0].Count > 0);
-
-                    // At 郑成功纪念馆 (place 2, of grade 2): the map opens its panel and the phone vibrates.
-                    var vibrations = Handheld.VibrateCount;
-                    App.StandAt(-90, 150);
-                    app.RunUntil(() => Opened.Count == 1);
-                    Assert.Equal("GradeDetailGui", Opened[0].Screen);
-                    Assert.Equal(2, ((PlaceDto)Opened[0].Args[0]).Id);
-                    Assert.Same(map, Opened[0].Args[1]);
-                    Assert.Equal(vibrations + 1, Handheld.VibrateCount);
 
                     var user = app.Server.State.Users.Single(u => u.Phone == "13800000001");
                     var figures = app.Resolve<FigureService>();
-                    var place = Place(app, 2);
-                    Assert.Equal(ArContentGui.CharacterAR, place.ARInteraction);
-                    Assert.Equal(new[] { 1 }, app.Await(figures.GetFigureIdsByPlaceId(2)));
-                    Assert.False(app.Await(figures.GetIsAcquire(1)));
+                    var points = 0;
+                    foreach (var place in app.Await(app.Resolve<PlaceService>().GetAllPlaces()).Where(p => p.PlaceGrade > 0).ToList())
+                    {
+                        // At the place (the GPS reports its longitude,latitude): the map opens its panel, with the points and
+                        // the user's avatar, and the phone vibrates.
+                        var vibrations = Handheld.VibrateCount;
+                        var at = place.PosInUnityMap.Split(',').Select(double.Parse).ToArray();
+                        HostSettings.Gps = new[] { at[1], at[0] };
+                        app.RunUntil(() => panel.IsOpened && Part("IconImage").GetComponent<Image>().sprite == avatar);
+                        Assert.Equal(place.PlaceGrade + "积分", Part("Grade").GetComponent<Text>().text);
+                        Assert.Equal(vibrations + 1, Handheld.VibrateCount);
 
+                        App.Tap(Part("ExploreBtn"));
+                        App.Tap(Part("EnsureBtn"));
+                        if (place.ARInteraction == ArContentGui.CharacterAR)
+                        {
+                            // The game sets out its models; the seed hits the sphere, as the physics engine reports it.
+                            CharacterARGui game = null;
+                            app.RunUntil(() => (game = ar.GetComponentInChildren<CharacterARGui>()) != null);
+                            GameObject Game(string name) => App.Child(game.gameObject, name);
+                            var models = GameObject.Find("ExploreEventRoot").transform.Cast<Transform>().Last();
+                            typeof(CollisionObject).GetMethod("OnCollisionExit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(
+                                models.Find("Seed").GetComponent<CollisionObject>(),
+                                new object[] { new Collision { collider = models.Find("SphereModel").GetComponent<Collider>() } });
+
+                            // The role's card shows the place's figure; its dialogue runs to the end, which completes the place.
+                            app.RunUntil(() => Game("RolePlane").activeSelf);
+                            var figure = app.Await(figures.GetFigure(app.Await(figures.GetFigureIdsByPlaceId(place.Id)).Single()));
+                            Assert.Equal((figure.Name, figure.FigureLabel), (Game("RoleName").GetComponent<Text>().text, Game("TagName").GetComponent<Text>().text));
+                            App.Tap(Game("ContinueBtn"));
+                            var face = Game("RoleDialogImage").GetComponent<Image>();
+                            while (ar.IsOpened)
+                            {
+                                // Each line shows with its speaker's picture; then the next tap.
+                                app.RunUntil(() => face.color.a == 1);
+                                Assert.NotEmpty(Game("DialogContent").GetComponent<Text>().text);
+                                App.Tap(Game("DialogContinueBtn"));
+                            }
+                            points += place.PlaceGrade;
+                            app.RunUntil(() => user.Grade == points && app.Server.State.IsCompleted(user, 1, place.Id));
+                            Assert.True(app.Await(figures.GetIsAcquire(figure.Id)));
+                        }
+                        else
+                        {
+                            // The prompt before the place's AR scene (that scene is the test below).
+                            Assert.True(landscape.IsOpened);
+                        }
+
+                        // The panel shows the points; closing it opens the place's figure screen.
+                        Assert.True(Part("GradeView").activeSelf);
+                        App.Tap(Part("CloseBtn"));
+                        Assert.False(panel.IsOpened);
+                        Assert.Equal(new object[] { -1, place.Id, true }, Opened.Last().Args);
+                    }
+                    Assert.Equal(4, points);
+
+                    // The role caught again at a place: no more points.
                     var refreshes = app.Events<RreshMapPointInfoEvent_Receive>();
-                    CatchTheRole(app, place);
+                    CatchTheRole(app, Place(app, 1));
                     app.RunUntil(() => refreshes.Count == 1);
-                    Assert.True(app.Server.State.IsCompleted(user, 1, 2));
-                    Assert.Equal(2, user.Grade);
-                    Assert.True(app.Await(figures.GetIsAcquire(1)));
-
-                    CatchTheRole(app, Place(app, 2));
-                    app.RunUntil(() => refreshes.Count == 2);
-                    Assert.Equal(2, user.Grade);
+                    Assert.Equal(points, user.Grade);
                 }
                 finally
                 {
@@ -268,8 +338,8 @@ namespace TaldeTec.Tests
             using (var app = new App())
             {
                 app.SignIn("13800000001");
-                CatchTheRole(app, Place(app, 2));
-                app.RunUntil(() => app.Server.State.Users.Single(u => u.Phone == "13800000001").Grade == 2);
+                CatchTheRole(app, Place(app, 3));
+                app.RunUntil(() => app.Server.State.Users.Single(u => u.Phone == "13800000001").Grade == 1);
                 var figures = app.Resolve<FigureService>();
                 var hints = app.Events<ShowFigureHintEvent>();
                 var shown = app.Events<ShowFigureEvent>();
@@ -309,8 +379,8 @@ namespace TaldeTec.Tests
             using (var app = new App())
             {
                 app.SignIn("13800000001");
-                CatchTheRole(app, Place(app, 2));
-                app.RunUntil(() => app.Server.State.Users.Single(u => u.Phone == "13800000001").Grade == 2);
+                CatchTheRole(app, Place(app, 3));
+                app.RunUntil(() => app.Server.State.Users.Single(u => u.Phone == "13800000001").Grade == 1);
                 var footerDots = app.Events<SetFooterBackRedPointEvent>();
                 var shopDots = app.Events<ShopRedPointEvent>();
 

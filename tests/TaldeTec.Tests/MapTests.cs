@@ -52,7 +52,7 @@ namespace TaldeTec.Tests
 
                 var places = app.Resolve<PlaceService>();
                 var all = app.Await(places.GetAllPlaces());
-                Assert.Equal(7, all.Count);
+                Assert.Equal(14, all.Count);
                 Near(60, 80, all[0].PosInUnityMapUI.ToVector2().Value);
                 var groups = app.Await(places.GetPlaceTogethers());
                 Assert.Equal(new[] { "日光岩", "菽庄花园" }, groups.Select(g => g.Name));
@@ -227,9 +227,10 @@ namespace TaldeTec.Tests
                 Assert.Equal(new[] { 2, 3 }, facilities.Select(f => f.PublicPlaceId));
 
                 var places = app.Events<ClickPlaceEvent>();
-                Assert.Equal(new[] { "龙头山寨 317米", "日光岩顶 341米", "菽庄花园 380米", "钢琴博物馆 402米", "游客服务中心 414米", "郑成功纪念馆 499米", "幸运宝藏 618米" },
-                    Show(PlaceType.Location));
-                App.Tap(rows()[1]);
+                Assert.Equal(new[] { "幸运盒·百鸟园 280米", "幸运盒·内厝澳 282米", "四十四桥的石碑 295米", "龙头山寨 317米", "日光岩顶 341米",
+                    "菽庄花园 380米", "钢琴博物馆 402米", "游客服务中心 414米", "幸运盒·补山园 416米", "幸运盒·港仔后 431米", "幸运盒·听涛轩 450米",
+                    "郑成功纪念馆 499米" }, Show(PlaceType.Location));
+                App.Tap(rows()[4]);
                 Assert.Equal(1, places.Single().PlaceId);
                 Assert.Equal(2, facilities.Count);
             }
@@ -344,16 +345,16 @@ namespace TaldeTec.Tests
                 var places = app.Resolve<PlaceService>();
                 var pop = PopUp(app);
                 var figures = app.Events<OpenFigureEvent>();
-                Show(pop, app.Await(places.GetPlacesByPlaceId(2)));
+                Show(pop, app.Await(places.GetPlacesByPlaceId(3)));
                 Assert.Same(pop.DefaultGray, App.Child(pop.gameObject, "Card").GetComponent<Image>().material);
                 App.Tap(pop.Figure_1.gameObject);
                 Assert.Equal("靠近探索后可得", app.Toasted);
 
-                Assert.True(app.Await(places.SetComplete(PointStateType.Place, 2)).Success);
-                Show(pop, app.Await(places.GetPlacesByPlaceId(2)));
+                Assert.True(app.Await(places.SetComplete(PointStateType.Place, 3)).Success);
+                Show(pop, app.Await(places.GetPlacesByPlaceId(3)));
                 Assert.NotSame(pop.DefaultGray, App.Child(pop.gameObject, "Card").GetComponent<Image>().material);
                 App.Tap(pop.Figure_1.gameObject);
-                Assert.Equal("2 1", figures.Single().ExploreId + " " + figures.Single().FigureId);
+                Assert.Equal("3 1", figures.Single().ExploreId + " " + figures.Single().FigureId);
 
                 app.Resolve<UserService>().Logout();
                 App.Tap(pop.Figure_2.gameObject);

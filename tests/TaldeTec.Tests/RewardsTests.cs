@@ -295,7 +295,8 @@ namespace TaldeTec.Tests
                 app.RunUntil(() => sign.IsSigned && info.Grade == 5);
                 Assert.Equal(2, sign.SignDays);
 
-                Record(app, MakeCoupon(app, 0, 2), AwardType.TreasureBox, 43, DateTime.Now.Date, DateTime.Now.AddDays(3));
+                var boxes = app.Resolve<AwardService>();
+                Assert.True(app.Await(boxes.AddreasureBox(1)) && app.Await(boxes.UseTreasureBox(1)));
                 var tasks = MVVMKernelExtensions.CreateViewModel<GradeTaskViewModel>();
                 tasks.GetGradeTask.OnNext(new GetGradeTaskCommand { Sender = tasks });
                 app.RunUntil(() => tasks.Tasks.Count == 3);
@@ -379,9 +380,10 @@ namespace TaldeTec.Tests
             {
                 var user = SignIn(app);
                 Assert.Equal(20f, app.Await(app.Resolve<LuckyBoxService>().GetLuckyBoxMaxmoneys()));
+                // Won yesterday.
                 for (var i = 0; i < 2; i++)
                 {
-                    Record(app, MakeCoupon(app, 0, 10), AwardType.TreasureBox, 45, DateTime.Now.Date, DateTime.Now.AddDays(3));
+                    Record(app, MakeCoupon(app, 0, 10), AwardType.TreasureBox, 45, DateTime.Now.Date.AddDays(-1), DateTime.Now.AddDays(3));
                 }
                 Assert.True(app.Await(app.Resolve<AwardService>().AddreasureBox(1)));
 
@@ -389,6 +391,11 @@ namespace TaldeTec.Tests
                 Assert.Equal(2, app.Server.State.Coupons.Count);
                 Assert.Equal(2, app.Server.State.AwardsOf(user).Count);
                 Assert.Empty(app.Server.State.BoxesOf(user));
+                // The box opened, though empty, is today's "open a box" task done.
+                var tasks = MVVMKernelExtensions.CreateViewModel<GradeTaskViewModel>();
+                tasks.GetGradeTask.OnNext(new GetGradeTaskCommand { Sender = tasks });
+                app.RunUntil(() => tasks.Tasks.Count == 3);
+                Assert.Equal(("打开一个宝箱", true), (tasks.Tasks[1].Name, tasks.Tasks[1].IsDone));
             }
         }
 

@@ -52,6 +52,7 @@ namespace TaldeTec.Tests
             using (var app = new App())
             {
                 app.SignIn(Visitor);
+                app.StartMap();
                 var routes = app.Resolve<RouteService>();
                 Assert.True(app.Await(routes.SetRouteExploreComplete(3)));
                 var explores = app.Events<RefreshExplores>();
@@ -68,6 +69,31 @@ namespace TaldeTec.Tests
                 Assert.True(shown[0].IsComplete);
                 Assert.Equal(new[] { 2 }, shown[0].FigureIds); // 日光岩种子, acquired at point 3
                 Assert.Equal("日光岩寻踪", process.RouteName);
+
+                // The list on its screen (the map has loaded the places): every point has its row, with its name, and its
+                // state where it has figures and is no lucky box.
+                var screen = App.Screen<RouteExploresGui>("ListView:RectTransform", "TableView:RectTransform",
+                    "TableView/Content:RectTransform", "TableView/Content/Row:RectTransform", "TableView/Content/Row/Name:Text",
+                    "TableView/Content/Row/Type:Text", "TableView/Content/Row/Complete:Toggle", "TableView/Content/Row/Figures/Figure:Image",
+                    "BackBtn", "RouteDetailBtn", "CloseBtn");
+                GameObject Part(string name) => App.Child(screen.gameObject, name);
+                Part("TableView").AddComponent<ScrollRect>().content = Part("Content").GetComponent<RectTransform>();
+                Part("TableView").AddComponent<TableView>();
+                Part("TableView").GetComponent<RectTransform>().sizeDelta = new Vector2(100, 700);
+                var row = Part("Row").AddComponent<ExploreItemView>();
+                foreach (var (field, part) in new[] { ("_NameInput", "Name"), ("_exploreName", "Name"), ("_EventTypeInput", "Type") })
+                    App.Wire(row, field, Part(part).GetComponent<Text>());
+                App.Wire(row, "_complete", Part("Complete").GetComponent<Toggle>());
+                App.Wire(row, "_figures", Part("Figures").AddComponent<ItemList>());
+                App.Wire(row, "_eventBgs", new Texture2D[2]);
+                Part("Figure").AddComponent<ExploreFigureItem>().Icon = Part("Figure").GetComponent<Image>();
+                GuiManager.Instance.Open<RouteExploresGui>();
+                var rows = Part("TableView").GetComponent<TableView>().GetAllItem();
+                app.RunUntil(() => rows.Count(r => r.activeSelf) == 7);
+                GameObject In(GameObject r, string name) => r.transform.Find(name).gameObject;
+                Assert.Equal(new[] { "日光岩的传说 True", "郑成功的战船 True", "鼓浪石的涛声 True", "幸运盒·琴园路 False", "幸运盒·升旗山 False",
+                    "幸运盒·内厝澳 False", "幸运盒·观海园 False" }, rows.Where(r => r.activeSelf).OrderByDescending(r => r.transform.localPosition.y)
+                    .Select(r => In(r, "Name").GetComponent<Text>().text + " " + In(r, "Complete").activeSelf));
 
                 // As the quiz completes a point: the route's progress and list refresh.
                 Assert.True(app.Await(routes.SetRouteExploreComplete(2)));
@@ -233,7 +259,7 @@ namespace TaldeTec.Tests
                 var explores = app.StartMap();
                 var levels = App.Map().Levels;
                 // Set up, the map shows the places.
-                app.RunUntil(() => Shows(levels[1], "日光岩顶", "郑成功纪念馆", "龙头山寨", "菽庄花园", "钢琴博物馆", "游客服务中心"));
+                app.RunUntil(() => Shows(levels[1], "日光岩顶", "郑成功纪念馆", "龙头山寨", "菽庄花园", "钢琴博物馆", "游客服务中心", "四十四桥的石碑"));
                 // The explore tab of the map's header: the main route's points and those of every route (point 1).
                 app.Publish(new SwitchTopEvent { topPlane = (int)PlaceType.Find });
                 var lucky = new[] { "幸运盒·琴园路", "幸运盒·升旗山", "幸运盒·内厝澳", "幸运盒·观海园" };

@@ -65,6 +65,8 @@ namespace Server
         public Rewards Rewards => _rewards ??= Load<Rewards>("rewards.json");
         /// <summary>User id to the user's unopened boxes, oldest first.</summary>
         public readonly ConcurrentDictionary<int, List<TreasureBox>> Boxes = new ConcurrentDictionary<int, List<TreasureBox>>();
+        /// <summary>User id to the day the user last opened a box.</summary>
+        public readonly ConcurrentDictionary<int, DateTime> BoxOpenedOn = new ConcurrentDictionary<int, DateTime>();
         /// <summary>User id to the ids of the awards the user bought in the award store.</summary>
         public readonly ConcurrentDictionary<int, List<int>> UserAwards = new ConcurrentDictionary<int, List<int>>();
         int _lastBoxId;
@@ -106,11 +108,13 @@ namespace Server.Api
             });
             app.MapPost(api + "UseTreasureBox", (HttpContext context, int count) =>
             {
-                var boxes = state.BoxesOf(state.RequireUser(context));
+                var user = state.RequireUser(context);
+                var boxes = state.BoxesOf(user);
                 lock (boxes)
                 {
                     if (count < 1 || boxes.Count < count) return Abp.Ok(false);
                     boxes.RemoveRange(0, count);
+                    state.BoxOpenedOn[user.Id] = DateTime.Today;
                     return Abp.Ok(true);
                 }
             });

@@ -65,10 +65,11 @@ namespace Server
             }
         }
 
-        /// <summary>Whether the user did today what the task asks.</summary>
+        /// <summary>Whether the user did today what the task asks: any box opened counts, a prize or not.</summary>
         public bool IsTaskDone(UserRecord user, GradeTask task)
         {
-            var awardType = task.Kind == "exchange" ? 1 : task.Kind == "box" ? 0 : 3;
+            if (task.Kind == "box") return BoxOpenedOn.TryGetValue(user.Id, out var day) && day == DateTime.Today;
+            var awardType = task.Kind == "exchange" ? 1 : 3;
             return FindAwards(user, a => a.AwardType == awardType && a.StartTime.Date == DateTime.Today).Count > 0;
         }
     }
