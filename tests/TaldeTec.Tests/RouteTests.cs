@@ -265,7 +265,7 @@ namespace TaldeTec.Tests
                 app.SignIn(Visitor);
                 app.StartMap();
                 var levels = App.Map().Levels;
-                app.RunUntil(() => Shows(levels[1], "日光岩顶", "郑成功纪念馆", "龙头山寨", "菽庄花园", "钢琴博物馆", "游客服务中心"));
+                app.RunUntil(() => Shows(levels[1], Places));
                 app.Publish(new SwitchTopEvent { topPlane = (int)PlaceType.Find });
                 StandAt(app, 280, -215); // 5 m from route 2's stone tablet
                 var items = app.Events<RefreshRouteItemsEvent>();
@@ -310,6 +310,9 @@ namespace TaldeTec.Tests
             }
         }
 
+        /// <summary>The places that the map's second level shows as markers.</summary>
+        private static readonly string[] Places = { "日光岩顶", "郑成功纪念馆", "龙头山寨", "菽庄花园", "钢琴博物馆", "游客服务中心", "四十四桥的石碑" };
+
         /// <summary>The explore points of route 2 as the map names them.</summary>
         private static readonly string[] Route2 = { "幸运问答", "钢琴之岛", "四十四桥的石碑", "幸运盒·港仔后", "幸运盒·百鸟园", "幸运盒·补山园", "幸运盒·听涛轩" };
 
@@ -330,7 +333,7 @@ namespace TaldeTec.Tests
                 var explores = app.StartMap();
                 var levels = App.Map().Levels;
                 // Set up, the map shows the places.
-                app.RunUntil(() => Shows(levels[1], "日光岩顶", "郑成功纪念馆", "龙头山寨", "菽庄花园", "钢琴博物馆", "游客服务中心", "四十四桥的石碑"));
+                app.RunUntil(() => Shows(levels[1], Places));
                 // The explore tab of the map's header: the main route's points and those of every route (point 1).
                 app.Publish(new SwitchTopEvent { topPlane = (int)PlaceType.Find });
                 var lucky = new[] { "幸运盒·琴园路", "幸运盒·升旗山", "幸运盒·内厝澳", "幸运盒·观海园" };
