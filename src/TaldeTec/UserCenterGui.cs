@@ -1,6 +1,8 @@
+using System.Collections;
 using FensaBex.Common;
 using FensaBex.TaldeTec.View;
 using uFrame.Kernel;
+using UnityEngine;
 
 namespace TaldeTec
 {
@@ -33,6 +35,15 @@ namespace TaldeTec
         public override void Open()
         {
             base.Open();
+            StartCoroutine(GetUserInfo());
+        }
+
+        /// <summary>
+        /// Asks once the user info view is bound: views bind at Start, after the screen's first Open.
+        /// </summary>
+        private IEnumerator GetUserInfo()
+        {
+            yield return new WaitUntil(() => UserInfoView.IsBound);
             UserInfoView.ExecuteGetUserInfo();
         }
     }

@@ -437,13 +437,15 @@ namespace TaldeTec.Tests
         }
 
         [Fact]
-        public void LogOutPublishesLogoutEventAndTheUserInfoEmpties()
+        public void LogOutPublishesLogoutEventAndTheUserCentreEmpties()
         {
             using (var app = new App())
             {
                 app.SignIn(Visitor);
-                var info = Vm<UserInfoViewModel>();
-                app.RunUntil(() => info.UserNick == "游客");
+                // The user centre shows the user's name from its first opening.
+                App.UserCentre();
+                var nick = App.Child(GuiManager.Instance.Open<UserCenterGui>().gameObject, "Nick").GetComponent<Text>();
+                app.RunUntil(() => nick.text == "游客");
                 var token = app.Resolve<SettingService>().Token;
 
                 var logouts = app.Events<LogoutEvent>();
@@ -451,7 +453,7 @@ namespace TaldeTec.Tests
                 vm.Logout.OnNext(new LogoutCommand { Sender = vm });
                 Assert.Single(logouts);
                 Assert.False(app.Resolve<UserService>().IsLogin());
-                app.RunUntil(() => info.UserNick == null && !app.Server.State.Tokens.ContainsKey(token));
+                app.RunUntil(() => nick.text == "" && !app.Server.State.Tokens.ContainsKey(token));
             }
         }
 

@@ -239,36 +239,60 @@ namespace TaldeTec.Tests
             return (map, levels);
         }
 
-        /// <summary>The home screen's list of public places, made from its prefab: its own parts are left out.</summary>
-        private class PlaceBottomList : PPlaceBottomViewGui
-        {
-            public override void Init() { }
-        }
-
         /// <summary>The home screen's prefab, with what MainGui.Init reads: its buttons and panels, the drag areas, the
-        /// footer with its four tabs, and the prefabs it instantiates: the map (inactive), the public places' list, the
-        /// header tabs. The footer's panels are prefabs of their own, where the app's Resources folder holds them.</summary>
+        /// footer with its four tabs, and the prefabs it instantiates: the map (inactive), the public places' list (its
+        /// tabs, the underline and two lists, each a scroll view whose content holds the row template with its name and
+        /// distance), the header tabs. The footer's panels are prefabs of their own, where the app's Resources folder
+        /// holds them.</summary>
         public static MainGui Home()
         {
             var main = Screen<MainGui>("FunctionBtn", "FooterDag:RectTransform", "Stretchable:RectTransform", "Header",
                 "Arrow", "ScenicSpotListsBtn", "PublicPlaceFooter", "SiderBtns", "VoiceIcon", "FunctionRoot",
-                "PPlaceBottomList:RectTransform", "MapRoot", "PPlaceBottomView", "UserCenterEntry", "MessageCenterEntry",
+                "PPlaceBottomList:RectTransform", "MapRoot", "UserCenterEntry", "MessageCenterEntry",
                 "LocateBtn", "ScanBtn", "SandTableBtn", "AdBtn", "SettingBtn", "GuideHeaderListPlane");
             GameObject Part(string name) => Child(main.gameObject, name);
             Part("FooterDag").AddComponent<FensaBex.TaldeTec.View.PageGui.RelationshipScrollRect>();
             Part("PPlaceBottomList").AddComponent<HedgehogTeam.EasyTouch.QuickDrag>();
-            Part("PPlaceBottomView").AddComponent<PlaceBottomList>();
+            // The prefabs that MainGui instantiates as they are, shown: assets, out of the scene (an inactive holder).
+            var assets = new GameObject("Assets");
+            assets.SetActive(false);
+            GameObject Asset(GameObject prefab)
+            {
+                prefab.transform.SetParent(assets.transform, false);
+                prefab.SetActive(true);
+                return prefab;
+            }
+
+            var lists = new[] { "TableViewHadRule", "TableView" };
+            var places = Asset(Ui("PPlaceBottomView", new[] { "HadRule", "Rule", "Trafficline", "btns/Tab", "DropdownBtn" }
+                .Concat(lists.SelectMany(l => new[] { l + "/Content/Row/ScenicSpot", l + "/Content/Row/distance" })).ToArray()));
+            Child(places, "btns").AddComponent<ItemList>();
+            Child(places, "Tab").AddComponent<Text>();
+            Child(places, "DropdownBtn").AddComponent<UIOnClick>();
+            foreach (var list in lists.Select(l => Child(places, l)))
+            {
+                list.AddComponent<RectTransform>();
+                var content = list.transform.Find("Content").gameObject.AddComponent<RectTransform>();
+                var row = content.Find("Row").gameObject;
+                row.AddComponent<RectTransform>();
+                row.transform.Find("ScenicSpot").gameObject.AddComponent<Text>();
+                row.transform.Find("distance").gameObject.AddComponent<Text>();
+                Table(list);
+            }
+            places.AddComponent<PPlaceBottomViewGui>();
             main.mapControlObj = new GameObject("MapControl");
             main.mapControlObj.SetActive(false);
-            main.mapControlObj.AddComponent<MapControl>();
-            var tabs = Ui("GuideHeaderList", "SelectedBg", "HeaderBtn", "Guides/HeaderGuideBtn", "GuideBg", "SelectedGuideBg");
-            tabs.transform.SetParent(main.transform, false);
+            // Its route drawings: none here, an empty list as the prefab keeps it.
+            main.mapControlObj.AddComponent<MapControl>()._mRouteList = new List<ItemRouteList>();
+            var tabs = Asset(Ui("GuideHeaderList", "SelectedBg", "HeaderBtn", "Guides/HeaderGuideBtn", "GuideBg", "SelectedGuideBg"));
             tabs.AddComponent<GuideHeaderList>();
             Child(tabs, "SelectedBg").AddComponent<MoveTo>();
             Child(tabs, "SelectedGuideBg").AddComponent<MoveTo>();
             Child(tabs, "HeaderBtn").AddComponent<Text>();
             Child(tabs, "HeaderGuideBtn").AddComponent<Text>();
             Child(tabs, "GuideBg").AddComponent<RectTransform>();
+            Wire(main.GetComponent<GameObjectRef>(), "_names", new List<string> { "PPlaceBottomView", "GuideHeaderList" });
+            Wire(main.GetComponent<GameObjectRef>(), "_gameObjects", new List<GameObject> { places, tabs });
 
             // The footer: a tab button (its two looks and label) and a panel holder per tab; its drag area is the screen's.
             var names = new[] { "BackpackBtn", "ServeBtn", "ShopBtn", "MineBtn" };
@@ -335,6 +359,16 @@ namespace TaldeTec.Tests
         {
             list.AddComponent<ScrollRect>().content = list.transform.Find("Content").GetComponent<RectTransform>();
             return list.AddComponent<TableView>();
+        }
+
+        /// <summary>The user centre's prefab: Back, and the user info button showing the nickname and icon of its view.</summary>
+        public static UserCenterGui UserCentre()
+        {
+            var centre = Prefab<UserCenterGui>("Back", "UserInfoBtn", "UserInfoBtn/Nick:Text", "UserInfoBtn/Icon:Image");
+            centre.UserInfoView = Child(centre.gameObject, "UserInfoBtn").AddComponent<UserInfoView>();
+            Wire(centre.UserInfoView, "_UserNickText", Child(centre.gameObject, "Nick").GetComponent<Text>());
+            Wire(centre.UserInfoView, "_IconImage", Child(centre.gameObject, "Icon").GetComponent<Image>());
+            return centre;
         }
 
         /// <summary>Metres east and north of the map's centre, 118.0665,24.4450, as the GPS reports it.</summary>

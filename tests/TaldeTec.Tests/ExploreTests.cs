@@ -124,17 +124,25 @@ namespace TaldeTec.Tests
             {
                 app.SignIn("13800000001");
                 var landscape = App.Screen<LandscapeGui>("Next", "Image:Image");
+                (landscape.mVertical, landscape.mAcross) = (new Texture2D(9, 16), new Texture2D(16, 9));
                 App.Screen<ArContentGui>();
                 GuiManager.Instance.Open<ArContentGui>(Place(app, 5), null, null);
                 Assert.True(landscape.IsOpened);
                 Assert.False(GuiManager.Instance.GetGui("ArContentGui").IsOpened);
                 app.RunUntil(() => app.Server.State.Users.Single(u => u.Phone == "13800000001").NotFirstAR);
+                // The prompt shows the phone upright, then turned, and again.
+                var image = App.Child(landscape.gameObject, "Image").GetComponent<UnityEngine.UI.Image>();
+                foreach (var shown in new[] { landscape.mVertical, landscape.mAcross, landscape.mVertical })
+                {
+                    app.RunUntil(() => image.sprite != null && image.sprite.texture == shown);
+                }
 
                 App.Tap(landscape.GetComponent<GameObjectRef>()["Next"]);
                 app.RunUntil(() => SceneManager.GetSceneByName("ArPianoScene").isLoaded);
                 Assert.False(landscape.IsOpened);
                 Assert.Equal(5, LoadToARSceneService.Instance.PlaceId);
                 Assert.Equal(1, LoadToARSceneService.Instance.PlaceGrade);
+                app.NoErrorLogged();
             }
         }
 
@@ -359,9 +367,6 @@ namespace TaldeTec.Tests
         {
             using (var app = new App())
             {
-                // The scene's canvas, as the screen sizes are measured on it.
-                new GameObject("Canvas").AddComponent<RectTransform>();
-                ScreenUtils.Init();
                 var share = MVVMKernelExtensions.CreateViewModel<ShareMainViewModel>();
                 share.ShareWX.OnNext(new ShareWXCommand { Sender = share });
                 app.RunUntil(() => app.Toasted == "分享成功");
@@ -494,6 +499,8 @@ namespace TaldeTec.Tests
                 var main = App.Home();
                 GameObject Part(string name) => App.Child(main.gameObject, name);
                 GuiManager.Instance.Open<MainGui>();
+                // The footer's drag area is 1100 of the design's units high on this screen, of the design's ratio.
+                Assert.InRange(Part("FooterDag").GetComponent<RectTransform>().sizeDelta.y, 1099, 1100);
 
                 var urls = Application.OpenedUrls.Count;
                 App.Tap(Part("AdBtn"));
@@ -516,6 +523,8 @@ namespace TaldeTec.Tests
                     Assert.True(Panel(tab).IsOpened && Panel(tab).gameObject.activeInHierarchy);
                     Assert.False(last.IsOpened || last.gameObject.activeInHierarchy);
                 }
+                // The shop's list fills the full panel, 1120 high, but its header and tabs.
+                Assert.InRange(App.Child(Panel("ShopBtn").gameObject, "TableView").GetComponent<RectTransform>().sizeDelta.y, 957, 958);
             }
         }
     }

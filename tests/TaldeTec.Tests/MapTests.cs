@@ -162,36 +162,15 @@ namespace TaldeTec.Tests
             }
         }
 
-        /// <summary>The map's bottom list as MainGui makes and inits it: the tabs, the underline and the two lists
-        /// (a scroll view whose content holds the row template with its name and distance), of which SetRuleAsync
-        /// shows the plain one for a single kind of place. Hands back the rows of that list in view, top first.</summary>
-        private static (PPlaceBottomViewGui, Func<GameObject[]>) BottomList()
+        /// <summary>The home screen, opened, with its bottom list as MainGui makes it from its prefab. Hands back the
+        /// screen, the list and the rows of its plain list in view, top first.</summary>
+        private static (GameObject, PPlaceBottomViewGui, Func<GameObject[]>) BottomList()
         {
-            // The scene's canvas, as the list's height is measured on it.
-            new GameObject("Canvas").AddComponent<RectTransform>();
-            ScreenUtils.Init();
-            var parts = new[] { "HadRule", "Rule", "Trafficline", "btns/Tab", "DropdownBtn" };
-            var lists = new[] { "TableViewHadRule", "TableView" };
-            var panel = App.Ui("PPlaceBottomView", parts.Concat(lists.SelectMany(l => new[] { l + "/Content/Row/ScenicSpot", l + "/Content/Row/distance" })).ToArray());
-            App.Child(panel, "btns").AddComponent<ItemList>();
-            App.Child(panel, "Tab").AddComponent<Text>();
-            App.Child(panel, "DropdownBtn").AddComponent<UIOnClick>();
-            foreach (var list in lists.Select(l => App.Child(panel, l)))
-            {
-                list.AddComponent<RectTransform>();
-                var content = list.transform.Find("Content").gameObject.AddComponent<RectTransform>();
-                var row = content.Find("Row").gameObject;
-                row.AddComponent<RectTransform>();
-                row.transform.Find("ScenicSpot").gameObject.AddComponent<Text>();
-                row.transform.Find("distance").gameObject.AddComponent<Text>();
-                list.AddComponent<ScrollRect>().content = content;
-                list.AddComponent<TableView>();
-            }
-            panel.SetActive(true);
-            var gui = panel.AddComponent<PPlaceBottomViewGui>();
-            gui.Init();
-            var shown = App.Child(panel, "TableView").GetComponent<TableView>();
-            return (gui, () => shown.GetAllItem().Where(r => r.activeSelf).OrderByDescending(r => r.transform.localPosition.y).ToArray());
+            var main = App.Home().gameObject;
+            GuiManager.Instance.Open<MainGui>();
+            var gui = App.Child(main, "PPlaceBottomList").GetComponentInChildren<PPlaceBottomViewGui>();
+            var shown = App.Child(gui.gameObject, "TableView").GetComponent<TableView>();
+            return (main, gui, () => shown.GetAllItem().Where(r => r.activeSelf).OrderByDescending(r => r.transform.localPosition.y).ToArray());
         }
 
         private static string RowText(GameObject row)
@@ -209,26 +188,32 @@ namespace TaldeTec.Tests
                 // reading, within a metre and a half of the plan's (日光岩公厕 440.1 m, 鼓浪屿文化站 585.2 m).
                 App.StandAt(400, 50);
                 app.StartMap();
-                var (list, rows) = BottomList();
-                string[] Show(PlaceType type)
+                var (main, list, rows) = BottomList();
+                // Sized on this screen, of the design's ratio: the drag area 1206 of the design's units high, each list 1139.
+                Assert.InRange(App.Child(main, "PPlaceBottomList").GetComponent<RectTransform>().rect.height, 1205, 1206);
+                Assert.InRange(App.Child(list.gameObject, "TableView").GetComponent<RectTransform>().rect.height, 1139, 1140);
+                string[] Show(Action choose)
                 {
                     var before = rows().Select(RowText).ToArray();
-                    list.SetRuleAsync(type);
+                    choose();
                     app.RunUntil(() => !rows().Select(RowText).SequenceEqual(before));
                     return rows().Select(RowText).ToArray();
                 }
+                // A tab of the header, by its label.
+                Action Tab(string label) => () => App.Tap(main.GetComponentsInChildren<Text>().Single(t => t.text == label).gameObject);
 
                 var facilities = app.Events<ClickPublicPlaceEvent>();
-                Assert.Equal(new[] { "菽庄花园公厕 368米|菽庄花园东门", "日光岩公厕 439米|日光岩景区入口旁" }, Show(PlaceType.Toilet));
+                Assert.Equal(new[] { "菽庄花园公厕 368米|菽庄花园东门", "日光岩公厕 439米|日光岩景区入口旁" }, Show(Tab("导览")));
                 App.Tap(rows()[0]);
-                Assert.Equal(new[] { "三丘田码头 370米|三丘田", "日光岩入口 414米|晃岩路62号" }, Show(PlaceType.Traffic));
+                Assert.Equal(new[] { "三丘田码头 370米|三丘田", "日光岩入口 414米|晃岩路62号" }, Show(Tab("出入口")));
                 App.Tap(rows()[1]);
-                Assert.Equal(new[] { "鼓浪屿文化站 584米|福建路" }, Show(PlaceType.CulturalCenter));
+                Assert.Equal(new[] { "鼓浪屿文化站 584米|福建路" }, Show(Tab("文化店")));
                 Assert.Equal(new[] { 2, 3 }, facilities.Select(f => f.PublicPlaceId));
 
+                // The sights, which no tab asks the list for.
                 var places = app.Events<ClickPlaceEvent>();
                 Assert.Equal(new[] { "龙头山寨 317米", "日光岩顶 341米", "菽庄花园 380米", "钢琴博物馆 402米", "游客服务中心 414米", "郑成功纪念馆 499米", "幸运宝藏 618米" },
-                    Show(PlaceType.Location));
+                    Show(() => list.SetRuleAsync(PlaceType.Location)));
                 App.Tap(rows()[1]);
                 Assert.Equal(1, places.Single().PlaceId);
                 Assert.Equal(2, facilities.Count);

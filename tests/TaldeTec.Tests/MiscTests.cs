@@ -47,12 +47,7 @@ namespace TaldeTec.Tests
 
         static OpinionGui Opinion()
         {
-            var canvas = new GameObject("Canvas");
-            var ui = App.Ui("OpinionGui", "Content", "MailAddr", "Summit", "Back");
-            ui.transform.SetParent(canvas.transform, false);
-            App.Child(ui, "Content").AddComponent<InputField>();
-            App.Child(ui, "MailAddr").AddComponent<InputField>();
-            ui.AddComponent<OpinionGui>();
+            App.Screen<OpinionGui>("Content:InputField", "MailAddr:InputField", "Summit", "Back");
             return GuiManager.Instance.Open<OpinionGui>();
         }
 
@@ -164,20 +159,20 @@ namespace TaldeTec.Tests
         {
             using (var app = new App())
             {
-                var pop = App.Ui("ShowPopGui", "Message", "OkBtn", "CancelBtn");
+                // The prompt as the start-up scene holds it, hidden, each button with its label.
+                var pop = App.Ui("ShowPopGui", "Message", "OkBtn/OkLabel", "CancelBtn/CancelLabel");
+                foreach (var text in new[] { "Message", "OkLabel", "CancelLabel" }) App.Child(pop, text).AddComponent<Text>();
                 pop.AddComponent<ShowPopGui>();
-                pop.SetActive(true);
-                App.Child(pop, "Message").AddComponent<Text>();
-                App.Child(pop, "OkBtn").AddComponent<Text>();
-                App.Child(pop, "CancelBtn").AddComponent<Text>();
                 var gps = new GameObject("CheckGps").AddComponent<CheckGps>();
                 gps.showPopGui = pop.GetComponent<ShowPopGui>();
                 var checks = app.Events<CheckGpsEvent>();
                 Input.location.isEnabledByUser = false;
                 try
                 {
-                    app.RunUntil(() => gps.showPopGui.IsOpened);
+                    app.RunUntil(() => pop.activeSelf);
                     Assert.Equal("未开启GPS服务，请开启以便我们提供服务", App.Child(pop, "Message").GetComponent<Text>().text);
+                    Assert.Equal("确认", App.Child(pop, "OkLabel").GetComponent<Text>().text);
+                    Assert.False(App.Child(pop, "CancelBtn").activeSelf);
                     App.Tap(App.Child(pop, "OkBtn"));
                     Assert.True(gps.showPopGui.IsOpened);
 
@@ -325,17 +320,24 @@ namespace TaldeTec.Tests
         }
 
         [Fact]
-        public void SettingsLeadANewUserToAddAPasswordAskBeforeLogoutAndOpenAboutUsWithTheStudioPage()
+        public void SettingsLeadANewUserToAddAPasswordAskBeforeLogoutOpenAboutUsWithTheStudioPageAndLogOutToTheUserCentre()
         {
             using (var app = new App())
             {
                 app.SignIn("13900000002");
+                // The user centre, opened once and closed.
+                App.UserCentre();
+                var centre = GuiManager.Instance.Open<UserCenterGui>();
+                App.Tap(App.Child(centre.gameObject, "Back"));
                 var setPassword = App.Screen<SetPasswordGui>("InputPassword1:InputField", "InputPassword2:InputField", "Ok", "UserName:Text", "Skip", "Back");
                 var about = App.Screen<AboutUsGui>("Office", "Head");
                 var settings = App.Screen<PersonalSettingGui>("Back", "Account", "Help", "Problem", "GoodReputation", "Law", "Privacy",
-                    "AboutApp", "Logout", "LogoutConfirmPanel", "Head");
+                    "AboutApp", "Logout", "LogoutConfirmPanel/Arrow", "LogoutConfirmPanel/Close", "Head");
+                // The logout's confirm panel, hidden, with its own parts.
                 var confirm = App.Child(settings.gameObject, "LogoutConfirmPanel");
                 confirm.SetActive(false);
+                confirm.AddComponent<GameObjectRef>();
+                confirm.AddComponent<LogoutGui>();
                 GuiManager.Instance.Open<PersonalSettingGui>();
                 app.RunUntil(() => settings.IsOpened);
 
@@ -358,6 +360,15 @@ namespace TaldeTec.Tests
                 Assert.Equal("关于我们", App.Child(header, "Title").GetComponent<Text>().text);
                 App.Tap(App.Child(header, "BackBtn"));
                 Assert.False(about.IsOpened);
+
+                // Confirmed: signed out, the screens are released and the user centre is made anew, signed out.
+                App.Tap(App.Child(confirm, "Arrow"));
+                Assert.False(app.Resolve<UserService>().IsLogin());
+                var shown = (UserCenterGui)GuiManager.Instance.GetGui("UserCenterGui");
+                Assert.NotSame(centre, shown);
+                app.RunUntil(() => centre == null && settings == null && shown.UserInfoView.IsBound);
+                Assert.True(shown.IsOpened && shown.gameObject.activeInHierarchy);
+                Assert.Equal("", App.Child(shown.gameObject, "Nick").GetComponent<Text>().text);
             }
         }
 

@@ -136,17 +136,35 @@ namespace TaldeTec.Tests
                 Assert.Equal("2元现金券", mine[0].Awards[1].Name);
                 Assert.Equal("兑换点：示例商店", mine[0].Awards[1].Address);
 
+                // My awards, its list a row per award, or the button to the expired ones.
                 var all = app.Events<RefreshMyAwardsViewEvent>();
-                app.Publish(new RefreshMineAwardsEvent());
+                const string row = "TableView/Content/Row";
+                var screen = App.Screen<MyAwardsGui>("EmtyView", "Header", "TableView:RectTransform", "TableView/Content:RectTransform", row + ":RectTransform",
+                    row + "/Normal/Name:Text", row + "/Normal/Use:Text", row + "/Btn/BtnText:Text", row + "/Btn/Arrow").gameObject;
+                GameObject Part(string name) => App.Child(screen, name);
+                var item = Part("Row").AddComponent<AwardItemView>();
+                foreach (var (field, part) in new[] { ("_normalView", "Normal"), ("_btnView", "Btn"), ("_btnArrowGo", "Arrow") }) App.Wire(item, field, Part(part));
+                foreach (var (field, part) in new[] { ("_name", "Name"), ("_useText", "Use"), ("_btnText", "BtnText") }) App.Wire(item, field, Part(part).GetComponent<Text>());
+                Part("TableView").GetComponent<RectTransform>().sizeDelta = new Vector2(750, 1000);
+                var table = App.Table(Part("TableView"));
+                string Label(GameObject r, string path) => r.transform.Find(path).GetComponent<Text>().text;
+                // The rows in view, top first: an award's name and state, or the button's label.
+                string[] Rows() => table.GetAllItem().Where(r => r.activeSelf).OrderByDescending(r => r.transform.localPosition.y)
+                    .Select(r => r.transform.Find("Btn").localScale == Vector3.one ? Label(r, "Btn/BtnText") : Label(r, "Normal/Name") + " " + Label(r, "Normal/Use")).ToArray();
+
+                GuiManager.Instance.Open<MyAwardsGui>();
                 app.RunUntil(() => all.Count == 1);
                 Assert.Equal(3, all[0].Awards.Count);
                 Assert.True(all[0].Awards[2].IsButton);
-                app.Publish(new AddOverDueAwardsEvent { IsAdd = true });
+                Assert.Equal(new[] { mine[0].Awards[0].Name + " 拆开惊喜", "2元现金券 立即使用", "查看无效奖励" }, Rows());
+                App.Tap(table.GetAllItem().Single(r => r.activeSelf && Label(r, "Btn/BtnText") == "查看无效奖励").transform.Find("Btn").gameObject);
                 app.RunUntil(() => all.Count == 2);
                 var expired = all[1].Awards[2];
                 Assert.True(expired.IsPastDue);
                 Assert.Equal("满100减10元券", expired.Name);
                 Assert.True(all[1].Awards[3].IsButton);
+                // Listed below the valid ones, above the button that hides them again.
+                Assert.Equal(new[] { mine[0].Awards[0].Name + " 拆开惊喜", "2元现金券 立即使用", "满100减10元券 已过期", "收起" }, Rows());
             }
         }
 

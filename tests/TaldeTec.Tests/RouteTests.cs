@@ -113,10 +113,7 @@ namespace TaldeTec.Tests
                 Assert.Equal("日光岩上风很大，记得带外套。", detail.Comments[1].Content);
                 Assert.Equal("走完全程两个小时。", app.Server.State.RouteComments.Last().Content);
 
-                var screen = new GameObject("ShareGui");
-                screen.SetActive(false);
-                screen.transform.SetParent(new GameObject("Canvas").transform, false);
-                screen.AddComponent<ShareGui>();
+                App.Screen<ShareGui>();
                 ShareGui.Shared = null;
                 detail.Share.OnNext(new ShareCommand { Sender = detail });
                 app.RunUntil(() => ShareGui.Shared != null);
@@ -231,9 +228,10 @@ namespace TaldeTec.Tests
             using (var app = new App())
             {
                 var explores = app.StartMap();
-                var levels = App.Map().Levels;
-                // Set up, the map shows the places.
+                var (map, levels) = App.Map();
+                // Set up, the map shows the places, its scroll area at the scale of this screen, of the design's ratio.
                 app.RunUntil(() => Shows(levels[1], "日光岩顶", "郑成功纪念馆", "龙头山寨", "菽庄花园", "钢琴博物馆", "游客服务中心"));
+                Assert.Equal(1f, App.Child(map.gameObject, "mapScrollRect").transform.localScale.x, 2);
                 // The explore tab of the map's header: the main route's points and those of every route (point 1).
                 app.Publish(new SwitchTopEvent { topPlane = (int)PlaceType.Find });
                 var lucky = new[] { "幸运盒·琴园路", "幸运盒·升旗山", "幸运盒·内厝澳", "幸运盒·观海园" };

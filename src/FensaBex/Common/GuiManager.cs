@@ -22,7 +22,7 @@ namespace FensaBex.Common
         private readonly Dictionary<BaseGui, List<BaseGui>> _hiddenBy = new Dictionary<BaseGui, List<BaseGui>>();
 
         /// <summary>
-        /// The manager of the scene, or a new one kept across scene loads.
+        /// The manager on the kernel object, or a new one kept across scene loads.
         /// </summary>
         public static GuiManager Instance
         {
@@ -38,9 +38,14 @@ namespace FensaBex.Common
             }
         }
 
+        /// <summary>
+        /// Measures the screen once, on the UI camera and the Canvas of the start-up scene, before the first screen
+        /// is made: the screens size themselves by ScreenUtils.
+        /// </summary>
         public void Awake()
         {
             _instance = this;
+            ScreenUtils.Init();
         }
 
         public T Open<T>(params object[] args) where T : BaseGui
@@ -144,6 +149,9 @@ namespace FensaBex.Common
 
             _hiddenBy.Remove(gui);
             gui.Cleanup();
+            // Off the Canvas at once, as the object goes only at the end of the frame: a released screen is no
+            // longer found, and the next Open makes it anew.
+            gui.transform.SetParent(null, false);
             Destroy(gui.gameObject);
         }
 

@@ -24,9 +24,9 @@ namespace FensaBex.Common
             base.Init();
             var refs = GetComponent<GameObjectRef>();
             _message = refs["Message"].GetComponent<Text>();
-            _okText = refs["OkBtn"].GetComponentInChildren<Text>();
+            _okText = refs["OkBtn"].GetComponentInChildren<Text>(true);
             _cancelBtn = refs["CancelBtn"];
-            _cancelText = _cancelBtn.GetComponentInChildren<Text>();
+            _cancelText = _cancelBtn.GetComponentInChildren<Text>(true);
             EventTriggerListener.Get(refs["OkBtn"]).OnClick += o => Answer(_ok);
             EventTriggerListener.Get(_cancelBtn).OnClick += o => Answer(_cancel);
         }

@@ -51,11 +51,11 @@ namespace FensaBex.Common
         }
 
         /// <summary>
-        /// Sets the row count. resetPos scrolls back to the top and redraws the rows in view;
-        /// redraw redraws them in place. With neither, only rows that come into view are drawn,
-        /// which suits rows appended below.
+        /// Sets the row count and redraws the rows in view, as rows may have gone in anywhere;
+        /// resetPos first scrolls back to the top. With redraw false, only rows that come into
+        /// view are drawn.
         /// </summary>
-        public void ReLoad(int count, bool resetPos = true, bool redraw = false)
+        public void ReLoad(int count, bool resetPos = true, bool redraw = true)
         {
             _count = count;
             content.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, count * _itemHeight);
