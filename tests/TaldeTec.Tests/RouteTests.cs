@@ -331,9 +331,10 @@ namespace TaldeTec.Tests
             using (var app = new App())
             {
                 var explores = app.StartMap();
-                var levels = App.Map().Levels;
-                // Set up, the map shows the places.
+                var (map, levels) = App.Map();
+                // Set up, the map shows the places, its scroll area at the scale of this screen, of the design's ratio.
                 app.RunUntil(() => Shows(levels[1], Places));
+                Assert.Equal(1f, App.Child(map.gameObject, "mapScrollRect").transform.localScale.x, 2);
                 // The explore tab of the map's header: the main route's points and those of every route (point 1).
                 app.Publish(new SwitchTopEvent { topPlane = (int)PlaceType.Find });
                 var lucky = new[] { "幸运盒·琴园路", "幸运盒·升旗山", "幸运盒·内厝澳", "幸运盒·观海园" };
