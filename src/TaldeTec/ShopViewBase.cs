@@ -11,4 +11,32 @@ using UnityEngine;
 using UnityEngine.Serialization;
 using UnityEngine.Events;
 namespace TaldeTec {
+    public class ShopViewBase : ViewBase {
+        
+        public override string DefaultIdentifier {
+            get {
+                return base.DefaultIdentifier;
+            }
+        }
+        
+        public override System.Type ViewModelType {
+            get {
+                return typeof(ShopViewModel);
+            }
+        }
+        
+        public ShopViewModel Shop {
+            get {
+                return (ShopViewModel)ViewModelObject;
+            }
+        }
+        
+        protected override void InitializeViewModel(ViewModel model) {
+            base.InitializeViewModel(model);
+        }
+        
+        public override void Bind() {
+            base.Bind();
+        }
+    }
 }

@@ -324,8 +324,20 @@ namespace TaldeTec.Tests
                 Wire(item, "_intro", new GameObject("Intro").AddComponent<Text>());
                 return item;
             }).ToArray());
-            var shop = Panel<ShopGui>("TableView:RectTransform", "TableView/Content:RectTransform", "TableView/Content/Row:RectTransform", "Loading", "LoadTitle");
+            // The shop's rows hold two items each, with a name, points and a lock; its view gets the shop's view model.
+            var shop = Panel<ShopGui>("TableView:RectTransform", "TableView/Content:RectTransform", "TableView/Content/Row:RectTransform", "Loading", "LoadTitle",
+                "TableView/Content/Row/Left/LeftName:Text", "TableView/Content/Row/Left/LeftGrade:Text", "TableView/Content/Row/Left/LeftLock",
+                "TableView/Content/Row/Right/RightName:Text", "TableView/Content/Row/Right/RightGrade:Text", "TableView/Content/Row/Right/RightLock");
+            shop.gameObject.AddComponent<ShopView>();
             Table(Child(shop.gameObject, "TableView"));
+            Child(shop.gameObject, "Row").AddComponent<SellGroupItem>().SellItems = new[] { "Left", "Right" }.Select(s =>
+            {
+                var item = Child(shop.gameObject, s).AddComponent<SellItemView>();
+                Wire(item, "_name", Child(shop.gameObject, s + "Name").GetComponent<Text>());
+                Wire(item, "_grade", Child(shop.gameObject, s + "Grade").GetComponent<Text>());
+                Wire(item, "_lockGo", Child(shop.gameObject, s + "Lock"));
+                return item;
+            }).ToList();
             Panel<MineGui>("FoodBtn", "MovieBtn", "RightBtn", "NoContent", "NoAward", "SettingBtn", "RecordBtn", "GradeBtn", "UserInfoBtn", "MoreBtn");
             return main;
         }
