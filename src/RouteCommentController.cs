@@ -87,6 +87,7 @@ public class RouteCommentController : RouteCommentControllerBase
                 var newComment = await CreateCommentItem(comment);
                 // New comments go at the top, since the newest are shown first.
                 _viewModel.Comments.Insert(0, newComment);
+                _viewModel.StartIndex++;
                 this.Publish(new RouteCommentEvent
                 {
                     Comments = _viewModel.Comments.ToList()

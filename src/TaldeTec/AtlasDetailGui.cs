@@ -4,8 +4,8 @@ using FensaBex.TaldeTec.View;
 namespace TaldeTec
 {
     /// <summary>
-    /// An atlas full size, paged left and right (AtlasDetailGuiController). Opened with the AtlasType and
-    /// the atlas's or the place's id.
+    /// An atlas full size, paged left and right (AtlasDetailGuiController). Opened with the AtlasType,
+    /// the atlas's or the place's id, and the index of the picture it opens at.
     /// </summary>
     public class AtlasDetailGui : BaseGui
     {
@@ -27,7 +27,8 @@ namespace TaldeTec
             {
                 Type = type,
                 AtlasId = type == AtlasType.AtlasId ? id : 0,
-                PlaceId = type == AtlasType.PlaceId ? id : 0
+                PlaceId = type == AtlasType.PlaceId ? id : 0,
+                Index = (int)args[2]
             });
         }
     }

@@ -76,8 +76,7 @@ namespace TaldeTec
 			// filling its own list.
 			_mImages=new List<PictureData>();
 		
-			// The start index is the one set by SetPlaceId, which is always 0, so a new album
-			// opens on its first picture.
+			// The start index is the one set by SetPlaceId: the picture the album was opened at.
 			_currentIndex = _currentId;
 			viewModel.PlaceId = _placeId;
 
@@ -174,7 +173,7 @@ namespace TaldeTec
 		{
 			_placeId = evt.PlaceId;
 
-			_currentId = 0;
+			_currentId = evt.Index;
 
 			_atlasId = evt.AtlasId;
 

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 namespace TaldeTec
 {
     /// <summary>
-    /// A thumbnail of the atlas grid; a tap opens its atlas full size (AtlasDetailGui), from the first picture.
+    /// A thumbnail of the atlas grid; a tap opens its atlas full size (AtlasDetailGui), at this picture.
     /// </summary>
     public class AtlasItemImage : MonoBehaviour
     {
@@ -14,9 +14,11 @@ namespace TaldeTec
 
         private int _atlasId;
 
+        private int _index;
+
         private void Start()
         {
-            EventTriggerListener.Get(gameObject).OnClick += _ => GuiManager.Instance.Open<AtlasDetailGui>(AtlasType.AtlasId, _atlasId);
+            EventTriggerListener.Get(gameObject).OnClick += _ => GuiManager.Instance.Open<AtlasDetailGui>(AtlasType.AtlasId, _atlasId, _index);
         }
 
         public void SetImage(Texture2D texture)
@@ -25,10 +27,11 @@ namespace TaldeTec
         }
 
         /// <summary>
-        /// The place in the grid; the detail always opens on the atlas's first picture.
+        /// The place in the grid, which is the picture's place in its atlas: the detail opens at it.
         /// </summary>
         public void SetIndex(int index)
         {
+            _index = index;
         }
 
         /// <summary>

@@ -53,6 +53,7 @@ namespace TaldeTec
                 viewModel.ScenicName = scenicAreaDto.Name;
                 viewModel.OpenTime = scenicAreaDto.OpenTime;
                 viewModel.Location = scenicAreaDto.Location;
+                viewModel.Presentation = scenicAreaDto.Presentation;
                 viewModel.Copyright = scenicAreaDto.Copyright;
                 viewModel.VideoUrl = scenicAreaDto.VideoUrl;
             }

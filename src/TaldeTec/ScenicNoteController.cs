@@ -114,6 +114,8 @@ namespace TaldeTec
             if (comment != null)
             {
                 _viewModel.ScenicNoteItems.Insert(0, await Create(comment));
+                _viewModel.CurPage++;
+                _viewModel.Note = string.Format("{0}条便签", await ScenicAreaService.GetScenicNoteNum());
                 // IsAddNew tells listeners that this refresh comes from a new post rather than
                 // from paging.
                 this.Publish(new RefreshScenicNoteEvent()

@@ -132,7 +132,7 @@ namespace TaldeTec.Tests
         }
 
         [Fact]
-        public void RouteCommentsComeAPageAtATimeNewestFirstAndAPostedOneGoesOnTop()
+        public void RouteCommentsComeAPageAtATimeNewestFirstAndAPostedOneGoesOnTopAndIsNotRepeatedByTheNextPage()
         {
             using (var app = new App())
             {
@@ -150,19 +150,23 @@ namespace TaldeTec.Tests
                 app.RunUntil(() => pages.Count == 1);
                 Assert.Equal(10, comments.Comments.Count);
                 Assert.Equal("第11条", comments.Comments[0].Content);
-                comments.AddNewComments.OnNext(new AddNewCommentsCommand { Sender = comments });
-                app.RunUntil(() => pages.Count == 2);
-                Assert.Equal(15, comments.Comments.Count);
-                Assert.Equal("跟着郑成功走了一圈，值！", comments.Comments.Last().Content);
 
                 var hints = app.Events<ShowHintCommand>();
                 comments.Comment = "推荐傍晚来。";
                 comments.AddComment.OnNext(new AddCommentCommand { Sender = comments });
-                app.RunUntil(() => pages.Count == 3);
+                app.RunUntil(() => pages.Count == 2);
                 Assert.Equal("推荐傍晚来。", comments.Comments[0].Content);
                 Assert.Equal("游客", comments.Comments[0].UserName);
                 Assert.Equal("发送成功", hints.Single().Message);
                 Assert.Equal(VisitorId(app), state.RouteComments.Last().UserId);
+
+                // The next page starts after the comments shown, the new one counted: each comment once, newest first.
+                comments.AddNewComments.OnNext(new AddNewCommentsCommand { Sender = comments });
+                app.RunUntil(() => pages.Count == 3);
+                var all = state.RouteComments.Where(c => c.RouteId == 1).Reverse().Select(c => c.Content);
+                Assert.Equal(all, comments.Comments.Select(c => c.Content));
+                Assert.Equal(16, comments.Comments.Count);
+                Assert.Equal("跟着郑成功走了一圈，值！", comments.Comments.Last().Content);
             }
         }
 

@@ -16,7 +16,7 @@ namespace TaldeTec.Tests
         const int SeedNotes = 6;
 
         [Fact]
-        public void NotesShowTheCountAPageWithIconsThenANewNoteFirstAndItsLike()
+        public void NotesShowTheCountAPageWithIconsThenANewNoteFirstCountedAndNotRepeatedByMoreAndItsLike()
         {
             using (var app = new App())
             {
@@ -36,6 +36,11 @@ namespace TaldeTec.Tests
                 Assert.True(refreshed[1].IsAddNew);
                 var mine = notes.ScenicNoteItems[0];
                 Assert.Equal(("日落时分最美", "游客", "刚刚"), (mine.Content, mine.Name, mine.Time));
+                Assert.Equal(SeedNotes + 1 + "条便签", notes.Note);
+                // More, as the wall's button asks for it: the next page starts after the notes shown, the new one counted.
+                app.Publish(new RefreshScenicNoteViewEvent { ScenicId = 1 });
+                app.RunUntil(() => refreshed.Count == 3);
+                Assert.Equal(SeedNotes + 1, notes.ScenicNoteItems.Count);
 
                 mine.Like.OnNext(new LikeCommand { Sender = mine });
                 app.RunUntil(() => mine.LoveCount == "1");
@@ -75,26 +80,55 @@ namespace TaldeTec.Tests
         }
 
         [Fact]
-        public void IntroductionShowsTheAreaAndItsVideo()
+        public void IntroductionShowsTheAreaItsTextAndItsVideo()
         {
             using (var app = new App())
             {
                 var area = MVVMKernelExtensions.CreateViewModel<ScenicAreaGuiViewModel>();
                 app.RunUntil(() => area.VideoUrl != null);
                 Assert.Equal(("日光岩", "福建省厦门市思明区鼓浪屿晃岩路62号", "© 日光岩景区管理处"), (area.ScenicName, area.Location, area.Copyright));
+                Assert.Equal("岩顶可俯瞰鼓浪屿全岛与厦门海景，岩间有郑成功屯兵的龙头山寨遗址和众多摩崖石刻。", area.Presentation);
                 Assert.EndsWith("/files/Videos/scenic_intro.mp4", app.Resolve<ResourceService>().GetVideoUrl(area.VideoUrl));
             }
         }
 
         [Fact]
-        public void AtlasShowsItsPicturesAndLikesAndTheDetailPagesThroughAPlacesAtlas()
+        public void AtlasShowsItsPicturesAndLikesAndATappedPictureFullSizeAndTheDetailPagesThroughAPlacesAtlas()
         {
             using (var app = new App())
             {
                 app.SignIn("13800000001");
+                // The atlas screen as its prefab holds it: its view clones the (inactive) thumbnail for each picture into
+                // the grid. The detail screen shows a picture with its place and its place in the atlas.
+                var screen = App.Screen<ScenicAtlasGui>("Header", "More", "Like", "Scroll:RectTransform", "Top", "Bottom", "Grid",
+                    "LikeSum:Text", "IsLike:Toggle", "Thumb:Image");
+                GameObject Part(string name) => App.Child(screen.gameObject, name);
+                screen.ScrollRect = Part("Scroll").AddComponent<ScrollRectMe>();
+                screen.Top = Part("Top").transform;
+                screen.Bottom = Part("Bottom").transform;
+                var thumb = Part("Thumb");
+                thumb.SetActive(false);
+                thumb.AddComponent<AtlasItemView>();
+                App.Wire(thumb.AddComponent<AtlasItemImage>(), "_image", thumb.GetComponent<Image>());
+                var view = screen.gameObject.AddComponent<ScenicAtlasGuiView>();
+                App.Wire(view, "_ScenicAtlasObj", thumb.AddComponent<ScenicAtlasObj>());
+                App.Wire(view, "_AtlasItemsParent", Part("Grid").transform);
+                App.Wire(view, "_LikeSumInput", Part("LikeSum").GetComponent<Text>());
+                App.Wire(view, "_IsLikeToggle", Part("IsLike").GetComponent<Toggle>());
+                var detailScreen = App.Screen<AtlasDetailGui>("Back", "Left", "Right", "Sum:Text", "PlaceName:Text", "Picture:Image", "PlaceBtn").gameObject;
+                Text Shown(string name) => App.Child(detailScreen, name).GetComponent<Text>();
+                var detailView = detailScreen.AddComponent<AtlasDetailView>();
+                App.Wire(detailView, "_SumInput", Shown("Sum"));
+                App.Wire(detailView, "_PlaceNameInput", Shown("PlaceName"));
+                var picture = detailScreen.AddComponent<AtlasDetailObj>();
+                App.Wire(picture, "_picture", App.Child(detailScreen, "Picture").GetComponent<Image>());
+                App.Wire(picture, "_placeBtn", App.Child(detailScreen, "PlaceBtn"));
+
                 var over = app.Events<RefreshAtlasOverEvent>();
-                var atlas = MVVMKernelExtensions.CreateViewModel<ScenicAtlasGuiViewModel>();
+                // As the overview's first atlas cover opens it.
+                GuiManager.Instance.Open<ScenicAtlasGui>(1);
                 app.RunUntil(() => over.Count == 1);
+                var atlas = view.ScenicAtlasGui;
                 Assert.Equal(4, atlas.AtlasItems.Count);
                 Assert.All(atlas.AtlasItems, i => Assert.Equal(1, i.PlaceId));
                 app.Publish(new RefreshAtlasViewEvent { AtlasId = 2 });
@@ -103,9 +137,14 @@ namespace TaldeTec.Tests
                 app.Publish(new ClickLikeAtlasEvent());
                 app.RunUntil(() => atlas.LikeSum == "1");
 
+                // The second thumbnail opens the atlas full size at the second picture.
                 var pages = app.Events<NextPictureOverEvent>();
-                var detail = MVVMKernelExtensions.CreateViewModel<AtlasDetailGuiViewModel>();
+                var second = Part("Grid").transform.GetChild(1).gameObject;
+                app.RunUntil(() => second.GetComponent<EventTriggerListener>() != null);
+                App.Tap(second);
                 app.RunUntil(() => pages.Count == 1);
+                Assert.Equal(("2/3", "钢琴博物馆"), (Shown("Sum").text, Shown("PlaceName").text));
+                var detail = detailView.AtlasDetailGui;
                 app.Publish(new SetAtlasPlaceIdEvent { Type = AtlasType.PlaceId, PlaceId = 1 });
                 app.RunUntil(() => pages.Count == 2);
                 Assert.Equal(("日光岩顶", "1/2"), (detail.PlaceName, detail.Sum));
