@@ -11,7 +11,7 @@ namespace TaldeTec
     /// place whose ARInteraction is CharacterAR has its role caught in the AR camera (CharacterARGui, with the
     /// place's figure and the user's info); any other ARInteraction names an AR scene, reached through the
     /// turn-the-phone prompt. Back ends the game: played through (IsComplete), the place is complete, and its points
-    /// are given the first time.
+    /// are given the first time, and the grade panel is told the figure obtained (0 when none).
     /// </summary>
     public class ArContentGui : BaseGui
     {
@@ -20,6 +20,8 @@ namespace TaldeTec
         public bool IsComplete;
 
         private PlaceDto _place;
+        private GradeDetailGui _grade;
+        private FigureDto _figure;
         private GameObject _characterPrefab;
         private CharacterARGui _character;
 
@@ -33,6 +35,7 @@ namespace TaldeTec
         {
             base.SetArgs();
             _place = (PlaceDto)args[0];
+            _grade = args[2] as GradeDetailGui;
             IsComplete = false;
         }
 
@@ -41,6 +44,7 @@ namespace TaldeTec
             base.Open();
             if (_place.ARInteraction != CharacterAR)
             {
+                _grade?.SetFigure(0);
                 GuiManager.Instance.Close(this);
                 GuiManager.Instance.Open<LandscapeGui>()?.SetARInteraction(_place.ARInteraction, _place.PlaceGrade, _place.Id, _place.Name);
                 return;
@@ -48,11 +52,11 @@ namespace TaldeTec
 
             CameraDeviceHelper.Instance.OpenCameraDevice();
             var figureIds = await FigureService.Instance.GetFigureIdsByPlaceId(_place.Id);
-            var figure = figureIds != null && figureIds.Count > 0 ? await FigureService.Instance.GetFigure(figureIds[0]) : null;
+            _figure = figureIds != null && figureIds.Count > 0 ? await FigureService.Instance.GetFigure(figureIds[0]) : null;
             var personalInfo = await uFrameKernel.Container.Resolve<PersonalInfoService>().GetPersonalInfo();
             _character = Instantiate(_characterPrefab, transform, false).GetComponent<CharacterARGui>();
             _character.CloseClickBack = Back;
-            _character.StartInit(_place, this, figure, personalInfo);
+            _character.StartInit(_place, this, _figure, personalInfo);
         }
 
         public async void Back()
@@ -65,6 +69,7 @@ namespace TaldeTec
             }
 
             CameraDeviceHelper.Instance.CloseCameraDevice();
+            _grade?.SetFigure(IsComplete && _figure != null ? _figure.Id : 0);
             GuiManager.Instance.Close(this);
             if (IsComplete)
             {

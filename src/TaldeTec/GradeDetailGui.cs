@@ -109,6 +109,14 @@ namespace TaldeTec
         }
 
         /// <summary>
+        /// The figure that the place's AR gave, 0 when none: closing the panel shows it.
+        /// </summary>
+        public void SetFigure(int id)
+        {
+            figureID = id;
+        }
+
+        /// <summary>
         /// Puts the panel back in its first state: explore shown, ensure and grade hidden.
         /// </summary>
         public void ViewRefresh()

@@ -251,9 +251,14 @@ namespace TaldeTec.Tests
         {
             var main = Screen<MainGui>("FunctionBtn", "FooterDag:RectTransform", "Stretchable:RectTransform", "Header",
                 "Arrow", "ScenicSpotListsBtn", "PublicPlaceFooter", "SiderBtns", "VoiceIcon", "FunctionRoot",
-                "PPlaceBottomList:RectTransform", "MapRoot", "UserCenterEntry", "MessageCenterEntry",
-                "LocateBtn", "ScanBtn", "SandTableBtn", "AdBtn", "SettingBtn", "GuideHeaderListPlane");
+                "PPlaceBottomList:RectTransform", "MapRoot", "UserCenterEntry", "UserCenterEntry/UserIcon:Image", "MessageCenterEntry",
+                "MessageCenterEntry/NewMessageDot", "LocateBtn", "ScanBtn", "SandTableBtn", "AdBtn", "SettingBtn", "GuideHeaderListPlane");
             GameObject Part(string name) => Child(main.gameObject, name);
+            // The user's icon and the new messages' dot, on their entries.
+            main.UserIconView = Part("UserCenterEntry").AddComponent<UserIconView>();
+            Wire(main.UserIconView, "_IconImage", Part("UserIcon").GetComponent<Image>());
+            main.NewMessageView = Part("MessageCenterEntry").AddComponent<NewMessageView>();
+            Wire(main.NewMessageView, "_NewMessageHint", Part("NewMessageDot").AddComponent<NewMessageHint>());
             Part("FooterDag").AddComponent<FensaBex.TaldeTec.View.PageGui.RelationshipScrollRect>();
             Part("PPlaceBottomList").AddComponent<HedgehogTeam.EasyTouch.QuickDrag>();
             // The prefabs that MainGui instantiates as they are, shown: assets, out of the scene (an inactive holder).

@@ -166,13 +166,23 @@ namespace TaldeTec.Tests
                             Assert.True(landscape.IsOpened);
                         }
 
-                        // The panel shows the points; closing it opens the place's figure screen.
+                        // The panel shows the points; closing it shows the figure obtained, or else the backpack.
                         Assert.True(Part("GradeView").activeSelf);
+                        var backpacks = app.Events<GotoBackpackEvent>();
                         App.Tap(Part("CloseBtn"));
                         Assert.False(panel.IsOpened);
-                        Assert.Equal(new object[] { -1, place.Id, true }, Opened.Last().Args);
+                        if (place.ARInteraction == ArContentGui.CharacterAR)
+                        {
+                            var figure = app.Await(figures.GetFigureIdsByPlaceId(place.Id)).Single();
+                            Assert.Equal(new object[] { figure, place.Id, true }, Opened.Last().Args);
+                        }
+                        else
+                        {
+                            Assert.Single(backpacks);
+                        }
                     }
                     Assert.Equal(4, points);
+                    app.NoErrorLogged();
 
                     // The role caught again at a place: no more points.
                     var refreshes = app.Events<RreshMapPointInfoEvent_Receive>();
@@ -593,6 +603,7 @@ namespace TaldeTec.Tests
                     Assert.True(Panel(tab).IsOpened && Panel(tab).gameObject.activeInHierarchy);
                     Assert.False(last.IsOpened || last.gameObject.activeInHierarchy);
                 }
+                app.NoErrorLogged();
                 // The shop's list fills the full panel, 1120 high, but its header and tabs.
                 Assert.InRange(App.Child(Panel("ShopBtn").gameObject, "TableView").GetComponent<RectTransform>().sizeDelta.y, 957, 958);
             }

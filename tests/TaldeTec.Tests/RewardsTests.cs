@@ -105,18 +105,12 @@ namespace TaldeTec.Tests
                 GuiManager.Instance.Open<MainGui>();
                 // The shop tab's first open lists the items, two to a row; an item beyond the user's points is locked.
                 App.Tap(App.Child(main.gameObject, "ShopBtn"));
-                app.RunUntil(() => sells.Count == 1);
-                // The list is as high as ScreenUtils makes it, which the app does not set up yet: only the first row, with the
-                // first two items, shows for sure.
-                var row = App.Child(main.gameObject, "ShopBtnPanel").GetComponentInChildren<TableView>().GetAllItem().First();
-                string Shown(string side)
-                {
-                    var item = row.transform.Find(side);
-                    return item.Find(side + "Name").GetComponent<Text>().text + (item.Find(side + "Lock").gameObject.activeSelf ? " locked" : "");
-                }
-                Assert.Equal(("满100减10元券", "满100减20元券"), (Shown("Left"), Shown("Right")));
-                Assert.Equal(new[] { "满100减10元券", "满100减20元券", "满100减50元券" }, sells[0].SellItems.Select(s => s.Name));
-                Assert.Equal(new[] { true, true, false }, sells[0].SellItems.Select(s => s.IsCanExchange));
+                var table = App.Child(main.gameObject, "ShopBtnPanel").GetComponentInChildren<TableView>();
+                string[] Shown() => table.GetAllItem().Where(r => r.activeSelf).OrderByDescending(r => r.transform.localPosition.y)
+                    .SelectMany(r => new[] { "Left", "Right" }.Select(r.transform.Find).Where(item => item.localScale != Vector3.zero))
+                    .Select(item => item.Find(item.name + "Name").GetComponent<Text>().text + (item.Find(item.name + "Lock").gameObject.activeSelf ? " locked" : ""))
+                    .ToArray();
+                app.RunUntil(() => Shown().SequenceEqual(new[] { "满100减10元券", "满100减20元券", "满100减50元券 locked" }));
 
                 bool? result = null;
                 app.Publish(new ExchangeShopItemEvent { ItemId = 2, Callback = r => result = r });
@@ -127,8 +121,8 @@ namespace TaldeTec.Tests
                 var coupon = app.Server.State.Coupons[award.Code];
                 Assert.Equal((100f, 20f), (coupon.MinMoney, coupon.Amount));
                 Assert.Equal((1, 100, 7), (award.AwardType, award.Grade, (award.EndTime - award.StartTime).Days));
-                Assert.Equal(("满100减10元券", "满100减20元券 locked"), (Shown("Left"), Shown("Right")));
-                Assert.Equal(new[] { true, false, false }, sells[1].SellItems.Select(s => s.IsCanExchange));
+                app.RunUntil(() => Shown().SequenceEqual(new[] { "满100减10元券", "满100减20元券 locked", "满100减50元券 locked" }));
+                app.NoErrorLogged();
             }
         }
 

@@ -108,7 +108,7 @@ namespace TaldeTec.Tests
         }
 
         [Fact]
-        public void TheMainRoutesExploreListShowsEachPointsStateAndTheProgressFollowsACompletion()
+        public void TheMainRoutesExploreListShowsEachPointsStateTheProgressFollowsACompletionAndItsDetailButtonOpensTheRoute()
         {
             using (var app = new App())
             {
@@ -117,27 +117,22 @@ namespace TaldeTec.Tests
                 var routes = app.Resolve<RouteService>();
                 Assert.True(app.Await(routes.SetRouteExploreComplete(3)));
                 var explores = app.Events<RefreshExplores>();
-                var list = Created<ExploreListViewModel>();
                 var process = Created<MainPageRouteProcessViewModel>();
-                app.RunUntil(() => list.Process == "1/3" && process.ProcessStr == "1/3");
 
-                Assert.Equal("日光岩寻踪", list.RouteName);
-                Assert.Equal("预计游玩120分钟", list.PlayTime);
-                Assert.Equal(1 / 3f, list.Complete);
-                var shown = explores.Last().ExploreItems;
-                Assert.Equal(new[] { 3, 2, 5, 6, 7, 8, 9 }, shown.Select(e => e.ExploreId));
-                Assert.Equal(new[] { "文化驿站", "人物踪迹", "录音带", "幸运盒" }, shown.Take(4).Select(e => e.EventType));
-                Assert.True(shown[0].IsComplete);
-                Assert.Equal(new[] { 2 }, shown[0].FigureIds); // 日光岩种子, acquired at point 3
-                Assert.Equal("日光岩寻踪", process.RouteName);
-
-                // The list on its screen (the map has loaded the places): every point has its row, with its name, and its
-                // state where it has figures and is no lucky box.
-                var screen = App.Screen<RouteExploresGui>("ListView:RectTransform", "TableView:RectTransform",
+                // The list on its screen (the map has loaded the places): the route's name, time and progress, and every
+                // point's row, with its name, and its state where it has figures and is no lucky box.
+                var screen = App.Screen<RouteExploresGui>("ListView:RectTransform", "ListView/RouteName:Text", "ListView/PlayTime:Text",
+                    "ListView/Process:Text", "ListView/Progress:Slider", "TableView:RectTransform",
                     "TableView/Content:RectTransform", "TableView/Content/Row:RectTransform", "TableView/Content/Row/Name:Text",
                     "TableView/Content/Row/Type:Text", "TableView/Content/Row/Complete:Toggle", "TableView/Content/Row/Figures/Figure:Image",
                     "BackBtn", "RouteDetailBtn", "CloseBtn");
                 GameObject Part(string name) => App.Child(screen.gameObject, name);
+                string Shown(string name) => Part(name).GetComponent<Text>().text;
+                var view = Part("ListView").AddComponent<ExploreListView>();
+                App.Wire(screen, "_view", view);
+                foreach (var text in new[] { "RouteName", "PlayTime", "Process" })
+                    App.Wire(view, "_" + text + "Input", Part(text).GetComponent<Text>());
+                App.Wire(view, "_slider", Part("Progress").GetComponent<Slider>());
                 Part("TableView").AddComponent<ScrollRect>().content = Part("Content").GetComponent<RectTransform>();
                 Part("TableView").AddComponent<TableView>();
                 Part("TableView").GetComponent<RectTransform>().sizeDelta = new Vector2(100, 700);
@@ -150,16 +145,31 @@ namespace TaldeTec.Tests
                 Part("Figure").AddComponent<ExploreFigureItem>().Icon = Part("Figure").GetComponent<Image>();
                 GuiManager.Instance.Open<RouteExploresGui>();
                 var rows = Part("TableView").GetComponent<TableView>().GetAllItem();
-                app.RunUntil(() => rows.Count(r => r.activeSelf) == 7);
+                app.RunUntil(() => Shown("Process") == "1/3" && process.ProcessStr == "1/3" && rows.Count(r => r.activeSelf) == 7);
+
+                Assert.Equal("日光岩寻踪", Shown("RouteName"));
+                Assert.Equal("预计游玩120分钟", Shown("PlayTime"));
+                Assert.Equal(1 / 3f, Part("Progress").GetComponent<Slider>().value);
                 GameObject In(GameObject r, string name) => r.transform.Find(name).gameObject;
                 Assert.Equal(new[] { "日光岩的传说 True", "郑成功的战船 True", "鼓浪石的涛声 True", "幸运盒·琴园路 False", "幸运盒·升旗山 False",
                     "幸运盒·内厝澳 False", "幸运盒·观海园 False" }, rows.Where(r => r.activeSelf).OrderByDescending(r => r.transform.localPosition.y)
                     .Select(r => In(r, "Name").GetComponent<Text>().text + " " + In(r, "Complete").activeSelf));
+                var shown = explores.Last().ExploreItems;
+                Assert.Equal(new[] { 3, 2, 5, 6, 7, 8, 9 }, shown.Select(e => e.ExploreId));
+                Assert.Equal(new[] { "文化驿站", "人物踪迹", "录音带", "幸运盒" }, shown.Take(4).Select(e => e.EventType));
+                Assert.True(shown[0].IsComplete);
+                Assert.Equal(new[] { 2 }, shown[0].FigureIds); // 日光岩种子, acquired at point 3
+                Assert.Equal("日光岩寻踪", process.RouteName);
 
                 // As the quiz completes a point: the route's progress and list refresh.
                 Assert.True(app.Await(routes.SetRouteExploreComplete(2)));
-                app.RunUntil(() => list.Process == "2/3" && process.ProcessStr == "2/3");
+                app.RunUntil(() => Shown("Process") == "2/3" && process.ProcessStr == "2/3");
                 Assert.Equal(2 / 3f, process.ProcessValue);
+
+                // The route's detail page, filled.
+                var detail = DetailScreen();
+                App.Tap(Part("RouteDetailBtn"));
+                app.RunUntil(() => App.Child(detail.gameObject, "PathName").GetComponent<Text>().text == "日光岩寻踪");
             }
         }
 
