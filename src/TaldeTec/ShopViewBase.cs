@@ -24,19 +24,5 @@ namespace TaldeTec {
                 return typeof(ShopViewModel);
             }
         }
-        
-        public ShopViewModel Shop {
-            get {
-                return (ShopViewModel)ViewModelObject;
-            }
-        }
-        
-        protected override void InitializeViewModel(ViewModel model) {
-            base.InitializeViewModel(model);
-        }
-        
-        public override void Bind() {
-            base.Bind();
-        }
     }
 }

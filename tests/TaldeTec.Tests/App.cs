@@ -347,13 +347,14 @@ namespace TaldeTec.Tests
             Wire(view, "_tableViewGo", Table(Child(backpack.gameObject, "Figures")).gameObject);
             Wire(view, "_personRedPoint", Child(backpack.gameObject, "PersonRedPoint"));
             Wire(view, "_seedRedPoint", Child(backpack.gameObject, "SeedRedPoint"));
-            var serve = Panel<ServiceGui>("SceneBtn", "WeatherBtn", "AidBtn", "InfoBtn");
+            // The service tab's three recommendations, each with its title and intro.
+            var serve = Panel<ServiceGui>(new[] { "SceneBtn", "WeatherBtn", "AidBtn", "InfoBtn" }
+                .Concat(Enumerable.Range(0, 3).SelectMany(i => new[] { "Recommend" + i + "/Title" + i + ":Text", "Recommend" + i + "/Intro" + i + ":Text" })).ToArray());
             Wire(serve, "_items", Enumerable.Range(0, 3).Select(i =>
             {
-                var item = new GameObject("Recommend" + i).AddComponent<ServeItemView>();
-                item.transform.SetParent(serve.transform, false);
-                Wire(item, "_title", new GameObject("Title").AddComponent<Text>());
-                Wire(item, "_intro", new GameObject("Intro").AddComponent<Text>());
+                var item = Child(serve.gameObject, "Recommend" + i).AddComponent<ServeItemView>();
+                Wire(item, "_title", item.transform.Find("Title" + i).GetComponent<Text>());
+                Wire(item, "_intro", item.transform.Find("Intro" + i).GetComponent<Text>());
                 return item;
             }).ToArray());
             // The shop's rows hold two items each, with a name, points and a lock; its view gets the shop's view model.

@@ -84,11 +84,22 @@ namespace TaldeTec.Tests
         {
             using (var app = new App())
             {
-                var area = MVVMKernelExtensions.CreateViewModel<ScenicAreaGuiViewModel>();
-                app.RunUntil(() => area.VideoUrl != null);
-                Assert.Equal(("日光岩", "福建省厦门市思明区鼓浪屿晃岩路62号", "© 日光岩景区管理处"), (area.ScenicName, area.Location, area.Copyright));
-                Assert.Equal("岩顶可俯瞰鼓浪屿全岛与厦门海景，岩间有郑成功屯兵的龙头山寨遗址和众多摩崖石刻。", area.Presentation);
-                Assert.EndsWith("/files/Videos/scenic_intro.mp4", app.Resolve<ResourceService>().GetVideoUrl(area.VideoUrl));
+                // The introduction's screen as its prefab holds it: its texts, its video player, its header's place.
+                var texts = new[] { "ScenicName", "Location", "OpenTime", "Copyright", "Presentation" };
+                var screen = App.Screen<ScenicAreaGui>(texts.Select(t => t + ":Text").Concat(new[] { "Header", "StartFullBtn", "Video" }).ToArray());
+                Text Shown(string name) => App.Child(screen.gameObject, name).GetComponent<Text>();
+                var view = screen.gameObject.AddComponent<ScenicAreaView>();
+                foreach (var text in texts)
+                    App.Wire(view, "_" + text + "Input", Shown(text));
+                var video = App.Child(screen.gameObject, "Video").AddComponent<UnityEngine.Video.VideoPlayer>();
+                App.Wire(view, "_ScenicAreaNode", video.gameObject.AddComponent<ScenicAreaNode>());
+                App.Wire(view.ScenicAreaNode, "_player", video);
+                GuiManager.Instance.Open<ScenicAreaGui>();
+                app.RunUntil(() => video.isPrepared);
+                Assert.Equal(("日光岩", "福建省厦门市思明区鼓浪屿晃岩路62号", "© 日光岩景区管理处"), (Shown("ScenicName").text, Shown("Location").text, Shown("Copyright").text));
+                Assert.Equal("岩顶可俯瞰鼓浪屿全岛与厦门海景，岩间有郑成功屯兵的龙头山寨遗址和众多摩崖石刻。", Shown("Presentation").text);
+                Assert.EndsWith("/files/Videos/scenic_intro.mp4", video.url);
+                Assert.Equal("日光岩介绍", App.Child(screen.GetComponentInChildren<GuiHeader>().gameObject, "Title").GetComponent<Text>().text);
             }
         }
 
@@ -222,26 +233,23 @@ namespace TaldeTec.Tests
         {
             using (var app = new App())
             {
-                var recommends = app.Events<RefreshServeRecommendEvent>();
-                app.Publish(new RefreshServesGuiEvent());
-                app.RunUntil(() => recommends.Count == 1);
-                Assert.Equal(new[] { "游日光岩指南（上）", "游日光岩指南（下）", "走近摩崖石刻" }, recommends[0].Recommends.Select(r => r.Title));
+                var main = App.Home();
+                GuiManager.Instance.Open<MainGui>();
+                // The service tab shows its recommendations.
+                App.Tap(App.Child(main.gameObject, "ServeBtn"));
+                var serve = App.Child(main.gameObject, "ServeBtnPanel");
+                string[] Titles() => serve.GetComponentsInChildren<ServeItemView>().Select(i => i.GetComponentInChildren<Text>().text).ToArray();
+                app.RunUntil(() => Titles().SequenceEqual(new[] { "游日光岩指南（上）", "游日光岩指南（下）", "走近摩崖石刻" }));
 
-                // The "mine" tab as its prefab holds it: its buttons, markers and scrolling list.
-                var buttons = new[] { "FoodBtn", "MovieBtn", "RightBtn" };
-                var mine = App.Ui("MineGui", buttons.Concat(new[] { "NoContent", "NoAward", "SettingBtn", "RecordBtn", "GradeBtn", "UserInfoBtn", "MoreBtn", "Scroll" }).ToArray());
-                var scroll = App.Child(mine, "Scroll");
-                scroll.AddComponent<RectTransform>();
-                mine.SetActive(true);
-                var gui = mine.AddComponent<MineGui>();
-                gui.MainScrollRect = scroll.AddComponent<ScrollRect>();
-                gui.Init();
-                // The ad buttons are hooked once the ads have come from the server.
-                app.RunUntil(() => App.Child(mine, "RightBtn").GetComponent<EventTriggerListener>() != null);
+                // The "mine" tab's ad buttons are hooked once the ads have come from the server.
+                App.Tap(App.Child(main.gameObject, "MineBtn"));
+                var mine = App.Child(main.gameObject, "MineBtnPanel");
+                var buttons = new[] { "FoodBtn", "MovieBtn", "RightBtn" }.Select(b => mine.GetComponentsInChildren<Transform>().Single(t => t.name == b).gameObject).ToArray();
+                app.RunUntil(() => buttons[2].GetComponent<EventTriggerListener>() != null);
                 Application.OpenedUrls.Clear();
                 foreach (var button in buttons)
                 {
-                    App.Tap(App.Child(mine, button));
+                    App.Tap(button);
                 }
                 Assert.Equal(new[] { "https://food.example/gulangyu", "https://movie.example/gulangyu", "https://rights.example/gulangyu" }, Application.OpenedUrls);
             }
