@@ -76,6 +76,17 @@ namespace TaldeTec.Tests
             App.Tap(App.Child(screen.gameObject, name));
         }
 
+        /// <summary>Each nickname entered in NameInput and sent with SureBtn is refused with its toast.</summary>
+        static void Refuses(App app, Component screen, params (string Name, string Message)[] names)
+        {
+            foreach (var (name, message) in names)
+            {
+                Enter(screen, "NameInput", name);
+                Tap(screen, "SureBtn");
+                Assert.Equal(message, app.Toasted);
+            }
+        }
+
         /// <summary>The code sign-in part of a screen: LoginByCodeView on the child "CodeView", bound to the
         /// screen's Number and Code, with its get-code button (GetCodeButton) on "CodeView/GetCode".</summary>
         static LoginByCodeView CodeView(GameObject screen)
@@ -525,17 +536,7 @@ namespace TaldeTec.Tests
                 var info = Vm<UserInfoViewModel>();
                 app.RunUntil(() => info.UserNick == "游客");
                 var gui = OpenPersonalInfo(info);
-                foreach (var (name, message) in new[]
-                {
-                    ("小 明", "昵称格式不正确"),
-                    ("一二三四五六七", "昵称限制6字以内"),
-                    ("小Admin", "昵称不能包含敏感词！"),
-                })
-                {
-                    Enter(gui, "NameInput", name);
-                    Tap(gui, "SureBtn");
-                    Assert.Equal(message, app.Toasted);
-                }
+                Refuses(app, gui, ("小 明", "昵称格式不正确"), ("一二三四五六七", "昵称限制6字以内"), ("小Admin", "昵称不能包含敏感词！"));
 
                 // A name that passes the checks but that the server does not store keeps the screen open.
                 var hints = app.Events<ShowHintCommand>();
@@ -565,17 +566,8 @@ namespace TaldeTec.Tests
                 // As LoginGui asks for it once the first sign-in finds no role.
                 app.Publish(new ShowCreatRoleEvent());
                 Assert.True(gui.IsOpened);
-                foreach (var (name, message) in new[]
-                {
-                    ("一二三四五六七", "昵称限制6字以内，且不能有空格"),
-                    ("我是管理员", "昵称不能包含敏感词！"),
-                    ("小 明", "昵称限制6字以内，且不能有空格"),
-                })
-                {
-                    Enter(gui, "NameInput", name);
-                    Tap(gui, "SureBtn");
-                    Assert.Equal(message, app.Toasted);
-                }
+                Refuses(app, gui, ("一二三四五六七", "昵称限制6字以内，且不能有空格"), ("我是管理员", "昵称不能包含敏感词！"),
+                    ("小 明", "昵称限制6字以内，且不能有空格"));
                 Assert.True(gui.IsOpened);
                 Assert.False(user.Created);
 
