@@ -40,6 +40,15 @@ namespace TaldeTec
         }
 
         /// <summary>
+        /// The screen's first Open asks before the view binds at Start: the info is loaded once it is bound.
+        /// </summary>
+        public override void AfterBind()
+        {
+            base.AfterBind();
+            RefreshData();
+        }
+
+        /// <summary>
         /// An unset birthday shows an empty field, which lets the user set it once.
         /// </summary>
         public virtual void BirthdayDataChanged(DateTime birthday)
@@ -48,10 +57,15 @@ namespace TaldeTec
         }
 
         /// <summary>
-        /// Loads the signed-in user's info into the fields.
+        /// Loads the signed-in user's info into the fields; before the view is bound, AfterBind does.
         /// </summary>
         public void RefreshData()
         {
+            if (!IsBound)
+            {
+                return;
+            }
+
             PersonalInfo.GetPersonalInfo.OnNext(new GetPersonalInfoCommand { Sender = PersonalInfo });
         }
 

@@ -479,7 +479,7 @@ namespace TaldeTec.Tests
         }
 
         [Fact]
-        public void PersonalInfoShowsAndChangesTheNicknameIconBirthdayAndSex()
+        public void PersonalInfoShowsAndChangesTheNicknameAndIcon()
         {
             using (var app = new App())
             {
@@ -515,15 +515,43 @@ namespace TaldeTec.Tests
                 Tap(gui, "SureBtn");
                 app.RunUntil(() => !gui.IsOpened && info.UserNick == "小明");
                 Assert.Equal("小明", user.Nickname);
+            }
+        }
 
-                var edit = Vm<PersonalInfoViewModel>();
-                edit.GetPersonalInfo.OnNext(new GetPersonalInfoCommand { Sender = edit });
-                app.RunUntil(() => edit.Nickname == "小明");
-                edit.Sex = true;
-                edit.BirthdayData = new DateTime(1990, 5, 1);
-                edit.ChangePersonalInfo.OnNext(new ChangePersonalInfoCommand { Sender = edit });
-                app.RunUntil(() => user.Birthday == new DateTime(1990, 5, 1));
+        [Fact]
+        public void TheProfileEditorShowsTheUsersInfoFromItsFirstOpenAndSendsItsChangesOnBack()
+        {
+            using (var app = new App())
+            {
+                app.SignIn(Visitor);
+                var user = app.Server.State.FindUser(Visitor);
+                user.Birthday = new DateTime(1990, 5, 1);
+                // The prefab: the nickname, sex and birthday fields, the birthday picker's group (hidden), the Back
+                // button and the user's icon.
+                var prefab = App.Prefab<EditPersonalInfoGui>("NicknameFrame:InputField", "Man:Toggle", "InputField:InputField",
+                    "SetBirthday/QtDatePicker", "Birthday", "BirthdayBtn", "Btn", "NickFrame", "Nickname", "NickClose", "NickArrow",
+                    "Icon:Image");
+                App.Child(prefab.gameObject, "SetBirthday").SetActive(false);
+                prefab.EditPersonalView = prefab.gameObject.AddComponent<EditPersonalInfoView>();
+                App.Wire(prefab.EditPersonalView, "_NicknameInput", Part<InputField>(prefab, "NicknameFrame"));
+                App.Wire(prefab.EditPersonalView, "_SexToggle", Part<Toggle>(prefab, "Man"));
+                App.Wire(prefab.EditPersonalView, "_BirthdayInput", Part<InputField>(prefab, "InputField"));
+                prefab.UserIconView = App.Child(prefab.gameObject, "Icon").AddComponent<UserIconView>();
+                App.Wire(prefab.UserIconView, "_IconImage", Part<Image>(prefab, "Icon"));
+                App.Child(prefab.gameObject, "QtDatePicker").AddComponent<QtDatePicker>();
+
+                var gui = GuiManager.Instance.Open<EditPersonalInfoGui>();
+                app.RunUntil(() => Part<InputField>(gui, "NicknameFrame").text == "游客");
+                Assert.Equal(new DateTime(1990, 5, 1).ToShortDateString(), Part<InputField>(gui, "InputField").text);
+                Assert.False(Part<Toggle>(gui, "Man").isOn);
+                app.NoErrorLogged();
+
+                Enter(gui, "NicknameFrame", "小明");
+                Part<Toggle>(gui, "Man").isOn = true;
+                Tap(gui, "Btn");
+                app.RunUntil(() => user.Nickname == "小明" && !gui.IsOpened);
                 Assert.True(user.Sex);
+                Assert.Equal(new DateTime(1990, 5, 1), user.Birthday);
             }
         }
 

@@ -357,11 +357,9 @@ namespace TaldeTec.Tests
                 Assert.True(Shows(levels[0], lucky.Concat(new[] { "幸运问答", "鼓浪石的涛声" }).ToArray()));
 
                 // The route list: RouteItemView asks to change to route 2, with its picture name; the user confirms.
-                var list = App.Ui("RouteListGui", "RouteListBtn", "RouteListArrow", "Bg", "Content", "TableView",
+                App.Screen<RouteListGui>("RouteListBtn", "RouteListArrow", "Bg", "Content:RectTransform", "TableView",
                     "ChangeRouteView", "CancleBtn", "SureBtn");
-                App.Child(list, "Content").AddComponent<RectTransform>();
-                list.AddComponent<RouteListGui>().Init();
-                list.SetActive(true);
+                var list = GuiManager.Instance.Open<RouteListGui>().gameObject;
                 app.Publish(new OpenChangeMainRouteViewEvent { RouteId = 2, RouteName = "Route2" });
                 App.Tap(App.Child(list, "SureBtn"));
 
