@@ -106,7 +106,7 @@ public class CollectExchangeService : SystemService
 				_hotRouteCollectsDic.Add(routeId, result.Result);
 			}
 
-			for (int i = 0; i < result.Result.Count; i++)
+			for (int i = 0; result.Result != null && i < result.Result.Count; i++)
 			{
 				var data = result.Result[i];
 				if (!AllCollectExchangeDic.ContainsKey(data.Id))
