@@ -16,11 +16,23 @@ public static class CreatQR
 
 	public static IEnumerator CreateClQRCode(Image img,string textForEncoding, int width, int height,IObserver<Image> observer)
 	{
-		var str = "https://cli.im/api/qrcode/code?text="+textForEncoding+"&mhid=YOUR_MHID";
+		var str = "https://cli.im/api/qrcode/code?text="+WWW.EscapeURL(textForEncoding)+"&mhid=YOUR_MHID";
 		var www = new WWW(str);
 		yield return www;
-		var tempS = www.text.Substring(www.text.IndexOf("<img src=")+12,www.text.Length-(www.text.IndexOf("<img src=")+12));
-		var url =tempS.Substring(0,tempS.IndexOf("\""));
+		var start = string.IsNullOrEmpty(www.error) ? www.text.IndexOf("<img src=") : -1;
+		if (start < 0 || start + 12 > www.text.Length)
+		{
+			observer.OnError(new Exception("QR code image not found in reply: " + www.error));
+			yield break;
+		}
+		var tempS = www.text.Substring(start+12,www.text.Length-(start+12));
+		var end = tempS.IndexOf("\"");
+		if (end < 0)
+		{
+			observer.OnError(new Exception("QR code image url not found in reply"));
+			yield break;
+		}
+		var url =tempS.Substring(0,end);
 		var qrWww = new WWW(url);
         
 		yield return qrWww;
@@ -28,6 +40,8 @@ public static class CreatQR
 		if (!string.IsNullOrEmpty(qrWww.error))
 		{
 			Debug.LogError("URL = " + qrWww.url + "\nError = " + qrWww.error);
+			observer.OnError(new Exception(qrWww.error));
+			yield break;
 		}
 		if(qrWww.texture != null)
 			yield return qrWww.texture;

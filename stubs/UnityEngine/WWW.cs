@@ -40,5 +40,11 @@ namespace UnityEngine
         {
             return new AudioClip { length = AudioClip.WavLength(bytes) };
         }
+
+        /// <summary>The text form-encoded in UTF-8 for a query value (a space becomes +).</summary>
+        public static string EscapeURL(string s)
+        {
+            return System.Net.WebUtility.UrlEncode(s);
+        }
     }
 }
