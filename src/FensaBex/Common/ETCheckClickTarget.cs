@@ -134,12 +134,11 @@ namespace FensaBex.Common
                         OnHitTarget?.Invoke(true);
                         return;
                     } 
-                    else
-                    {
-                        //未包含在当前对象内，回调false通知点击了外部
-                        OnHitTarget?.Invoke(false);
-                    }
                 }
+
+                //未包含在当前对象内，回调false通知点击了外部
+                if (targets.Count > 0)
+                    OnHitTarget?.Invoke(false);
             }
         }
 
