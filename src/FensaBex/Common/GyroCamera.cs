@@ -81,16 +81,28 @@ namespace FensaBex.Common
         public void Play()
         {
             // Play and Stop use _frontCamera, which only Front mode creates.
-            _frontCamera.gameObject.SetActive(true);
+            if (_frontCamera != null)
+            {
+                _frontCamera.gameObject.SetActive(true);
+            }
             gameObject.SetActive(true);
-            _frontCamera.Play();
+            if (_frontCamera != null)
+            {
+                _frontCamera.Play();
+            }
         }
 
         public void Stop()
         {
-            _frontCamera.gameObject.SetActive(false);
+            if (_frontCamera != null)
+            {
+                _frontCamera.gameObject.SetActive(false);
+            }
             gameObject.SetActive(false);
-            _frontCamera.Stop();
+            if (_frontCamera != null)
+            {
+                _frontCamera.Stop();
+            }
         }
     }
 }
