@@ -31,6 +31,7 @@ namespace FensaBex.TaldeTec.View
         private GameObject _exploreBtn ;
         
         private GameObject _relateFigureHint;
+        private int _relateExploreId;
         
         private bool _canClick;
 
@@ -231,6 +232,7 @@ namespace FensaBex.TaldeTec.View
         void ShowRelationHint(ShowFigureRelationEvent evt)
         {
             print("探索点Id"+evt.ExploreId + "这个图鉴没有");
+            _relateExploreId = evt.ExploreId;
             _relateFigureHint.SetActive(true);
         }
 
@@ -242,7 +244,7 @@ namespace FensaBex.TaldeTec.View
         }
 
         /// <summary>
-        /// Closes this screen and asks the explore list to show the current explore point, where
+        /// Closes this screen and asks the explore list to show the related explore point, where
         /// the missing card can be earned.
         /// </summary>
         void RelateGetBtn_OnClick(GameObject obj)
@@ -251,7 +253,7 @@ namespace FensaBex.TaldeTec.View
             GuiManager.Instance.Close(this);
             this.Publish(new ClickExploreItemEvent()
             {
-                ExploreId = _exploreId
+                ExploreId = _relateExploreId
             });
             
         }
