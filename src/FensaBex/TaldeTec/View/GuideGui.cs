@@ -211,8 +211,8 @@ namespace FensaBex.TaldeTec.View {
 
             _maskImage.material.SetFloat("_RectLeft", Left.x / Screen.width);
             _maskImage.material.SetFloat("_RectRight", right.x / Screen.width);
-            _maskImage.material.SetFloat("_RectTop", top.x / Screen.width);
-            _maskImage.material.SetFloat("_RectBottom", bottom.x / Screen.width);
+            _maskImage.material.SetFloat("_RectTop", top.y / Screen.height);
+            _maskImage.material.SetFloat("_RectBottom", bottom.y / Screen.height);
 
             // The cartoon image is kept 5 units wider than the canvas and 7 times the canvas width
             // tall.
@@ -229,7 +229,7 @@ namespace FensaBex.TaldeTec.View {
             _startBtnGB.GetComponent<UIOnClick>().OnClick -= CloseCartoon;
             _startBtnGB.SetActive(false);
             var response = await  PersonalInfoService.GetPersonalInfo();
-            // On a null response the cartoon stays on screen and the start button stays hidden.
+            // On a null response the cartoon stays on screen and the start button is shown again.
             if (response != null) {
                 // Users with a created profile continue the guide; others go to role creation with
                 // only the map shown.
@@ -244,6 +244,10 @@ namespace FensaBex.TaldeTec.View {
                     GuiManager.Instance.Open<CreatRoleGui>();
                     this.Publish(new OnlyShowMapEvent {OnlyShowMap = true});
                 }
+            }
+            else {
+                _startBtnGB.SetActive(true);
+                _startBtnGB.GetComponent<UIOnClick>().OnClick += CloseCartoon;
             }
             
         }
