@@ -57,6 +57,15 @@ namespace TaldeTec.Tests
                 var groups = app.Await(places.GetPlaceTogethers());
                 Assert.Equal(new[] { "日光岩", "菽庄花园" }, groups.Select(g => g.Name));
                 Assert.Equal(3, all.Count(p => p.Together == groups[0].Id.ToString()));
+
+                // The toilets' tab: a marker for each on the map, its icon shown.
+                var level = App.Map().Levels[1];
+                app.RunUntil(() => level.transform.childCount > 1);
+                app.Publish(new SwitchTopEvent { topPlane = (int)PlaceType.Toilet });
+                GameObject[] Toilets() => level.transform.Cast<Transform>().Select(t => t.gameObject)
+                    .Where(m => m.activeSelf && App.Child(m, "Name").GetComponent<Text>().text.EndsWith("公厕")).ToArray();
+                app.RunUntil(() => Toilets().Length == 2);
+                Assert.All(Toilets(), m => Assert.True(App.Child(m, "Complete").activeSelf));
             }
         }
 

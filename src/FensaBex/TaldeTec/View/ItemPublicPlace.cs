@@ -36,6 +36,7 @@ namespace FensaBex.TaldeTec.View
             }
             if (!string.IsNullOrEmpty(icon))
             {
+                goRef["Complete"].SetActive(true);
                 SetIcon(goRef["Complete"].GetComponent<Image>(), icon);
             }
             
