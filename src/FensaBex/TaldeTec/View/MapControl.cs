@@ -257,8 +257,8 @@ namespace FensaBex.TaldeTec.View
                 else
                 {
                     // Otherwise the view jumps to the lowest layer where the place stands alone.
-                    // If it is grouped on all three layers, the list is empty and index 0 throws.
-                    nextMapLevel = placeLevels[0] - 1;
+                    // If it is grouped on all three layers, the current level is kept.
+                    nextMapLevel = placeLevels.Count > 0 ? placeLevels[0] - 1 : _curMapLevel;
                 }
 
                 OnChangeScaleSlerp(nextMapLevel, placeDto.PosInUnityMapUI, PlaceType.Place, placeDto);
@@ -304,7 +304,7 @@ namespace FensaBex.TaldeTec.View
                 }
                 else
                 {
-                    nextMapLevel = exploreLevels[0] - 1;
+                    nextMapLevel = exploreLevels.Count > 0 ? exploreLevels[0] - 1 : _curMapLevel;
                 }
 
                 OnChangeScaleSlerp(nextMapLevel, exploreDtos.PosInUnityMapUI, PlaceType.Find, exploreDtos);
@@ -601,7 +601,6 @@ namespace FensaBex.TaldeTec.View
         {
             // Manual pinch and drag are off while the animated focus runs. They come back after
             // 1.5 s, which covers the 0.5 s zoom and move tweens.
-            _mapPointScale.IsControll = false;
             if (_mapDtos == null)
                 return;
             float mapTempScale = 1f;
@@ -626,6 +625,7 @@ namespace FensaBex.TaldeTec.View
             {
                 return;
             }
+            _mapPointScale.IsControll = false;
 
             // DOTween calls OnMapScaleChange every frame with the interpolated scale, so level
             // switching and marker scaling follow the animation. The popup opens only once the
