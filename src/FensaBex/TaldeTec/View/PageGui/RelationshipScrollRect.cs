@@ -58,7 +58,7 @@ namespace FensaBex.TaldeTec.View.PageGui
                 {
                     _quickDrag.enabled = true;
                 }
-            });
+            }).DisposeWith(this);
 
 
             // 重新置位
@@ -124,7 +124,7 @@ namespace FensaBex.TaldeTec.View.PageGui
                     OnDragEnd();
                 }
             }
-            else
+            else if (_quickDrag.enabled)
             {
                 _isDragEndExcute = false;
             }
