@@ -307,7 +307,8 @@ public class QtVideoPlayer : MonoBehaviour
         //播放到目标时间，清除状态后重设
         if (dragOjbect)
             dragOjbect.enabled = false;
-        // _videoState is left as it was; only the listeners hear PlayEnd.
+        // _videoState becomes PlayEnd and the listeners hear PlayEnd.
+        _videoState = PlayerState.PlayEnd;
         if (OnPlayerStateChanged != null)
             OnPlayerStateChanged(PlayerState.PlayEnd);
         if (OnPlayerEnd != null)
