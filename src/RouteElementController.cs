@@ -129,7 +129,10 @@ public class RouteElementController : RouteElementControllerBase
             viewModel.RouteId = _routes[i].Id;
             viewModel.Name = _routes[i].Name;
             viewModel.IsChoose = _routes[i].Id == mainRouteId;
-            viewModel.Browse = routeBrows[i].ToString();
+            if (routeBrows != null)
+            {
+                viewModel.Browse = routeBrows[i].ToString();
+            }
             viewModel.Intro = _routes[i].Introduction;
             viewModel.PicName = _routes[i].PictureName;
             viewModel.RecommendTime = string.Format("预计游玩{0}分钟", _routes[i].RecommendTime);
