@@ -85,9 +85,8 @@ public class ArVideoController : MonoBehaviour
         }
 
         _videoPlayer.enabled = true;
-        // The source is set to VideoClip, but the URL assigned below is only used by the player in
-        // Url mode.
-        _videoPlayer.source = VideoSource.VideoClip;
+        // The source is set to Url, so the player uses the URL assigned below.
+        _videoPlayer.source = VideoSource.Url;
         _videoPlayer.SetTargetAudioSource(0, gameObject.GetComponent<AudioSource>());
         _videoPlayer.url = UrlHelper.GetResourceSeverUrl() + "/Videos/" + name + ".mp4";
 

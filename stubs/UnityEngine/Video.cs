@@ -7,7 +7,8 @@ namespace UnityEngine.Video
 
     public enum VideoAspectRatio { FitInside = 3 }
 
-    /// <summary>Prepare makes it prepared at once. There are no frames: a video played reaches its end in the next frame.</summary>
+    /// <summary>Prepare makes it prepared at once when its source is a URL that it has (a clip is never loaded). There
+    /// are no frames: a video played reaches its end in the next frame.</summary>
     public class VideoPlayer : Behaviour
     {
         public delegate void EventHandler(VideoPlayer source);
@@ -27,11 +28,12 @@ namespace UnityEngine.Video
         public float frameRate { get { return 0; } }
         public double time { get { return 0; } }
 
-        public void Prepare() { isPrepared = true; }
+        public void Prepare() { isPrepared = source == VideoSource.Url && !string.IsNullOrEmpty(url); }
 
         public void Play()
         {
-            isPrepared = true;
+            Prepare();
+            if (!isPrepared) return;
             isPlaying = true;
             Host.Post(() =>
             {

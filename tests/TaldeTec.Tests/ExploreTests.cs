@@ -552,7 +552,7 @@ namespace TaldeTec.Tests
                 var frame = Time.frameCount;
                 app.RunUntil(() => Time.frameCount > frame + 1);
                 targets.Video.Track(true);
-                Assert.True(video.IsPlaying);
+                Assert.True(video.IsPlaying && player.isPlaying);
                 Assert.EndsWith("/Videos/ArMv.mp4", player.url);
                 targets.Video.Track(false);
                 Assert.False(video.IsPlaying);
