@@ -139,6 +139,7 @@ namespace TaldeTec
 			if (!string.IsNullOrEmpty(www.error))
 			{
 				Debug.LogError("URL = " + www.url + "\nError = " + www.error);
+				yield break;
 			}
 
 			// After a failed download nothing is emitted and OnCompleted is never called, leaving
