@@ -72,9 +72,10 @@ namespace TaldeTec
 				return;
 			}
 
-			// A fresh list rather than Clear, so a load still running for an earlier event keeps
-			// filling its own list.
+			// A fresh list rather than Clear, so a load still running for an earlier event sees
+			// that it is stale and stops.
 			_mImages=new List<PictureData>();
+			var images = _mImages;
 		
 			// The start index is the one set by SetPlaceId: the picture the album was opened at.
 			_currentIndex = _currentId;
@@ -87,11 +88,19 @@ namespace TaldeTec
 				Debug.Log("图片景点："+_placeId);
 				//景点获取atlasUnit
 				var place = await PlaceService.GetPlacesById(_placeId, false);
+				if (images != _mImages)
+				{
+					return;
+				}
 
 				viewModel.PlaceName = place.Name;
 				Debug.Log(place.Name);
 
 				data = await ScenicAreaService.GetPlaceAtlas(_placeId);
+				if (images != _mImages)
+				{
+					return;
+				}
 				if (data.Count == 0)
 				{
 					Debug.Log("没有图片");
@@ -106,14 +115,23 @@ namespace TaldeTec
 				{
 					// The first picture is shown before the whole list loads, so the screen is not
 					// blank while the loop below waits on each texture in turn.
-					viewModel.Picture = await ImageCacheService
+					var picture = await ImageCacheService
 						.LoadTexture2DFromServer(data[0].Picture);
+					if (images != _mImages)
+					{
+						return;
+					}
+					viewModel.Picture = picture;
 				}
 
 				//设置图片到List
 				foreach(var v in data)
 				{
 					var tex = await ImageCacheService.LoadTexture2DFromServer(v.Picture);
+					if (images != _mImages)
+					{
+						return;
+					}
 
 					var pictureData = new PictureData()
 					{
@@ -128,6 +146,10 @@ namespace TaldeTec
 			else
 			{
 				data = await ScenicAreaService.GetAtlasById(_atlasId);
+				if (images != _mImages)
+				{
+					return;
+				}
 				Debug.Log("图集："+_atlasId);
 				viewModel.Sum = (_currentId + 1) + "/" + data.Count;
 
@@ -135,6 +157,10 @@ namespace TaldeTec
 				{
 					var texture = await ImageCacheService
 						.LoadTexture2DFromServer(data[i].Picture);
+					if (images != _mImages)
+					{
+						return;
+					}
 
 					var pictureData = new PictureData()
 					{
