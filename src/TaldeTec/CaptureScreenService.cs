@@ -52,7 +52,7 @@ namespace TaldeTec
 
             RenderTexture.active = rt;
             Texture2D screenShot = new Texture2D((int)rect.width, (int)rect.height, TextureFormat.RGB24, false);
-            screenShot.ReadPixels(rect, 0, 0);
+            screenShot.ReadPixels(new Rect(0, 0, rect.width, rect.height), 0, 0);
             screenShot.Apply();
             // The cameras are detached and the active target cleared before Destroy, so they
             // render to the screen again.
@@ -74,11 +74,12 @@ namespace TaldeTec
             Texture2D screenShot = new Texture2D((int)(rect.width * ScreenUtils.screenWidth / 750)
                 , (int)(rect.height * ScreenUtils.screenHeight / 1334)
                 , TextureFormat.RGB24, false);
-            screenShot.ReadPixels(rect, 0, 0);  // 根据设置缩放
+            screenShot.ReadPixels(new Rect(rect.x * ScreenUtils.screenWidth / 750, rect.y * ScreenUtils.screenHeight / 1334
+                , screenShot.width, screenShot.height), 0, 0);  // 根据设置缩放
             screenShot.Apply();
 
             byte[] bytes = screenShot.EncodeToPNG();
-            string pgPath = Application.streamingAssetsPath + "/ScreenShot.png";//StreamingAssets下的路径
+            string pgPath = Path.Combine(Application.persistentDataPath, "ScreenShot.png");//persistentDataPath下的路径
             File.WriteAllBytes(pgPath, bytes);
             return screenShot;
         }
