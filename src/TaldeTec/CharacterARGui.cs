@@ -209,11 +209,14 @@ namespace TaldeTec
         {
             _exploreRoleDto = await GetExploreRoleByExploreId(_exploreID);
             _roleName.text = _figureDto.Name;
-            _roleIamgeName = _exploreRoleDto.ImageName;
+            _roleIamgeName = _exploreRoleDto?.ImageName;
             _tagName.text = _figureDto.FigureLabel;
             _introduction.text = _figureDto.Brief;
-            await ServiceTools.ShowIcon(_roleImage, _roleIamgeName);
-            _roleDialogItems =await GetRoleDialog(_exploreID);
+            if (_roleIamgeName != null)
+            {
+                await ServiceTools.ShowIcon(_roleImage, _roleIamgeName);
+            }
+            _roleDialogItems =await GetRoleDialog(_exploreID) ?? new List<ExploreRoleDialogDto>();
         }
         /// <summary>
         /// 根据探索ID选择对应的特效和模型
@@ -692,7 +695,7 @@ namespace TaldeTec
             }
             else
             {
-                _roleDialogName.transform.GetComponentInChildren<Text>().text = _exploreRoleDto.Name;
+                _roleDialogName.transform.GetComponentInChildren<Text>().text = _exploreRoleDto?.Name;
                 if (!string.IsNullOrEmpty(data.BoyImage))
                 {
                     await ServiceTools.ShowIcon(_roleDialogImage, data.BoyImage);
