@@ -37,7 +37,7 @@ namespace TaldeTec
         /// Fills this item directly from a view model instead of going through Bind, and rebuilds
         /// the figure list.
         /// </summary>
-        public void  SetData(ExploreItemViewModel viewModel)
+        public async void  SetData(ExploreItemViewModel viewModel)
         {
             ViewModelObject = viewModel;
             
@@ -63,7 +63,12 @@ namespace TaldeTec
             _exploreName.text = viewModel.Name;
             _complete.isOn = viewModel.IsComplete;
             
-            GetPlaceByID(_ExploreId);
+            var placeDto = await _placeService.GetPlacesById(_ExploreId, false);
+            if (ViewModelObject != viewModel)
+            {
+                return;
+            }
+            _placeDto = placeDto;
             // The completion toggle is shown only for non-lucky-box places that have an AR
             // interaction and at least one figure.
             _complete.gameObject.SetActive(_placeDto.ARInteraction != null && !_placeDto.IsLuckyBox && viewModel.FigureIds.Count != 0);
