@@ -209,7 +209,7 @@ namespace TaldeTec
             }
             // The press starts anywhere on screen, but time only accumulates while the ray hits a
             // collider whose name contains the ring's name.
-            if (Input.GetMouseButtonDown(0))
+            if (Input.GetMouseButton(0) && !_isPress)
             {
                 _downMouseTime = 0;
                 _isPress = true;
@@ -232,7 +232,7 @@ namespace TaldeTec
                 }
             }
             // Releasing resets the press, so the timer starts from 0 on the next press.
-            if (Input.GetMouseButtonUp(0))
+            if (!Input.GetMouseButton(0))
             {
                 _juji.SetActive(false);
                 _isPress = false;
@@ -404,6 +404,7 @@ namespace TaldeTec
             {
                 // The chat view starts empty and gets only the first line. Further lines are added
                 // one per tap in SetDialogSort.
+                _curDialogNums = 0;
                 _chatScrollView.Init(new List<string>());
                 _chatScrollView.InitItemCallBack = chatInitBack;
                 _chatScrollView.Add(_roleDialogItems[0].Content);
