@@ -56,15 +56,15 @@ namespace TaldeTec
             var listRestPool = await RestService.GetById<List<FigureDto>>("/services/app/Figure/GetFiguresByExplore", id);
             if (listRestPool.Success)
             {
-                // SetShowFigure only changes CurrentFigure when exactly one figure comes back;
-                // otherwise the hint below names whatever figure was current before, or throws if
-                // none was ever set.
+                // SetShowFigure only changes CurrentFigure when exactly one figure comes back,
+                // so the hint below is only published in that case.
                 await SetShowFigure(listRestPool.Result);
-                this.Publish(new ShowFigureHintEvent
-                {
-                    _name = CurrentFigure.Name,
-                    _figureType = CurrentFigure.FigureType
-                });
+                if (listRestPool.Result.Count == 1)
+                    this.Publish(new ShowFigureHintEvent
+                    {
+                        _name = CurrentFigure.Name,
+                        _figureType = CurrentFigure.FigureType
+                    });
             }
 
             return listRestPool.Success;

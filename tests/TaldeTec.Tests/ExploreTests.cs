@@ -376,6 +376,9 @@ namespace TaldeTec.Tests
                 card.GetFigure.OnNext(new GetFigureCommand { Sender = card });
                 Assert.Equal(("郑成功", "民族英雄"), (card.Name, card.FigureLabel));
                 Assert.Equal(FigureType.Person, shown.Single()._figureType);
+                // A point without a figure gives no hint.
+                Assert.True(app.Await(figures.GetFigureList(6)));
+                Assert.Single(hints);
 
                 // A relation tapped: only one not acquired yet says so.
                 app.Publish(new ClickFigureRelationEvent { FigureRelationId = 6 });
