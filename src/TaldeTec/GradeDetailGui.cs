@@ -14,6 +14,7 @@ namespace TaldeTec
         private PersonalInfoService personalInfoService;
 
         private PlaceDto _placeDto;
+        private PlaceDto _place;
         private int figureID = 0;
         private GameObject _exploreView;
         private GameObject _ensureView;
@@ -72,9 +73,8 @@ namespace TaldeTec
                     this.Publish(new OpenMainFooterEvent() {IsFull = true});
                     this.Publish(new GotoBackpackEvent());
                 } else {
-                    // _placeDto is null when the place has no ARInteraction, so this line needs a
-                    // place that has AR content.
-                    GuiManager.Instance.Open<ShowFigureGui>(figureID, _placeDto.Id, true);
+                    // _place holds the place whether or not it has AR content.
+                    GuiManager.Instance.Open<ShowFigureGui>(figureID, _place.Id, true);
                 }
             };
             EventTriggerListener.Get(refs["SureBtn"]).OnClick += obj =>
@@ -97,7 +97,7 @@ namespace TaldeTec
 
             var grade = place.PlaceGrade;
 
-            _placeDto = place;
+            _place = place;
 
             // Shows the grade with a points suffix, so a grade of 30 reads "30积分".
             _grade.text = string.Format("{0}积分", grade);
