@@ -263,6 +263,7 @@ namespace TaldeTec
         {
             base.SetArgs();
             var vm = (MyAwardItemViewModel) args[0];
+            _itemId = vm.ItemId;
 
             _name.text = vm.Name;
             _dateLine.text = vm.DateLine;
@@ -303,12 +304,12 @@ namespace TaldeTec
         }
 
         /// <summary>
-        /// Runs both for the pushed event and for the direct call above; in either case the award
-        /// list is told to refresh.
+        /// Runs both for the pushed event and for the direct call above; when the event is for
+        /// this screen's award, the award list is told to refresh.
         /// </summary>
         private void ExchangeReusltHandle(ExchangeAwardResutlEvent evt)
         {
-            
+            if (evt.ItemId != _itemId) return;
             _succeedView.transform.localScale = Vector3.one;
             _codeView.transform.localScale = Vector3.zero;
             
