@@ -363,7 +363,7 @@ namespace TaldeTec
                 }
                 else
                 {
-                    UnityEngine.Debug.Log(string.Format("Delete Url = {0}, 花费时间 = {1}秒, 内容 = {2}", fullUrl, (Time.time - startTime), www.downloadHandler.text));
+                    UnityEngine.Debug.Log(string.Format("Delete Url = {0}, 花费时间 = {1}秒, 内容 = {2}", fullUrl, (Time.time - startTime), www.downloadHandler?.text));
                 }
                 UnityEngine.Debug.Log(("结束delete请求：" + fullUrl));
                 if ((callback != null))
