@@ -82,6 +82,8 @@ namespace TaldeTec
         private async void GetPlacePictures()
         {
             _index = 0;
+            _isNext = false;
+            CancelInvoke("WaitTime");
             // Pictures download one at a time in list order, so each index matches its server
             // entry. Nothing is shown until all have loaded.
             _images = new List<Texture2D>();
