@@ -65,9 +65,12 @@ namespace TaldeTec
         public override void Close()
         {
             base.Close();
-            foreach (var obj in _commentTableView.GetAllItem())
+            if (_commentTableView != null)
             {
-                obj.SetActive(false);
+                foreach (var obj in _commentTableView.GetAllItem())
+                {
+                    obj.SetActive(false);
+                }
             }
             _commentView.RouteComment.StartIndex = 0;
         }
