@@ -77,7 +77,7 @@ namespace TaldeTec
             goRef["CloseView"].EventTriggerListener().OnClick += CloseIntroduce;
 
             // Loading is asynchronous; until it finishes _sandTablePlaces is null, so a target
-            // found earlier would throw in ImageFound.
+            // found earlier is not recognised in ImageFound.
             GetData();
             // Sets _isScaning to false; it turns true only when the help panel is closed or an
             // introduction is closed.
@@ -203,7 +203,7 @@ namespace TaldeTec
             if (_isScaning && isFound)
             {
                 //扫描到内容
-                if (_sandTablePlaces.ContainsKey(imageName))
+                if (_sandTablePlaces != null && _sandTablePlaces.ContainsKey(imageName))
                 {
                     _scan.SetActive(false);
                     _isScaning = false;
