@@ -41,7 +41,7 @@ namespace TaldeTec
         public override async void GetScenicArea(ScenicAreaGuiViewModel viewModel)
         {
             base.GetScenicArea(viewModel);
-            if (_scenicAreaGuiViewModel == null)
+            if (viewModel == null)
             {
                 return;
             }
