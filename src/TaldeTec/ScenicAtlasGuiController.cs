@@ -28,6 +28,8 @@ namespace TaldeTec
 
         private int _index;
 
+        private int _loadVersion;
+
         /// <summary>
         /// Number of thumbnails in the first batch.
         /// </summary>
@@ -80,7 +82,16 @@ namespace TaldeTec
                 return;
             }
 
-            _atlasDtos = await ScenicAreaService.GetAtlasById(_atlasId);
+            var version = ++_loadVersion;
+
+            var atlasDtos = await ScenicAreaService.GetAtlasById(_atlasId);
+
+            if (version != _loadVersion)
+            {
+                return;
+            }
+
+            _atlasDtos = atlasDtos;
 
             Debug.Log("图集" + _atlasId);
 
@@ -93,12 +104,24 @@ namespace TaldeTec
             // screen.
             viewModel.AtlasItems.Clear();
 
-            viewModel.IsLike = await PlaceService.GetLike(PointStateType.Atla, _atlasId);
+            var isLike = await PlaceService.GetLike(PointStateType.Atla, _atlasId);
+
+            if (version != _loadVersion)
+            {
+                return;
+            }
+
+            viewModel.IsLike = isLike;
 
             Debug.Log(viewModel.IsLike);
 
             //点赞数量
             var num = await PlaceService.GetLikeNums(PointStateType.Atla, _atlasId);
+
+            if (version != _loadVersion)
+            {
+                return;
+            }
 
             // Counts above 999 are capped as "999+" so the label keeps its width.
             if (num <= 999)
@@ -120,6 +143,11 @@ namespace TaldeTec
 
                     var texture= await ImageCacheService
                         .LoadTexture2DFromServer(_atlasDtos[i].Picture);
+
+                    if (version != _loadVersion)
+                    {
+                        return;
+                    }
 
                     atlasModel.AtlasPicture = texture;
 
