@@ -95,8 +95,15 @@ namespace TaldeTec
                     return;
                 }
 
-                var json = Newtonsoft.Json.JsonConvert.DeserializeObject<AbpRestResult<T>>(r);
-                tcs.SetResult(json);
+                try
+                {
+                    var json = Newtonsoft.Json.JsonConvert.DeserializeObject<AbpRestResult<T>>(r);
+                    tcs.SetResult(json);
+                }
+                catch (Exception e)
+                {
+                    tcs.SetException(e);
+                }
             }));
 
             return await tcs.Task;
@@ -116,8 +123,15 @@ namespace TaldeTec
                     tcs.SetResult(new AbpRestResult<T>());
                     return;
                 }
-                var json = Newtonsoft.Json.JsonConvert.DeserializeObject<AbpRestResult<T>>(r);
-                tcs.SetResult(json);
+                try
+                {
+                    var json = Newtonsoft.Json.JsonConvert.DeserializeObject<AbpRestResult<T>>(r);
+                    tcs.SetResult(json);
+                }
+                catch (Exception e)
+                {
+                    tcs.SetException(e);
+                }
 
             }));
 
