@@ -26,11 +26,15 @@ namespace TaldeTec
             // The last row hides its separator line.
             _lineGo.transform.localScale = vm.IsLastOne ?  Vector3.zero: Vector3.one;
             ItemType type = (ItemType) vm.Type;
-            // The amount is written only for FullReduction, so other types keep the text from
-            // whatever row used this item before.
+            // The amount is written only for FullReduction; other types clear the text left
+            // by whatever row used this item before.
             if (type == ItemType.FullReduction)
             {
                 _amount.text = string.Format("积分*{0}",vm.Count);
+            }
+            else
+            {
+                _amount.text = string.Empty;
             }
             _time.text = vm.DateLine;
         }
