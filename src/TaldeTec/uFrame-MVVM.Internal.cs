@@ -173,6 +173,11 @@
             var questions= await RestService.Get<List<ExploreQuetionDto>>(
                 "/services/app/ExploreEvent/GetQuestions",
                 dicb);
+            if (questions.Result == null)
+            {
+                //get questions failure
+                return;
+            }
             _questions = questions.Result;
             ResetMember();
         }
