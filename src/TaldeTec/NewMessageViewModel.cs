@@ -6,43 +6,14 @@ using UnityEngine;
 
 namespace TaldeTec
 {
-	public partial class NewMessageViewModelBase : ViewModel
-	{
-        /// <summary>
-        /// The aggregator is passed to the base so commands from this view model are published
-        /// through it.
-        /// </summary>
-        public NewMessageViewModelBase(uFrame.Kernel.IEventAggregator aggregator) : base(aggregator)
-		{
-		}
-
-		TypedViewModelCommand<HaveNewMessageCommand> _HaveNewMessageCommand;
-
-        public TypedViewModelCommand<HaveNewMessageCommand> HaveNewMessage
-		{
-		     get
-			 {
-			     // The command is created lazily on first access and reused afterwards.
-			     if(_HaveNewMessageCommand==null)
-			     {
-			        _HaveNewMessageCommand = Command<HaveNewMessageCommand>("HaveNewMessage");
-			    }
-			    return _HaveNewMessageCommand;
-			 }
-		}
-
-		/// <summary>
-		/// Implement	Handle HaveNewMessageCommand here.
-		/// </summary> 
-		public virtual void HaveNewMessageCommandHandler(HaveNewMessageCommand command)
-		{
-		}
-	}
-
 	/// <summary>
-	/// Carries no data; the handler reads the state it needs itself.
+	/// Concrete type created by the controller's CreateEmpty and CreateNewMessage.
 	/// </summary>
-	public class HaveNewMessageCommand : ViewModelCommand
+	public class NewMessageViewModel : NewMessageViewModelBase
 	{
+	    public NewMessageViewModel(uFrame.Kernel.IEventAggregator aggregator):
+			base(aggregator)
+		{
+		}
 	}
 }
