@@ -71,10 +71,10 @@ namespace TaldeTec
         {
             // The size is scaled from a 750 by 1334 layout; for example, width 375 on a 1080-pixel
             // screen gives 540. It reads the screen at once, so call it at end of frame.
-            Texture2D screenShot = new Texture2D((int)(rect.width * ScreenUtils.screenWidth / 750)
-                , (int)(rect.height * ScreenUtils.screenHeight / 1334)
+            Texture2D screenShot = new Texture2D((int)(rect.width * ScreenUtils.screenWidth / ScreenUtils.BASE_W)
+                , (int)(rect.height * ScreenUtils.screenHeight / ScreenUtils.BASE_H)
                 , TextureFormat.RGB24, false);
-            screenShot.ReadPixels(new Rect(rect.x * ScreenUtils.screenWidth / 750, rect.y * ScreenUtils.screenHeight / 1334
+            screenShot.ReadPixels(new Rect(rect.x * ScreenUtils.screenWidth / ScreenUtils.BASE_W, rect.y * ScreenUtils.screenHeight / ScreenUtils.BASE_H
                 , screenShot.width, screenShot.height), 0, 0);  // 根据设置缩放
             screenShot.Apply();
 

@@ -510,24 +510,24 @@ namespace FensaBex.TaldeTec.View
             // The content may move at most half of (map width minus 750) from centre, so the map
             // edge never comes inside the view. For example, a 4096 map at scale 1 allows 1673,
             // and a point at x = 2000 is clamped to 1673.
-            if ((mapWidth - 750) / 2 > Mathf.Abs(vecLoc.Value.x) * mapScaleX)
+            if ((mapWidth - ScreenUtils.BASE_W) / 2 > Mathf.Abs(vecLoc.Value.x) * mapScaleX)
             {
                 pos.x = vecLoc.Value.x * mapScaleX;
             }
             else
             {
-                pos.x = (mapWidth - 750) / 2;
+                pos.x = (mapWidth - ScreenUtils.BASE_W) / 2;
                 // A clamped point keeps its side of the centre; zero counts as the negative side.
                 pos.x *= vecLoc.Value.x > 0 ? 1 : -1;
             }
 
-            if ((mapHeight - 1334) / 2 > Mathf.Abs(vecLoc.Value.y) * mapScaleY)
+            if ((mapHeight - ScreenUtils.BASE_H) / 2 > Mathf.Abs(vecLoc.Value.y) * mapScaleY)
             {
                 pos.y = vecLoc.Value.y * mapScaleY;
             }
             else
             {
-                pos.y = (mapHeight - 1334) / 2;
+                pos.y = (mapHeight - ScreenUtils.BASE_H) / 2;
                 pos.y *= vecLoc.Value.y > 0 ? 1 : -1;
             }
 
@@ -562,23 +562,23 @@ namespace FensaBex.TaldeTec.View
             mapWidth = MapContent.sizeDelta.x;
             mapHeight = MapContent.sizeDelta.y;
 
-            if ((mapWidth - 750) / 2 > Mathf.Abs(vecLoc.x) * mapScaleX)
+            if ((mapWidth - ScreenUtils.BASE_W) / 2 > Mathf.Abs(vecLoc.x) * mapScaleX)
             {
                 pos.x = vecLoc.x * mapScaleX;
             }
             else
             {
-                pos.x = (mapWidth - 750) / 2;
+                pos.x = (mapWidth - ScreenUtils.BASE_W) / 2;
                 pos.x *= vecLoc.x > 0 ? 1 : -1;
             }
 
-            if ((mapHeight - 1334) / 2 > Mathf.Abs(vecLoc.y) * mapScaleY)
+            if ((mapHeight - ScreenUtils.BASE_H) / 2 > Mathf.Abs(vecLoc.y) * mapScaleY)
             {
                 pos.y = vecLoc.y * mapScaleY;
             }
             else
             {
-                pos.y = (mapHeight - 1334) / 2;
+                pos.y = (mapHeight - ScreenUtils.BASE_H) / 2;
                 pos.y *= vecLoc.y > 0 ? 1 : -1;
             }
 
@@ -901,7 +901,7 @@ namespace FensaBex.TaldeTec.View
                 default:
                     // The default size applies only for a level index beyond the three known
                     // grounds.
-                    SetMapContentWh(750 * mapScaleX, 1334 * mapScaleY);
+                    SetMapContentWh(ScreenUtils.BASE_W * mapScaleX, ScreenUtils.BASE_H * mapScaleY);
                     break;
             }
         }
