@@ -194,7 +194,7 @@ namespace TaldeTec.Tests
             {
                 // 400 m east and 50 m north of the centre, where the second facility of each kind in the seed
                 // (菽庄花园公厕, 三丘田码头) is the nearer. The metres are those the app cuts from the float GPS
-                // reading, within a metre and a half of the plan's (日光岩公厕 440.1 m, 鼓浪屿文化站 585.2 m).
+                // reading, within a metre and a half of the exact ones (日光岩公厕 440.1 m, 鼓浪屿文化站 585.2 m).
                 App.StandAt(400, 50);
                 app.StartMap();
                 var (main, list, rows) = BottomList();
