@@ -87,7 +87,7 @@ namespace TaldeTec
         {
             TaskCompletionSource<AbpRestResult<T>> tcs = new TaskCompletionSource<AbpRestResult<T>>();
             string fullUrl = Base_Url + url;
-            StartCoroutine(_ActionShop(fullUrl.ToString(), "Get", null, r =>
+            StartCoroutine(_ActionShop(fullUrl, "Get", null, r =>
             {
                 if (string.IsNullOrEmpty(r))
                 {
