@@ -87,24 +87,7 @@ namespace TaldeTec
         {
             TaskCompletionSource<AbpRestResult<T>> tcs = new TaskCompletionSource<AbpRestResult<T>>();
             string fullUrl = Base_Url + url;
-            StartCoroutine(_ActionShop(fullUrl, "Get", null, r =>
-            {
-                if (string.IsNullOrEmpty(r))
-                {
-                    tcs.SetResult(new AbpRestResult<T>());
-                    return;
-                }
-
-                try
-                {
-                    var json = Newtonsoft.Json.JsonConvert.DeserializeObject<AbpRestResult<T>>(r);
-                    tcs.SetResult(json);
-                }
-                catch (Exception e)
-                {
-                    tcs.SetException(e);
-                }
-            }));
+            StartCoroutine(_ActionShop(fullUrl, "Get", null, r => SetReply(tcs, r)));
 
             return await tcs.Task;
         }
@@ -116,26 +99,30 @@ namespace TaldeTec
 
             Debug.Log(fullUrl);
 
-            StartCoroutine(_ActionShop(fullUrl, "Post", postData, r =>
-            {
-                if (string.IsNullOrEmpty(r))
-                {
-                    tcs.SetResult(new AbpRestResult<T>());
-                    return;
-                }
-                try
-                {
-                    var json = Newtonsoft.Json.JsonConvert.DeserializeObject<AbpRestResult<T>>(r);
-                    tcs.SetResult(json);
-                }
-                catch (Exception e)
-                {
-                    tcs.SetException(e);
-                }
-
-            }));
+            StartCoroutine(_ActionShop(fullUrl, "Post", postData, r => SetReply(tcs, r)));
 
             return await tcs.Task;
+        }
+
+        /// <summary>
+        /// An empty reply gives an empty result; one that is no JSON fails the task.
+        /// </summary>
+        private static void SetReply<T>(TaskCompletionSource<AbpRestResult<T>> tcs, string r)
+        {
+            if (string.IsNullOrEmpty(r))
+            {
+                tcs.SetResult(new AbpRestResult<T>());
+                return;
+            }
+            try
+            {
+                var json = Newtonsoft.Json.JsonConvert.DeserializeObject<AbpRestResult<T>>(r);
+                tcs.SetResult(json);
+            }
+            catch (Exception e)
+            {
+                tcs.SetException(e);
+            }
         }
 
         IEnumerator _ActionShop(string url, string httpVerb, string bodyData, Action<string> callback)
