@@ -44,7 +44,7 @@ public class RouteCommentController : RouteCommentControllerBase
             return;
         }
         _viewModel.RouteId = routeId;
-        var comments = await RouteCommentService.GetRouteComments(_viewModel.RouteId, _viewModel.StartIndex, CommentCount);
+        var comments = await RouteCommentService.GetRouteComments(_viewModel.RouteId, 0, CommentCount);
         if (comments == null)
         {
             return;
@@ -55,8 +55,8 @@ public class RouteCommentController : RouteCommentControllerBase
             var vm = await CreateCommentItem(comments[i]);
             _viewModel.Comments.Add(vm);
         }
-        // Advances the paging offset by the number just loaded.
-        _viewModel.StartIndex += comments.Count;
+        // The list starts again from the first page, so the paging offset is the number just loaded.
+        _viewModel.StartIndex = comments.Count;
         this.Publish(new RouteCommentEvent
         {
             Comments = _viewModel.Comments.ToList()

@@ -202,6 +202,7 @@ public class RouteDetailController : RouteDetailControllerBase
             }
             vm.Enable = true;
             vm.UserName = comments[i].UserName;
+            vm.UserId = comments[i].UserId;
             vm.UserIcon = await ImageCacheService.GetUserIcon(comments[i].UserId);
             vm.Content = comments[i].Content;
             vm.DataTime = string.Format("{0} {1}", comments[i].DateTime.ToShortDateString(), comments[i].DateTime.ToShortTimeString());
@@ -230,6 +231,7 @@ public class RouteDetailController : RouteDetailControllerBase
             secondItem.Enable = true;
             secondItem.UserName = firstItem.UserName;
             // Reads UserId from the existing first item, which it must expose for this lookup.
+            secondItem.UserId = firstItem.UserId;
             secondItem.UserIcon = await ImageCacheService.GetUserIcon(firstItem.UserId);
             secondItem.Content = firstItem.Content;
             secondItem.DataTime = firstItem.DataTime;
@@ -241,6 +243,7 @@ public class RouteDetailController : RouteDetailControllerBase
         }
         firstItem.Enable = true;
         firstItem.UserName = data.UserName;
+        firstItem.UserId = data.UserId;
         firstItem.UserIcon = await ImageCacheService.GetUserIcon(data.UserId);
         firstItem.Content = data.Content;
         firstItem.DataTime = string.Format("{0} {1}", data.DateTime.ToShortDateString(), data.DateTime.ToShortTimeString());

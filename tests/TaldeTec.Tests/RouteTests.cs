@@ -203,11 +203,15 @@ namespace TaldeTec.Tests
                 Assert.True(detail.RouteDetail.IsLove);
                 Assert.Contains(VisitorId(app), app.Server.State.RouteLoves[1]);
 
+                // The comment moved down keeps its writer's icon.
+                Texture Icon(int i) => Part("Comments").GetComponentsInChildren<CommentItemView>()[i].transform.Find("UserIcon").GetComponent<Image>().sprite.texture;
+                var icon = Icon(0);
                 Part("InputField").GetComponent<InputField>().text = "走完全程两个小时。";
                 App.Tap(Part("SendBtn"));
                 app.RunUntil(() => comments()[0] == "游客：走完全程两个小时。");
                 Assert.Equal("", Part("InputField").GetComponent<InputField>().text);
                 Assert.Equal("游客：日光岩上风很大，记得带外套。", comments()[1]);
+                Assert.Same(icon, Icon(1));
                 Assert.Equal("走完全程两个小时。", app.Server.State.RouteComments.Last().Content);
 
                 // Share opens the share screen with the route's picture; its panel shares it.
@@ -245,16 +249,18 @@ namespace TaldeTec.Tests
 
                 var pages = app.Events<RouteCommentEvent>();
                 var comments = Created<RouteCommentViewModel>();
-                // As RouteCommentGui.Open asks for them.
+                // As RouteCommentGui.Open asks for them, each time it opens.
                 app.Publish(new RefreshRouteCommentEvent());
                 app.RunUntil(() => pages.Count == 1);
+                app.Publish(new RefreshRouteCommentEvent());
+                app.RunUntil(() => pages.Count == 2);
                 Assert.Equal(10, comments.Comments.Count);
                 Assert.Equal("第11条", comments.Comments[0].Content);
 
                 var hints = app.Events<ShowHintCommand>();
                 comments.Comment = "推荐傍晚来。";
                 comments.AddComment.OnNext(new AddCommentCommand { Sender = comments });
-                app.RunUntil(() => pages.Count == 2);
+                app.RunUntil(() => pages.Count == 3);
                 Assert.Equal("推荐傍晚来。", comments.Comments[0].Content);
                 Assert.Equal("游客", comments.Comments[0].UserName);
                 Assert.Equal("发送成功", hints.Single().Message);
@@ -262,7 +268,7 @@ namespace TaldeTec.Tests
 
                 // The next page starts after the comments shown, the new one counted: each comment once, newest first.
                 comments.AddNewComments.OnNext(new AddNewCommentsCommand { Sender = comments });
-                app.RunUntil(() => pages.Count == 3);
+                app.RunUntil(() => pages.Count == 4);
                 var all = state.RouteComments.Where(c => c.RouteId == 1).Reverse().Select(c => c.Content);
                 Assert.Equal(all, comments.Comments.Select(c => c.Content));
                 Assert.Equal(16, comments.Comments.Count);

@@ -42,8 +42,8 @@ namespace FensaBex.Common
             screenRect = new Rect(0, 0, screenWidth, screenHeight);
 
             // A ratio below 1 means the screen is wider than the base. ScreenLocalScale is the
-            // smaller ratio over the larger, so it is at most 1. Example: 1080x1920 is 0.5625,
-            // which gives about 0.9996.
+            // larger ratio over the smaller, so it is at least 1: the canvas side that outgrows the
+            // base over the base. Example: 1080x1920 is 0.5625, which gives about 1.0005.
             if (BASE_ASPECTRATIO / screenAspectRatio < 1)
             {
                 ScreenLocalScale = screenAspectRatio / BASE_ASPECTRATIO;
@@ -66,7 +66,7 @@ namespace FensaBex.Common
         public static float OneSideLocalScale()
         {
             // Unlike ScreenLocalScale, this ratio is not inverted for wide screens, so it goes
-            // above 1 there.
+            // below 1 there.
             return BASE_ASPECTRATIO / screenAspectRatio;
         }
 
@@ -77,15 +77,16 @@ namespace FensaBex.Common
 
         public static void AspectRatio()
         {
-            // Reads screenAspectRatio, so Init must run first. The camera ratio is kept between
-            // 1.7 and 2.
-            if (screenAspectRatio > 2) //大于2:1
+            // Reads the screen size, so Init must run first. The camera's height over width is
+            // kept between 1.7 and 2.
+            float heightOverWidth = screenHeight / screenWidth;
+            if (heightOverWidth > 2) //大于2:1
             {
                 cameraAspectRatio = 2;
                 cameraWidth = Screen.width;
-                cameraHeight = cameraAspectRatio * cameraHeight;
+                cameraHeight = cameraAspectRatio * cameraWidth;
             }
-            else if (screenAspectRatio < 1.7f)
+            else if (heightOverWidth < 1.7f)
             {
                 cameraAspectRatio = 1.7f;
                 cameraHeight = Screen.height;
@@ -93,7 +94,7 @@ namespace FensaBex.Common
             }
             else
             {
-                cameraAspectRatio = screenAspectRatio;
+                cameraAspectRatio = heightOverWidth;
                 cameraWidth = Screen.width;
                 cameraHeight = Screen.height;
             }
@@ -105,9 +106,9 @@ namespace FensaBex.Common
                 cameraWidth,
                 cameraHeight);
 
-            // Keeps the base height of 1334 and sets width to 1334 times the ratio. Example: 1.7
-            // gives 2267.8.
-            canvasSize = new Vector2(BASE_H * cameraAspectRatio, BASE_H);
+            // Keeps the base height of 1334 and sets width to 1334 over the ratio. Example: 1.7
+            // gives 784.7.
+            canvasSize = new Vector2(BASE_H / cameraAspectRatio, BASE_H);
         }
 
         public static void ApplyPixelRect(Camera camera)
