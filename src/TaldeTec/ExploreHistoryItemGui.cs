@@ -87,6 +87,7 @@ namespace TaldeTec
                 .Subscribe(p =>
                 {
                     _historyItem = p.HistoryItem;
+                    HistoryInfo();
                     WakeUpModel();
                 })
                 .DisposeWith(this);
@@ -117,16 +118,17 @@ namespace TaldeTec
             _wakeUpEventPlane.SetActive(false);
         }
 
-        private void Update()
+        private void FixedUpdate()
         {
         }
 
-        private void FixedUpdate()
+        private void Update()
         {
             var isLeft = _exploreARGui.isLeft;
 
-            // Ring taps count only while the collect panel is visible. The raycast uses the AR
-            // camera, and a hit matches on any collider whose name contains the ring's name.
+            // Ring taps count only while the collect panel is visible. The tap's button-up lasts
+            // one frame, so it is read every frame. The raycast uses the AR camera, and a hit
+            // matches on any collider whose name contains the ring's name.
             if (_collectEventPlane != null && _collectEventPlane.activeSelf)
             {
                 _collectEventBG.SetActive(!isLeft);

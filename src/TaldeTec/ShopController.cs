@@ -57,12 +57,12 @@ namespace TaldeTec
         private async void RefreshData(){
 
             // Reload always starts again from the first page. If the fetch returns null, no
-            // refresh event is published.
-            _items.Clear ();
-            _startIndex = 0;
-            var items = await CollectExchangeService.GetShopItems (_startIndex,Count);
+            // refresh event is published and the pages shown are kept.
+            var items = await CollectExchangeService.GetShopItems (0,Count);
             if (items == null)
                 return;
+            _items.Clear ();
+            _startIndex = 0;
             _sellItems.Clear ();
             var userGrade = await GradeService.GetUserGrade ();
             foreach (var item in items) {

@@ -312,6 +312,17 @@ namespace TaldeTec.Tests
                 app.RunUntil(() => pop.figurList.Count == 1);
                 Assert.Equal("郑成功的战船 未探索 郑成功", pop.Item3Name.text + " " + pop.Item3Complete.text + " " + App.Child(pop.gameObject, "Name").GetComponent<Text>().text);
                 Assert.EndsWith("米", pop.Item3Distance.text);
+                // Once explored, a tap on its figure opens it once, however often the pop-up showed it.
+                app.SignIn("13800000001");
+                Assert.True(app.Await(app.Resolve<RouteService>().SetRouteExploreComplete(2)));
+                var figures = app.Events<OpenFigureEvent>();
+                for (var i = 0; i < 2; i++)
+                {
+                    pop.SetExploreItemData(app.Await(app.Resolve<RouteService>().GetExploreById(2)));
+                    app.RunUntil(() => pop.figurList.Count == 1);
+                }
+                App.Tap(App.Child(pop.gameObject, "Icon"));
+                Assert.Equal(2, figures.Single().ExploreId);
 
                 // The single point screen: an explore point with its route, then a place; its button closes it.
                 var point = App.Screen<OnlyPointInfoGui>("Name:Text", "Route:Text", "Btn");

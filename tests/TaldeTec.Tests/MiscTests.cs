@@ -165,6 +165,7 @@ namespace TaldeTec.Tests
                 pop.AddComponent<ShowPopGui>();
                 var gps = new GameObject("CheckGps").AddComponent<CheckGps>();
                 gps.showPopGui = pop.GetComponent<ShowPopGui>();
+                Host.Pause(false); // as the engine tells a new behaviour at start
                 var checks = app.Events<CheckGpsEvent>();
                 Input.location.isEnabledByUser = false;
                 try

@@ -123,6 +123,18 @@ namespace TaldeTec.Tests
                 Assert.Equal((1, 100, 7), (award.AwardType, award.Grade, (award.EndTime - award.StartTime).Days));
                 app.RunUntil(() => Shown().SequenceEqual(new[] { "满100减10元券", "满100减20元券 locked", "满100减50元券 locked" }));
                 app.NoErrorLogged();
+
+                // A reload that cannot reach the server keeps the items shown, and they can still be exchanged.
+                app.SetOnline(false);
+                result = null;
+                app.Publish(new ExchangeShopItemEvent { ItemId = 1, Callback = r => result = r });
+                app.RunUntil(() => result != null);
+                Host.RunUntil(() => false, 1);
+                app.SetOnline(true);
+                result = null;
+                app.Publish(new ExchangeShopItemEvent { ItemId = 1, Callback = r => result = r });
+                app.RunUntil(() => sells.Count == 3);
+                Assert.True(result);
             }
         }
 

@@ -57,8 +57,9 @@ namespace FensaBex.TaldeTec.View
 
         private void OnApplicationPause(bool pause)
         {
-            // Runs on resume only, since the user may have changed settings outside the app.
-            if (!pause)
+            // Runs on resume only, since the user may have changed settings outside the app. Before
+            // the kernel has loaded there is no service yet; KernelLoaded makes the first check.
+            if (!pause && LBSService != null)
             {
                 Check();
             }

@@ -577,11 +577,12 @@ namespace FensaBex.TaldeTec.View
                 }
             }
 
-            // Figures open only after the explore point is completed. The handler is added with
-            // +=, so each refresh of a reused row object adds one more handler.
+            // Figures open only after the explore point is completed. Rows are reused, so each
+            // refresh replaces the row's one settable handler.
+            EventTriggerListener.Get(obj).OnClickCallback = null;
             if (exploreDto.isComplete)
             {
-                EventTriggerListener.Get(obj).OnClick += (GameObject p) =>
+                EventTriggerListener.Get(obj).OnClickCallback = (GameObject p) =>
                 {
                     this.Publish<OpenFigureEvent>(new OpenFigureEvent() { ExploreId = exploreDto.Id, FigureId = dto.Id });
                 };
